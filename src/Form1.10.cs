@@ -11,10 +11,7 @@ using System.Web;
 using System.Windows.Forms;
 
 
-using WindowsFormsApp2.DataManage;
 using WindowsFormsApp2.Dictory;
-using WindowsFormsApp2.Message;
-using WindowsFormsApp2.Sign;
 using WindowsFormsApp2.Tcp;
 
 namespace WindowsFormsApp2

@@ -1,5 +1,4 @@
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.SuperGrid;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using System;

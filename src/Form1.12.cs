@@ -1,28 +1,13 @@
-using DevComponents.AdvTree;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Keyboard;
 using System.IO;
 using Spire.Xls;
-using IpControl;
-using WindowsFormsApp2.Upgrade;
 using WindowsFormsApp2.DebugInfoTime;
-using Spire.Xls.Core;
-using PrintDLL;
-using WindowsFormsApp2.CodeConvert;
 using Newtonsoft.Json;
-using WindowsFormsApp2.ChuanKouJiSHu;
-using WindowsFormsApp2.WangSong;
-using WindowsFormsApp2.MessageGet;
-using WindowsFormsApp2.NewSelector;
-using WindowsFormsApp2.DetailForm;
-using WindowsFormsApp2.TreeViewSelct;
-using WindowsFormsApp2.Basic;
 using System.Net;
-using WindowsFormsApp2.DistinguishEndian;
 using System.Web.UI.WebControls;
 
 namespace WindowsFormsApp2
@@ -40,7 +25,7 @@ namespace WindowsFormsApp2
         {
             // This must come before any L.* read so that the message boxes and captions below come
             // out in the newly chosen language.
-            Basic.L.sign = language;
+            L.sign = language;
             if (tab_device.IsSelected)
             {
                 Create_new_model.Items[0].Enabled = false;
@@ -450,12 +435,12 @@ namespace WindowsFormsApp2
                         bool link_flag = tcpData.Link(ipAddress, Link.PortNum, 2);
                         if (!link_flag)
                         {
-                            this.toolStripStatusLabel1.Text = Basic.L.Connection_status + Basic.L.Disconnected;
+                            this.toolStripStatusLabel1.Text = L.Connection_status + L.Disconnected;
                             Link.LinkStatue = false;
                         }
                         else
                         {
-                            this.toolStripStatusLabel1.Text = Basic.L.Connection_status + Basic.L.Connected;
+                            this.toolStripStatusLabel1.Text = L.Connection_status + L.Connected;
                             Link.LinkStatue = true;
                         }
                         return link_flag;
@@ -638,7 +623,7 @@ namespace WindowsFormsApp2
             RestartDev();
             DisConnectStatue();
             Link.LinkStatue = false;
-            toolStripStatusLabel1.Text = Basic.L.Connection_status + Basic.L.Disconnected;
+            toolStripStatusLabel1.Text = L.Connection_status + L.Disconnected;
             #endregion
         }
 
@@ -659,7 +644,7 @@ namespace WindowsFormsApp2
                 mess1 = tcpData.SendReceive_AllTimeRead(mess, 12);
                 if (mess1.Length < 10)
                 {
-                    MessageBox.Show(Basic.L.No_message_received);
+                    MessageBox.Show(L.No_message_received);
                     return false;
                 }
                 else
@@ -675,14 +660,14 @@ namespace WindowsFormsApp2
 
                 if (mess1.Length < 10)
                 {
-                    MessageBox.Show(Basic.L.No_message_received);
+                    MessageBox.Show(L.No_message_received);
                     return false;
                 }
                 else
                 {
                     timer1.Enabled = false;
                     _modbus.Close();
-                    this.toolStripStatusLabel1.Text = Basic.L.Connection_status + Basic.L.Disconnected;
+                    this.toolStripStatusLabel1.Text = L.Connection_status + L.Disconnected;
                     MessageBox.Show(L.restart_info);
                     return true;
                 }

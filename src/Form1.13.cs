@@ -5,19 +5,13 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using IpControl;
 using System.Net.Sockets;
 using System.Threading;
 using LitJson;
-using WindowsFormsApp2.Bacnet;
 using WindowsFormsApp2.Dictory;
 using WindowsFormsApp2.DALVEREX100;
 using WindowsFormsApp2.Tcp;
-using WindowsFormsApp2.LAN;
 using WindowsFormsApp2.ReadAllTime;
-using WindowsFormsApp2.ModbusTcp;
-using WindowsFormsApp2.Modbus;
-using PhysicalPort_Enum;
 using System.Linq;
 
 namespace WindowsFormsApp2

@@ -12,28 +12,10 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Management;
 using System.Timers;
-using DALVEREX_IoT_TOOL.ServiceModel;
 using Newtonsoft.Json;
 using WindowsFormsApp2.Dictory;
-using WindowsFormsApp2.Function;
 using WindowsFormsApp2.Retransmission;
-using WindowsFormsApp2.Rule;
-using DALVEREX_IoT_TOOL.Function;
-using WindowsFormsApp2.HttpRequery;
 using System.Net.Http.Headers;
-using Core.CommunicationDataBuild;
-using DALVEREX_IoT_TOOL.ServiceModel.Dictory;
-using static Core.API.COMApi;
-using Core.Tool;
-using Core.API;
-using Core.Enum.PLC;
-using static Core.Method.DataConverter;
-using Core.Method;
-using Core.CommunicationFactory;
-using DALVEREX_IoT_TOOL.Models;
-using Website_API.Function;
-using Website_API.HttpRequest;
-using DevComponents.DotNetBar.Validator;
 
 namespace WindowsFormsApp2
 {

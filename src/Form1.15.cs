@@ -10,8 +10,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using WindowsFormsApp2.EncryptProject;
-using WindowsFormsApp2.Presentation;
 using dirProject = System.IO.Directory;
 
 namespace WindowsFormsApp2
@@ -495,7 +493,8 @@ namespace WindowsFormsApp2
                 }
                 else
                 {
-                    _modbus.SendToRead(sendmes, 2000, out byte[] _mesrevg);
+                    byte[] _mesrevg = null;
+                    _modbus.SendToRead(sendmes, 2000, ref _mesrevg);
                     mesrevg = _mesrevg;
                 }
                 //返回信息检验
@@ -693,7 +692,8 @@ namespace WindowsFormsApp2
             }
             else
             {
-                _modbus.Read(getmes, 300, out byte[] _revmes);
+                byte[] _revmes = null;
+                _modbus.Read(getmes, 300, ref _revmes);
                 revmes = _revmes;
             }
             if (revmes.Length == 0)
@@ -747,7 +747,8 @@ namespace WindowsFormsApp2
                 // The serial link waits before the request so the gateway can settle after the
                 // previous exchange.
                 Thread.Sleep(100);
-                _modbus.Read(sendmes, 200, out byte[] _mesrevg);
+                byte[] _mesrevg = null;
+                _modbus.Read(sendmes, 200, ref _mesrevg);
                 mesrevg = _mesrevg;
             }
             // Success requires a reply longer than 14 bytes with a zero status in byte 13.
@@ -929,7 +930,8 @@ namespace WindowsFormsApp2
             }
             else
             {
-                _modbus.Read(messtot, 1000, out byte[] _mesrevg);
+                byte[] _mesrevg = null;
+                _modbus.Read(messtot, 1000, ref _mesrevg);
                 mesrevg = _mesrevg;
             }
             #endregion

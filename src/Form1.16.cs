@@ -8,14 +8,10 @@ using System.Windows.Forms;
 using WindowsFormsApp2.Dictory;
 using DevComponents.DotNetBar;
 using Newtonsoft.Json;
-using 实时数据;
-using WindowsFormsApp2.Operation;
 using DevComponents.DotNetBar.Controls;
-using 中国化_英文化;
 using static System.Net.Mime.MediaTypeNames;
 using Newtonsoft.Json.Linq;
 using WindowsFormsApp2.Retransmission;
-using LitJSON;
 
 namespace WindowsFormsApp2
 {

@@ -8,15 +8,7 @@ using DevComponents.DotNetBar;
 using Spire.Xls;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using ipcontrols = MacControl;
-using LitJSON;
-using WindowsFormsApp2.Config;
-using WindowsFormsApp2.Util;
-using WindowsFormsApp2.Picture.LedHelper;
-using PrintDLL;
-using WindowsFormsApp2.Picture;
 using System.Security.Cryptography;
-using WindowsFormsApp2.Command;
 using WindowsFormsApp2.Dictory;
 
 namespace WindowsFormsApp2

@@ -1,10 +1,7 @@
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using IpControl;
 using LitJson;
-using MacControl;
 using Newtonsoft.Json;
-using PrintDLL;
 using Spire.Xls;
 using System;
 using System.Collections.Generic;
@@ -18,7 +15,6 @@ using System.Windows.Forms;
 using WindowsFormsApp2.Dictory;
 using WindowsFormsApp2.language;
 using WindowsFormsApp2.Retransmission;
-using WindowsFormsApp2.Tabs;
 
 namespace WindowsFormsApp2
 {

@@ -10,7 +10,6 @@ using Newtonsoft.Json;
 using Spire.Xls;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
-using LitJSON;
 
 namespace WindowsFormsApp2
 {

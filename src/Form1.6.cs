@@ -1,6 +1,5 @@
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using LitJSON;
 using Newtonsoft.Json;
 using Spire.Xls;
 using System;

@@ -13,10 +13,8 @@ using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Web.Script.Serialization;
 using System.Windows.Forms;
-using Update;
 using WindowsFormsApp2.Dictory;
 using WindowsFormsApp2.language;
-using WindowsFormsApp2.Modbus;
 using WindowsFormsApp2.Retransmission;
 
 namespace WindowsFormsApp2

@@ -767,7 +767,7 @@ namespace WindowsFormsApp2
                         Root root = (Root)JsonConvert.DeserializeObject(GetFromPath(Path.Combine(folder.FullName, "SYS.json")), typeof(Root));
                         Gateway = root.headInfo.confName;
                         Dictionary<string, string> temp = new Dictionary<string, string>();
-                        foreach (FileInfo fileInfo in folder.GetFiles())
+                        foreach (System.IO.FileInfo fileInfo in folder.GetFiles())
                         {
                             temp.Add(fileInfo.Name, fileInfo.FullName);
                         }
@@ -806,7 +806,7 @@ namespace WindowsFormsApp2
                         //是网关
                         Gateway = direction[i].Name.Replace("Gateway_", "").ToString();
                         Dictionary<string, string> temp = new Dictionary<string, string>();
-                        foreach (FileInfo fileInfo in direction[i].GetFiles())
+                        foreach (System.IO.FileInfo fileInfo in direction[i].GetFiles())
                         {
                             temp.Add(fileInfo.Name, fileInfo.FullName);
                         }

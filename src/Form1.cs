@@ -10,15 +10,8 @@ using WindowsFormsApp2.Dictory;
 using DevComponents.DotNetBar.Controls;
 using System.Threading;
 using System.Collections.Concurrent;
-using DevComponents.Editors;
-using DevComponents.DotNetBar.Rendering;
 using System.Linq;
-using DevComponents.AdvTree;
-using WindowsFormsApp2.参数;
-using IpControl;
-using MacControl;
 using WindowsFormsApp2.Retransmission;
-using PrintControl;
 using System.Runtime.Serialization.Json;
 
 namespace WindowsFormsApp2
@@ -139,7 +132,7 @@ namespace WindowsFormsApp2
                     DirectoryInfo theFolder = new DirectoryInfo(dbpath);
                     Dictionary<string, string> Dic_para = new Dictionary<string, string>();
                     //遍历文件
-                    foreach (FileInfo NextFile in theFolder.GetFiles())
+                    foreach (System.IO.FileInfo NextFile in theFolder.GetFiles())
                     {
                         // Keys are bare file names, which are unique within one folder; subfolders
                         // are not read.
