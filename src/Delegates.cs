@@ -40,12 +40,3 @@ namespace WindowsFormsApp2.ProjectInfo
     public delegate void ReNameGateway(string oldName, string newName);
     public delegate void ReNameProjectInfo(string oldName, string newName);
 }
-
-namespace WindowsFormsApp2.Tcp
-{
-    /// <summary>The scan dialog that UDP hands each gateway found to (its index and IP address).</summary>
-    public interface UdpScan_message
-    {
-        void Save_Udp_Message(int index, string ip);
-    }
-}
