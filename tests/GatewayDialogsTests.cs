@@ -117,7 +117,7 @@ namespace WindowsFormsApp2.Tests
             listener.Start();
             MemoryStream file = new MemoryStream();
             List<string> cmds = new List<string>();
-            Thread gateway = new Thread(() => FirmwareGateway(listener, file, cmds));
+            Thread gateway = new Thread(() => FirmwareGateway(listener, file, cmds)) { IsBackground = true };
             gateway.Start();
             TcpClientLink link = new TcpClientLink();
             Assert.True(link.Link(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port, 1));
@@ -235,7 +235,7 @@ namespace WindowsFormsApp2.Tests
                 }
                 catch (SocketException) { }
                 catch (ObjectDisposedException) { }
-            }).Start();
+            }) { IsBackground = true }.Start();
 
             UDPScan f = new UDPScan(true);
             string linked = null;
