@@ -92,7 +92,7 @@ namespace WindowsFormsApp2.Tests
                     cmds.Add(cmd.ToString("X2") + ":" + p[0].ToString("X2"));
                     byte[] r;
                     if (cmd == 0x50 && p[0] == 4) r = Frame(0x50, 5);
-                    else if (cmd == 0x50) { file.Write(p, 5, p.Length - 6); r = Frame(0x50, 3, p[1], p[2], p[3], p[4], 1); }
+                    else if (cmd == 0x50) { file.Write(p, 5, p.Length - 6); r = Frame(0x50, 3, p[1], p[2], p[3], p[4], 1).Take(19).ToArray(); } // the 19-byte ack, like the PC's own
                     else if (p[0] == 1)
                     {
                         byte[] d = file.ToArray();

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
+// WinForms under Mono drives one display from one thread at a time: the tests run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace WindowsFormsApp2.Tests
 {
     /// <summary>Drives modal windows that the code under test opens, from a timer on the UI thread.</summary>
