@@ -824,7 +824,8 @@ namespace WindowsFormsApp2
                     int Num1 = (int)receiveMess[15];
                     byte[] b1 = new byte[Num1 * 9 + 1];
                     Array.Copy(receiveMess, 16, b1, 0, Num1 * 9);
-                    _dicDataCapture.Clear();
+                    // A new dictionary replaces the old one whole: timer1_Tick enumerates it on the UI thread.
+                    Dictionary<string, ReadAllTime.DataCapture> capture = new Dictionary<string, ReadAllTime.DataCapture>();
                     for(int i = 0; i < Num1; i++)
                     {
                         byte[] c1 = new byte[9];
@@ -834,8 +835,9 @@ namespace WindowsFormsApp2
                         dataCapture.ID = str1;
                         dataCapture.sendpackage = (c1[1]) << 24 | (c1[2]) << 16 | (c1[3]) << 8 | c1[4];
                         dataCapture.receivepackage = (c1[5]) << 24 | (c1[6]) << 16 | (c1[7]) << 8 | c1[8];
-                        _dicDataCapture.Add(str1, dataCapture);
+                        capture.Add(str1, dataCapture);
                     }
+                    _dicDataCapture = capture;
                 }
                 return true;
             }
@@ -875,7 +877,7 @@ namespace WindowsFormsApp2
                     int Num1 = (int)receiveMess[15];
                     byte[] b1 = new byte[Num1 * 15 + 1];
                     Array.Copy(receiveMess, 16, b1, 0, Num1 * 15);
-                    _dictranstatue.Clear();
+                    Dictionary<string, ReadAllTime.ForwardingScheme> trans = new Dictionary<string, ReadAllTime.ForwardingScheme>();
                     for(int i = 0; i < Num1; i++)
                     {
                         byte[] c1 = new byte[15];
@@ -886,8 +888,9 @@ namespace WindowsFormsApp2
                         forwardingScheme.sendpackage = (c1[2]) << 24 | (c1[3]) << 16 | (c1[4]) << 8 | c1[5];
                         forwardingScheme.receivepackage = (c1[6]) << 24 | (c1[7]) << 16 | (c1[8]) << 8 | c1[9];
                         forwardingScheme.lastlinktime = c1[10] + "/" + c1[11] + " " + c1[12] + ":" + c1[13] + ":" + c1[14];
-                        _dictranstatue.Add(strname, forwardingScheme);
+                        trans.Add(strname, forwardingScheme);
                     }
+                    _dictranstatue = trans;
                 }
                 return true;
             }

@@ -403,6 +403,7 @@ namespace WindowsFormsApp2
                         // the same point always maps to the same key.
                         if (message.Replace("\0", "") != "")
                         {
+                            lock (_freshdata)
                             if (!_freshdata.ContainsKey(message))
                             {
                                 _freshdata.Add(message, _floatval);
@@ -494,7 +495,7 @@ namespace WindowsFormsApp2
 
                 //记录_fresh中key数
                 List<string> freshpointkey = new List<string>();
-                foreach (string m in _fresh.Keys)
+                lock (_fresh) foreach (string m in _fresh.Keys)
                 {
                     freshpointkey.Add(m);
                 }

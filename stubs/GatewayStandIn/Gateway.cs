@@ -2,6 +2,21 @@
 // the AA BB 55 / AA BB 66 frames, UDP for the scan) and computes every answer from its own folder of
 // files (the gateway's store: SYS.json, CLT.json, AUTOPROBE.json, RULE.json, template CSVs) and its
 // own counters. Start: mono GatewayStandIn.exe --store DIR [--tcp 60003[,PORT...]] [--udp 30010] [--sn TEXT]
+// A TCP connection that has asked nothing yet gets a line of debug text every second (the debug view).
+// Commands of the gateway dialogs (AA BB 55; reply payload[0] echoes the request's sub-code):
+//   CMD   payload                                            reply payload
+//   0x60  00 (UDP)                                           64-byte datagram: MAC 13-18, SN 19-28, 127.0.0.1 29-32, mask prefix 33
+//   0x61  00 IP4 mask4 gateway4 SN20 (UDP)                   00 01; the SN becomes the heartbeat SN
+//   0x62  00 busy check                                      00 s (1 while a file is being received)
+//   0x62  01 size u32 sum u32 (BE)                           01 r (1 = equals the last file put over 0x50)
+//   0x62  02 upgrade                                         02 r (1 = a file was put); the file becomes the version, then reboot as 0x0C
+//   0x70  00 read basic parameters                           00 1 SN20 type20 YY MM DD hh mm ss softNo20 ver20 app20 boot20
+//                                                            n switches(1=ON) m float32 LE, module text UTF-8 to the end
+//   0x71  00 SN20 YY MM DD hh mm ss                          00 1 (sets SN and clock)
+//   0x72  index state                                        index r
+//   0x73  kind(0 zero, 1 full) channel                       kind r
+//   0x74  01 enter / 00 exit test mode                       xx 1
+//   0x75  UTF-8 JSON {"opt":"get_<s>"} / {"opt":"set_<s>",…}  the section stored in dalverex100/<s>.json / {"opt":…,"res":1}
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,21 +33,33 @@ namespace GatewayStandIn
     {
         static readonly string[] FixedFiles = { "SYS.json", "CLT.json", "RULE.json", "AUTOPROBE.json" };
         readonly string store;
-        readonly string serial;
         readonly DateTime started = DateTime.Now;
         readonly List<TcpListener> listeners = new List<TcpListener>();
         readonly List<TcpClient> clients = new List<TcpClient>();
         UdpClient udp;
         DateTime rebootUntil = DateTime.MinValue;
         uint counter;
+        int receiving;
+        TimeSpan clock;
+        byte[] lastPut;
+        string lastPutName;
+        bool testMode;
+        readonly float?[] calibrated = new float?[2];
         public byte[] ParameterBlock = new byte[136];
+        /// <summary>The serial number the heartbeat, the scan and 0x70 report (set by 0x61 and 0x71).</summary>
+        public string Serial;
+        /// <summary>IP, netmask and default gateway set by 0x61 (the stand-in stays on 127.0.0.1).</summary>
+        public byte[] Network = { 127, 0, 0, 1, 255, 255, 255, 0, 127, 0, 0, 1 };
+        /// <summary>Switch outputs (1 = ON) set by 0x72, and the firmware version an 0x62 upgrade sets.</summary>
+        public byte[] Switches = new byte[4];
+        public string Firmware = "1.0";
         /// <summary>Commands received, in order (AA BB 55 command numbers; AA BB 66 ones as 0x6600 + cmd).</summary>
         public readonly List<int> Received = new List<int>();
 
         public Gateway(string storeDir, string sn = "GW0000000001")
         {
             store = storeDir;
-            serial = sn;
+            Serial = sn;
             Directory.CreateDirectory(store);
         }
 
@@ -95,15 +122,23 @@ namespace GatewayStandIn
                     IPEndPoint from = new IPEndPoint(IPAddress.Any, 0);
                     byte[] request = udp.Receive(ref from);
                     lock (Received) Received.Add(request.Length > 10 ? request[9] << 8 | request[10] : -1);
+                    if (request.Length >= 46 && request[10] == 0x61)
+                    {
+                        Array.Copy(request, 14, Network, 0, 12);
+                        Serial = Encoding.UTF8.GetString(request, 26, 20).TrimEnd('\0');
+                        byte[] ok = Frame(0x61, new byte[] { 0, 1 });
+                        udp.Send(ok, ok.Length, from);
+                        continue;
+                    }
                     // 64 bytes: a frame start with a MAC and the serial number, then the IPv4 address
                     // at bytes 29-32 and the netmask prefix at byte 33.
                     byte[] reply = new byte[64];
                     new byte[] { 0xAA, 0xBB, 0x55, 0, 1, 0, 0, 0, 0, 0, 0, 0, 26 }.CopyTo(reply, 0);
                     if (request.Length > 10) Array.Copy(request, 9, reply, 9, 2);
                     new byte[] { 0x4C, 0x4B, 0xF9, 0x11, 0x00, 0x01 }.CopyTo(reply, 13);
-                    Pad(serial, 10).CopyTo(reply, 19);
+                    Pad(Serial, 10).CopyTo(reply, 19);
                     IPAddress.Loopback.GetAddressBytes().CopyTo(reply, 29);
-                    reply[33] = 24;
+                    reply[33] = (byte)Network.Skip(4).Take(4).Sum(b => Convert.ToString(b, 2).Count(c => c == '1'));
                     udp.Send(reply, reply.Length, from);
                 }
             }
@@ -115,6 +150,7 @@ namespace GatewayStandIn
             NetworkStream stream = client.GetStream();
             List<byte> buffer = new List<byte>();
             byte[] chunk = new byte[4096];
+            bool asked = false;
             try
             {
                 while (true)
@@ -122,10 +158,19 @@ namespace GatewayStandIn
                     byte[] frame;
                     while ((frame = NextFrame(buffer)) == null)
                     {
+                        if (!asked && !client.Client.Poll(1000000, SelectMode.SelectRead))
+                        {
+                            int links;
+                            lock (clients) links = clients.Count;
+                            Send(stream, Encoding.UTF8.GetBytes($"{Now:yyyy-MM-dd HH:mm:ss} SN {Serial}: up {(int)(DateTime.Now - started).TotalSeconds} s, {counter} frames, {links} links\n"));
+                            continue;
+                        }
+                        stream.ReadTimeout = Timeout.Infinite;
                         int n = stream.Read(chunk, 0, chunk.Length);
                         if (n <= 0) return;
                         buffer.AddRange(chunk.Take(n));
                     }
+                    asked = true;
                     Handle(frame, stream, buffer, client);
                 }
             }
@@ -205,10 +250,9 @@ namespace GatewayStandIn
             {
                 case 0x09:
                     {
-                        DateTime now = DateTime.Now;
                         byte[] r = new byte[30];
-                        Pad(serial, 20).CopyTo(r, 1);
-                        new byte[] { (byte)(now.Year % 100), (byte)now.Month, (byte)now.Day, (byte)now.Hour, (byte)now.Minute, (byte)now.Second }.CopyTo(r, 21);
+                        Pad(Serial, 20).CopyTo(r, 1);
+                        Clock().CopyTo(r, 21);
                         Send(stream, Frame(cmd, r));
                         break;
                     }
@@ -218,7 +262,8 @@ namespace GatewayStandIn
                     break;
                 case 0x15:
                     Send(stream, Frame(cmd, new byte[] { 0, 1 }));
-                    foreach (string file in Directory.GetFiles(store)) File.Delete(file);
+                    Directory.Delete(store, true);
+                    Directory.CreateDirectory(store);
                     Reboot();
                     break;
                 case 0x16:
@@ -256,6 +301,51 @@ namespace GatewayStandIn
                     break;
                 case 0x17:
                     Send(stream, Frame(cmd, TestPoints()));
+                    break;
+                case 0x62:
+                    {
+                        int r = receiving > 0 ? 1 : 0;
+                        if (sub == 1)
+                            r = lastPut != null && p.Skip(1).Take(8).SequenceEqual(BigEndian((uint)lastPut.Length).Concat(BigEndian((uint)lastPut.Sum(b => b)))) ? 1 : 0;
+                        else if (sub == 2) r = lastPut != null ? 1 : 0;
+                        Send(stream, Frame(cmd, new byte[] { sub, (byte)r }));
+                        if (sub == 2 && r == 1)
+                        {
+                            Firmware = Path.GetFileNameWithoutExtension(lastPutName);
+                            File.Delete(Path.Combine(store, lastPutName));
+                            lastPut = null;
+                            Reboot();
+                        }
+                        break;
+                    }
+                case 0x70:
+                    Send(stream, Frame(cmd, BasicParameters()));
+                    break;
+                case 0x71:
+                    Serial = Encoding.UTF8.GetString(p, 1, 20).TrimEnd('\0');
+                    clock = new DateTime(2000 + p[21], p[22], p[23], p[24], p[25], p[26]) - DateTime.Now;
+                    Send(stream, Frame(cmd, new byte[] { 0, 1 }));
+                    break;
+                case 0x72:
+                    {
+                        bool ok = sub < Switches.Length;
+                        if (ok) Switches[sub] = p[1];
+                        Send(stream, Frame(cmd, new byte[] { sub, (byte)(ok ? 1 : 0) }));
+                        break;
+                    }
+                case 0x73:
+                    {
+                        bool ok = p[1] < calibrated.Length;
+                        if (ok) calibrated[p[1]] = sub == 0 ? 0 : 20;
+                        Send(stream, Frame(cmd, new byte[] { sub, (byte)(ok ? 1 : 0) }));
+                        break;
+                    }
+                case 0x74:
+                    testMode = sub == 1;
+                    Send(stream, Frame(cmd, new byte[] { sub, 1 }));
+                    break;
+                case 0x75:
+                    Send(stream, Frame(cmd, Encoding.UTF8.GetBytes(Section(JObject.Parse(Encoding.UTF8.GetString(p))).ToString(Newtonsoft.Json.Formatting.None))));
                     break;
                 default:
                     Send(stream, Frame(cmd, new byte[] { sub }));
@@ -313,20 +403,27 @@ namespace GatewayStandIn
             Send(stream, Frame(0x50, new byte[] { 0x05 }));
             List<byte> content = new List<byte>();
             int declaredTotal = -1;
-            while (true)
+            Interlocked.Increment(ref receiving);
+            try
             {
-                byte[] f = WaitFrame(stream, buffer);
-                if (f == null || f[13] != 0x02) break;
-                int total = f[14] << 8 | f[15], n = f[16] << 8 | f[17];
-                if (declaredTotal < 0) declaredTotal = total;
-                byte[] part = f.Skip(18).Take(f.Length - 19).ToArray();
-                content.AddRange(part);
-                byte[] ack = new byte[19];
-                new byte[] { 0xAA, 0xBB, 0x55, 0, 1, 0, 0, 0, 0, 0, 0x50, 0, 5, 0x03, (byte)(total >> 8), (byte)total, (byte)(n >> 8), (byte)n, 0x01 }.CopyTo(ack, 0);
-                Send(stream, ack);
-                if (n >= declaredTotal || part.Length < 1024 || content.Count >= size) break;
+                while (true)
+                {
+                    byte[] f = WaitFrame(stream, buffer);
+                    if (f == null || f[13] != 0x02) break;
+                    int total = f[14] << 8 | f[15], n = f[16] << 8 | f[17];
+                    if (declaredTotal < 0) declaredTotal = total;
+                    byte[] part = f.Skip(18).Take(f.Length - 19).ToArray();
+                    content.AddRange(part);
+                    byte[] ack = new byte[19];
+                    new byte[] { 0xAA, 0xBB, 0x55, 0, 1, 0, 0, 0, 0, 0, 0x50, 0, 5, 0x03, (byte)(total >> 8), (byte)total, (byte)(n >> 8), (byte)n, 0x01 }.CopyTo(ack, 0);
+                    Send(stream, ack);
+                    if (n >= declaredTotal || part.Length < 1024 || content.Count >= size) break;
+                }
             }
-            File.WriteAllBytes(Path.Combine(store, name), content.ToArray());
+            finally { Interlocked.Decrement(ref receiving); }
+            lastPut = content.ToArray();
+            lastPutName = name;
+            File.WriteAllBytes(Path.Combine(store, name), lastPut);
         }
 
         static byte[] WaitFrame(NetworkStream stream, List<byte> buffer)
@@ -501,6 +598,61 @@ namespace GatewayStandIn
             List<byte> r = new List<byte> { 0, 0, (byte)id };
             r.AddRange(records);
             return r.ToArray();
+        }
+
+        DateTime Now => DateTime.Now + clock;
+
+        byte[] Clock()
+        {
+            DateTime now = Now;
+            return new[] { (byte)(now.Year % 100), (byte)now.Month, (byte)now.Day, (byte)now.Hour, (byte)now.Minute, (byte)now.Second };
+        }
+
+        /// <summary>0x70: SN, type and versions from SYS.json basic, the clock, switches, analog inputs, modules.</summary>
+        byte[] BasicParameters()
+        {
+            JObject sys = ReadJson("SYS.json");
+            JToken basic = sys["basic"] ?? new JObject();
+            List<byte> r = new List<byte> { 0, 1 };
+            r.AddRange(Pad(Serial, 20));
+            r.AddRange(Pad((string)basic["product"], 20));
+            r.AddRange(Clock());
+            r.AddRange(Pad((string)basic["orderSN"], 20));
+            r.AddRange(Pad(Firmware, 20));
+            r.AddRange(Pad((string)basic["verAapp"], 20));
+            r.AddRange(Pad((string)basic["verBootload"], 20));
+            r.Add((byte)Switches.Length);
+            r.AddRange(Switches);
+            r.Add((byte)calibrated.Length);
+            foreach (float? c in calibrated) r.AddRange(BitConverter.GetBytes(c ?? (float)Math.Round(4 + (DateTime.Now - started).TotalSeconds % 16, 2)));
+            IEnumerable<string> modules = sys.Properties().Where(x => x.Value is JObject o && o["on_off"] != null && (bool)o["on_off"] && !x.Name.StartsWith("rs485")).Select(x => x.Name);
+            r.AddRange(Encoding.UTF8.GetBytes(string.Join(" ", testMode ? modules.Concat(new[] { "test mode" }) : modules)));
+            return r.ToArray();
+        }
+
+        /// <summary>0x75: get_/set_ a DALVEREX100 section kept as dalverex100/&lt;section&gt;.json; alltime is computed.</summary>
+        JObject Section(JObject request)
+        {
+            string opt = (string)request["opt"] ?? "";
+            string section = opt.Substring(opt.IndexOf('_') + 1);
+            string path = Path.Combine(store, "dalverex100", Path.GetFileName(section) + ".json");
+            if (opt.StartsWith("set_"))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, request.ToString());
+                return new JObject { ["opt"] = opt, ["res"] = 1 };
+            }
+            JObject o = File.Exists(path) ? JObject.Parse(File.ReadAllText(path)) : new JObject();
+            if (section == "alltime")
+            {
+                o["ns"] = (string)ReadJson("SYS.json")["headInfo"]?["projectName"] ?? "";
+                o["time"] = ((long)(Now - new DateTime(1970, 1, 1)).TotalSeconds).ToString();
+                foreach (string t in new[] { "ts1", "ts2", "ts3" })
+                    o[t] = new JObject { ["sta"] = 1, ["tx"] = counter, ["rx"] = counter / 2 };
+                o["devstate"] = new JArray(Ports().SelectMany(x => x.Value).Select(d => 1));
+            }
+            o["opt"] = opt;
+            return o;
         }
 
         static byte[] BigEndian(uint v) => new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
