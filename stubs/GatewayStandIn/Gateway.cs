@@ -588,7 +588,7 @@ namespace GatewayStandIn
                     {
                         if (id == 255) break;
                         records.AddRange(new[] { (byte)(id >> 8), (byte)id });
-                        records.AddRange(Pad(row[2], 18));
+                        records.AddRange(Pad(row[2] + "_" + row[1], 18));
                         records.AddRange(BitConverter.GetBytes(Value(row)));
                         int.TryParse(row[1], out int group);
                         records.AddRange(new[] { (byte)(devId >> 8), (byte)devId, (byte)(group >> 8), (byte)group });
