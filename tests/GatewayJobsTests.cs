@@ -297,7 +297,7 @@ namespace WindowsFormsApp2.Tests
             Drive(() => h.Click("toolStripMenuItem9"), drive: f =>
             {
                 F<TextBox>(f, "textBox1").Text = bin;
-                boxes = Drive(() => { Press(f, "buttonX2"); Pump(() => f.IsDisposed); });
+                boxes = Drive(() => { Press(f, "buttonX2"); Pump(() => !f.Visible); });
                 return true;
             });
             Assert.StartsWith("The firmware upgrade command has been sent", boxes.Single());
