@@ -123,7 +123,7 @@ namespace WindowsFormsApp2.Tests
             Connect();
             Assert.True(Pump(() => Status("toolStripStatusLabel5").Contains(Sn)));
             Assert.Equal("Connection status:Connected", Status("toolStripStatusLabel1"));
-            Assert.Contains(DateTime.Now.ToString("yy/MM/dd"), Status("toolStripStatusLabel2"));
+            Assert.Contains(DateTime.Now.ToString("yy/MM/dd", System.Globalization.CultureInfo.InvariantCulture), Status("toolStripStatusLabel2"));
             Assert.Contains(0x09, gw.Received);
 
             gw.Stop();
@@ -335,8 +335,9 @@ namespace WindowsFormsApp2.Tests
             h.Call("tabItem6_Click", null, EventArgs.Empty);
             DataGridView grid = h.Get<DataGridView>("dataGridViewX10");
             // The reader sets the flag after the first reply, then sleeps 2 s: clearing it then ends the reader.
-            Assert.True(Pump(() => h.Get<bool>("signstartReadTestPoint") && grid.Rows[0].Cells[1].Value != null));
+            Assert.True(Pump(() => h.Get<bool>("signstartReadTestPoint")));
             h.Call("tabItem5_Click", null, EventArgs.Empty);
+            Assert.True(Pump(() => grid.Rows[0].Cells[1].Value != null));
             Assert.Equal(new object[] { 0, "Meter_Ua", 1 }, new[] { grid.Rows[0].Cells[0].Value, ((string)grid.Rows[0].Cells[1].Value).TrimEnd('\0'), grid.Rows[0].Cells[3].Value });
             Assert.InRange((float)grid.Rows[0].Cells[2].Value, 100, 110);
         }
