@@ -672,7 +672,7 @@ namespace WindowsFormsApp2
             OpenFileDialog df = new OpenFileDialog();
             if (df.ShowDialog() == DialogResult.OK)
             {
-                Tcp.SendFileLink sendFile = null;
+                Tcp.SendFileLink sendFile = new Tcp.SendFileLink(tcpData, df.FileName);
                 Thread sendFile1 = null;
                 Thread.Sleep(100);
                 sendFile1 = new Thread(sendFile.SentFile);
