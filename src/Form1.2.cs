@@ -800,57 +800,12 @@ namespace WindowsFormsApp2
             if (ConfirmWhetherAdd != "")
                 firstname = ConfirmWhetherAdd;
 
-            int p_allpara_num = _Project_Gateway._dictionary_Device[Project_name][firstname]._message.Count;
-            int e_allpara = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]._Gateway_port_list_device[Project_Port_device_id].dataListId.Count;
-
-            // One line for the header, plus one per template parameter.
-            string[] arr = new string[p_allpara_num + 1];
-            // The text of textBox2 is appended to the header.
-            arr[0] = "id,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style" + textBox2.Text.ToString();
-            try
-            {
-                // Parameters are read by keys "1" up to the count. A missing key ends the loop in
-                // the catch, and the rows filled so far are still offered for saving.
-                for (int i = 0; i < p_allpara_num; i++)
-                {
-                    arr[i] += (i + 1 ).ToString();
-                    arr[i] += _Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].data_name;
-                    arr[i] += _Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].unit;
-                    arr[i] += _Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].reg_add;
-                    string[] str = AnalysisData(_Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].reg_type,
-                        _Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].endian);
-                    arr[i] += str[0];
-                    arr[i] += str[1];
-                    arr[i] += _DeviceParaAnalysis.Write_dcm(_Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].dcm,L.sign);
-                    arr[i] += _Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].k;
-                    arr[i] += _Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].fun_num;
-                    arr[i] += _Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].calc;
-                    arr[i] += _DeviceParaAnalysis.Write_style(_Project_Gateway._dictionary_Device[Project_name][firstname]._message[(i + 1).ToString()].style,L.sign);
-
-                }
-            }
-            catch (Exception)
-            {
-                MessageBox.Show("failed");
-            }
             SaveFileDialog sdg = new SaveFileDialog();
             sdg.Filter = "Excel 文件(*.csv)|*.csv";
             sdg.RestoreDirectory = true;
             if (sdg.ShowDialog() == DialogResult.OK)
             {
-                // UTF8Encoding(false) writes no byte order mark.
-                UTF8Encoding utf8 = new UTF8Encoding(false);
-                StreamWriter sw1 = new StreamWriter(sdg.FileName, false, utf8);
-
-                for (int i = 0; i < arr.Length; i++)
-                {
-                    sw1.WriteLine(arr[i]);
-                }
-
-
-                sw1.Flush();
-                sw1.Close();
-
+                CsvTemplateInfo(firstname, sdg.FileName);
                 MessageBox.Show(L.File_exported_successfully);
             }
         }

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using WindowsFormsApp2.Dictory;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -21,6 +24,9 @@ namespace WindowsFormsApp2.Tests
             return true;
         }
 
+        /// <summary>Runs action, answering its file dialog with path and its message boxes with OK.</summary>
+        static List<string> WithFile(Action action, string path) => UiHelpers.CaptureMessageBoxes(() => UiHelpers.WhileModal(action, f => PickFile(f, path)));
+
         [Fact]
         public void SendProject_puts_the_chosen_file_on_the_gateway()
         {
@@ -32,12 +38,45 @@ namespace WindowsFormsApp2.Tests
                     Assert.True((bool)h.Call("frm_LinkIP", "127.0.0.1", gw.StartTcp(0)));
                     string file = Path.Combine(h.Root, "CLT.json");
                     File.WriteAllText(file, "{\"x\":1}");
-                    UiHelpers.WhileModal(() => h.Click("tool_tranfile"), f => PickFile(f, file));
+                    WithFile(() => h.Click("tool_tranfile"), file);
                     string put = Path.Combine(gw.Store, "CLT.json");
                     for (int i = 0; i < 300 && !File.Exists(put); i++) { Application.DoEvents(); Thread.Sleep(10); }
                     Assert.Equal("{\"x\":1}", File.ReadAllText(put));
                 }
                 finally { gw.Stop(); }
+            }
+        }
+
+        /// <summary>Project P with gateway G (model X-2S); rs485_1 uses template meter.csv and holds one device.</summary>
+        static Project_Gateway ProjectWithDevice(Form1Harness h)
+        {
+            h.Call("frm_createproject", "P");
+            h.Call("frm_CreateGatewayMessage", new[] { "G", "1", "", "" }, new[] { "G", "", "X-2S", "", "", "", "", "", "" });
+            string csv = Path.Combine(h.Root, "meter.csv");
+            File.WriteAllLines(csv, new[] { "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,addr:1",
+                "1,3,Volt,V,100,6,1,2,1,3,,0,", "2,3,Phase_A,A,102,12,1,1,0.1,3,x*2,4," });
+            h.Call("ImportCsv", "G", new Dictionary<string, string> { { "meter.csv", csv } });
+            Project_Gateway pg = h.Get<Project_Gateway>("_Project_Gateway");
+            pg._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"].template = "meter.csv";
+            TreeView tree = h.Get<TreeView>("treeView1");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            h.Set("Project_Port_name", "rs485_1");
+            h.Click("toolStripMenuItem2");
+            h.Set("Project_Port_device_id", pg._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"]._Gateway_port_list_device.Keys.Single());
+            return pg;
+        }
+
+        [Fact]
+        public void Exported_device_template_imports_back_equal()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                Project_Gateway pg = ProjectWithDevice(h);
+                string file = Path.Combine(h.Root, "Templates", "out.csv");
+                WithFile(() => h.Click("导出模板ToolStripMenuItem"), file);
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem22"));
+                Func<Device_parameter_list, string> text = t => t.DevicePara + string.Join(";", t._message.Select(m => m.Key + ":" + string.Join(",", typeof(Device_message).GetFields().Select(x => x.GetValue(m.Value)))));
+                Assert.Equal(text(pg._dictionary_Device["G"]["meter.csv"]), text(pg._dictionary_Device["templates"]["out.csv"]));
             }
         }
     }
