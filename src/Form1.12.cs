@@ -785,6 +785,7 @@ namespace WindowsFormsApp2
                 g = n.Split('_');
                 devid1 = Convert.ToUInt16(g[g.Length - 1]);
                 portid1 = Convert.ToUInt16(g[g.Length - 2]);
+                _DicTransTotal._DicTransTotal[Project_name][tran].varList.Find(v => v.portId == portid1 && v.devId == devid1).dataId = new List<string>(SchemeDevice().dataId);
             }
 
             show_Forwarding_scheme_device();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using WindowsFormsApp2.Dictory;
+using WindowsFormsApp2.Retransmission;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -77,6 +78,25 @@ namespace WindowsFormsApp2.Tests
                 UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem22"));
                 Func<Device_parameter_list, string> text = t => t.DevicePara + string.Join(";", t._message.Select(m => m.Key + ":" + string.Join(",", typeof(Device_message).GetFields().Select(x => x.GetValue(m.Value)))));
                 Assert.Equal(text(pg._dictionary_Device["G"]["meter.csv"]), text(pg._dictionary_Device["templates"]["out.csv"]));
+            }
+        }
+
+        [Fact]
+        public void Synchronise_gives_the_chosen_devices_the_points_of_the_shown_one()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                h.Call("frm_createproject", "P");
+                h.Call("frm_CreateGatewayMessage", new[] { "G", "1", "", "" }, new[] { "G", "", "X-2S", "", "", "", "", "", "" });
+                VarListItem Item(int dev, params string[] points) => new VarListItem { portId = 1, devId = dev, custom = "", dataId = points.ToList() };
+                h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> { Item(1, "Volt_3", "Amp_3") } });
+                h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> { Item(2, "Volt_3"), Item(3) } });
+                h.Set("transname", "trans1");
+                h.Set("devicename", "Dev1_1_1");
+                h.Call("Tran_Forwarding_scheme_Sync", "trans2", new List<string> { "Dev3_1_3" });
+                List<VarListItem> target = h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["G"]["trans2"].varList;
+                Assert.Equal(new[] { "Volt_3" }, target[0].dataId);
+                Assert.Equal(new[] { "Volt_3", "Amp_3" }, target[1].dataId);
             }
         }
     }
