@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using WindowsFormsApp2.Dictory;
-using WindowsFormsApp2.Retransmission;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using WindowsFormsApp2.Dictory;
+using WindowsFormsApp2.Retransmission;
 using Xunit;
 
 namespace WindowsFormsApp2.Tests
@@ -26,7 +26,7 @@ namespace WindowsFormsApp2.Tests
         }
 
         /// <summary>Runs action, answering its file dialog with path and its message boxes with OK.</summary>
-        static List<string> WithFile(Action action, string path) => UiHelpers.CaptureMessageBoxes(() => UiHelpers.WhileModal(action, f => PickFile(f, path)));
+        static void WithFile(Action action, string path) => UiHelpers.CaptureMessageBoxes(() => UiHelpers.WhileModal(action, f => PickFile(f, path)));
 
         [Fact]
         public void SendProject_puts_the_chosen_file_on_the_gateway()
@@ -48,11 +48,14 @@ namespace WindowsFormsApp2.Tests
             }
         }
 
+        /// <summary>Gateway G of model X-2S (ports rs485_1, rs485_2), as Network_port_configuration reports it.</summary>
+        static void AddGateway(Form1Harness h) => h.Call("frm_CreateGatewayMessage", new[] { "G", "1", "", "" }, new[] { "G", "", "X-2S", "", "", "", "", "", "" });
+
         /// <summary>Project P with gateway G (model X-2S); rs485_1 uses template meter.csv and holds one device.</summary>
         static Project_Gateway ProjectWithDevice(Form1Harness h)
         {
             h.Call("frm_createproject", "P");
-            h.Call("frm_CreateGatewayMessage", new[] { "G", "1", "", "" }, new[] { "G", "", "X-2S", "", "", "", "", "", "" });
+            AddGateway(h);
             string csv = Path.Combine(h.Root, "meter.csv");
             File.WriteAllLines(csv, new[] { "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,addr:1",
                 "1,3,Volt,V,100,6,1,2,1,3,,0,", "2,3,Phase_A,A,102,12,1,1,0.1,3,x*2,4," });
@@ -87,7 +90,7 @@ namespace WindowsFormsApp2.Tests
             using (Form1Harness h = new Form1Harness())
             {
                 h.Call("frm_createproject", "P");
-                h.Call("frm_CreateGatewayMessage", new[] { "G", "1", "", "" }, new[] { "G", "", "X-2S", "", "", "", "", "", "" });
+                AddGateway(h);
                 VarListItem Item(int dev, params string[] points) => new VarListItem { portId = 1, devId = dev, custom = "", dataId = points.ToList() };
                 h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> { Item(1, "Volt_3", "Amp_3") } });
                 h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> { Item(2, "Volt_3"), Item(3) } });
@@ -97,6 +100,42 @@ namespace WindowsFormsApp2.Tests
                 List<VarListItem> target = h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["G"]["trans2"].varList;
                 Assert.Equal(new[] { "Volt_3" }, target[0].dataId);
                 Assert.Equal(new[] { "Volt_3", "Amp_3" }, target[1].dataId);
+            }
+        }
+
+        /// <summary>Answers the dialog of type T: types text into textBox1 (or ticks the row of that name) and presses OK.</summary>
+        static void Dialog<T>(Action action, string text) where T : Form => UiHelpers.CaptureMessageBoxes(() => UiHelpers.WhileModal(action, f =>
+        {
+            if (!(f is T)) return false;
+            if (f is SelectProject)
+            {
+                DataGridView grid = (DataGridView)f.Controls.Find("dataGridViewX1", true)[0];
+                grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == text).Cells[1].Value = true;
+            }
+            else f.Controls.Find("textBox1", true)[0].Text = text;
+            ((Button)f.Controls.Find("buttonX1", true)[0]).PerformClick();
+            return true;
+        }));
+
+        [Fact]
+        public void New_and_renamed_project_is_saved_and_opened_under_one_folder()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                string user = Path.Combine(h.Root, "User");
+                Func<string> folders = () => string.Join(",", Directory.GetDirectories(user).Select(Path.GetFileName));
+                Dialog<CreateProject>(() => h.Click("toolStripMenuItem16"), "P");
+                AddGateway(h);
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                Assert.Equal("Project_P", folders());
+                Dialog<ProjectInfo.ReNameProject>(() => h.Click("修改项目名称ToolStripMenuItem1"), "Q");
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                Assert.Equal("Project_Q", folders());
+                Dialog<SelectProject>(() => h.Click("toolStripMenuItem17"), "Project_Q");
+                Assert.Equal("Q", h.Get<string>("TotalProject"));
+                Assert.Equal(new[] { "G" }, h.Get<Project_Gateway>("_Project_Gateway")._dic_GatewayInfo.Keys);
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                Assert.Equal("Project_Q", folders());
             }
         }
     }
