@@ -1,0 +1,188 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace WindowsFormsApp2.Tests
+{
+    /// <summary>The main window's jobs (shared/notes/jobs.md A, E, G, K) as a user runs them from its menus.</summary>
+    public class Form1JobsTests
+    {
+        internal static readonly language.ChinsesEnglish L = new language.ChinsesEnglish();
+        internal static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
+
+        /// <summary>
+        /// Runs action; each dialog that opens is handed to the filler named after its type, message
+        /// boxes are answered with answer. Returns the message texts.
+        /// </summary>
+        internal static List<string> Run(Action action, DialogResult answer, params (string type, Action<Form> fill)[] fillers)
+        {
+            return UiHelpers.CaptureMessageBoxes(() => UiHelpers.WhileModal(action, f =>
+            {
+                var filler = fillers.FirstOrDefault(x => x.type == f.GetType().Name);
+                if (filler.fill == null) return false;
+                filler.fill(f);
+                return true;
+            }), answer);
+        }
+
+        internal static List<string> Run(Action action, params (string type, Action<Form> fill)[] fillers) => Run(action, DialogResult.OK, fillers);
+
+        internal static void Ok(Form f) => C<Button>(f, "buttonX1").PerformClick();
+
+        /// <summary>Job 1: a new project named name.</summary>
+        internal static List<string> NewProject(Form1Harness h, string name) =>
+            Run(() => h.Click("tool_create"), ("CreateProject", f => { C<TextBox>(f, "textBox1").Text = name; Ok(f); }));
+
+        /// <summary>Job 2: a gateway with serial RS485 ports and eth Ethernet ports.</summary>
+        internal static List<string> NewGateway(Form1Harness h, string name, int serial, int eth, bool lora = false) =>
+            Run(() => h.Click("新建项目ToolStripMenuItem"), ("Network_port_configuration", f =>
+            {
+                C<TextBox>(f, "textBox1").Text = name;
+                C<TextBox>(f, "textBox2").Text = "X";
+                C<NumericUpDown>(f, "numericUpDown1").Value = serial;
+                C<NumericUpDown>(f, "numericUpDown2").Value = eth;
+                C<CheckBox>(f, "checkBox1").Checked = lora;
+                Ok(f);
+            }));
+
+
+        static readonly System.Reflection.BindingFlags NonPublic = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+
+        /// <summary>Raises a protected On... event method of a control, as the user's mouse would.</summary>
+        internal static void Raise(Control c, string method, EventArgs e) =>
+            c.GetType().GetMethods(NonPublic).First(m => m.Name == method && m.GetParameters()[0].ParameterType == e.GetType()).Invoke(c, new object[] { e });
+
+        /// <summary>A right click on a grid cell (the one that opens the grid's context menu).</summary>
+        internal static void RightClick(DataGridView grid, int row, int col = 0) =>
+            Raise(grid, "OnCellMouseDown", new DataGridViewCellMouseEventArgs(col, row, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)));
+
+        /// <summary>Types text into a grid cell and leaves it, as the user does.</summary>
+        internal static void Edit(DataGridView grid, int row, int col, string text)
+        {
+            grid.CurrentCell = grid.Rows[row].Cells[col];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
+        /// <summary>Clicks a tree node with the mouse.</summary>
+        internal static void ClickNode(TreeView tree, TreeNode node)
+        {
+            var r = node.Bounds;
+            var e = new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + r.Height / 2, 0);
+            Raise(tree, "OnMouseDown", e);
+            tree.SelectedNode = node;
+            Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, e.X, e.Y));
+            Application.DoEvents();
+        }
+
+        internal static TreeNode Node(TreeView tree, params string[] path)
+        {
+            TreeNodeCollection nodes = tree.Nodes;
+            TreeNode n = null;
+            foreach (string p in path)
+                nodes = (n = nodes.Cast<TreeNode>().First(x => x.Text == p)).Nodes;
+            return n;
+        }
+
+        /// <summary>Answers the open or save file dialog with path.</summary>
+        internal static (string, Action<Form>) FileDialog(string path) => ("DialogForm", f =>
+        {
+            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+        });
+
+        internal static string[] Names(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+
+        [Fact]
+        public void Project_new_gateway_save_and_open_again()
+        {
+            using (var h = new Form1Harness())
+            {
+                Assert.Empty(NewProject(h, "P1"));
+                Assert.Equal("P1", h.Get<string>("TotalProject"));
+                Assert.Empty(NewGateway(h, "GW1", 2, 1, true));
+                TreeView tree = h.Get<TreeView>("treeView1");
+                Assert.Equal(new[] { "GW1" }, Names(tree.Nodes));
+                Assert.Equal(new[] { "rs485_1", "rs485_2", "eth1:1", "lora" }, Names(tree.Nodes[0].Nodes));
+                Assert.Equal(new[] { "GW1" }, Names(h.Get<TreeView>("treeView2").Nodes));
+                Assert.Equal("rs485_1", h.Get<DataGridView>("dataGridViewX1").Rows[0].Cells[0].Value);
+
+                Assert.Equal(new[] { L.Successfully_saved }, Run(() => h.Click("tool_save")));
+                string gw = Path.Combine(h.Root, "User", "Project_P1", "Gateway_GW1");
+                Assert.True(File.Exists(Path.Combine(gw, "SYS.json")));
+                Assert.True(File.Exists(Path.Combine(gw, "CLT.json")));
+                Assert.True(File.Exists(Path.Combine(gw, "RULE.json")));
+
+                Assert.Empty(Run(() => h.Click("关闭项目ToolStripMenuItem")));
+                Assert.Empty(tree.Nodes);
+                Assert.Empty(Run(() => h.Click("tool_open"), ("SelectProject", f =>
+                {
+                    var grid = C<DataGridView>(f, "dataGridViewX1");
+                    foreach (DataGridViewRow r in grid.Rows)
+                        r.Cells[1].Value = (string)r.Cells[0].Value == "Project_P1";
+                    Ok(f);
+                })));
+                Assert.Equal("P1", h.Get<string>("TotalProject"));
+                Assert.Equal(new[] { "GW1" }, Names(tree.Nodes));
+                Assert.Equal(new[] { "rs485_1", "rs485_2", "eth1:1", "lora" }, Names(tree.Nodes[0].Nodes));
+            }
+        }
+    
+        [Fact]
+        public void Template_editor_new_rows_save_load_and_exit()
+        {
+            using (var h = new Form1Harness())
+            {
+                h.Click("toolStripButton1");
+                TabControl tabs = h.Get<TabControl>("tabControl3");
+                Assert.Equal(new[] { h.Get<TabPage>("tabPage3") }, tabs.TabPages.Cast<TabPage>());
+                TreeView tree = h.Get<TreeView>("treeView3");
+                Assert.Equal(new[] { "templates" }, Names(tree.Nodes));
+
+                h.Click("toolStripMenuItem28");
+                h.Click("新增参数ToolStripMenuItem1");
+                h.Click("toolStripMenuItem1");
+                Assert.Equal(6, h.Get<int>("ParaCount"));
+                var grid = h.Get<DataGridView>("dataGridViewX5");
+                RightClick(grid, 1);
+                h.Click("删除参数ToolStripMenuItem1");
+                Assert.Equal(5, h.Get<int>("ParaCount"));
+                Assert.Equal(new[] { "1", "2", "3", "4", "5" }, Enumerable.Range(0, 5).Select(i => grid.Rows[i].HeaderCell.Value));
+                RightClick(grid, 0);
+                h.Click("toolStripMenuItem7");
+                Assert.Equal(6, h.Get<int>("ParaCount"));
+
+                h.Get<CheckBox>("checkBox1").Checked = true;
+                h.Get<TextBox>("textBox1").Text = "meter";
+                h.Get<TextBox>("textBox2").Text = "addr=1";
+                Assert.Equal(new[] { L.Device_Status_Parameter + ":参数_1" + L.duplicates }, Run(() => h.Click("buttonX1")));
+                Assert.False(File.Exists(Path.Combine(h.Root, "Templates", "meter.csv")));
+                for (int i = 0; i < 6; i++)
+                    Edit(grid, i, 0, "P" + i);
+                Edit(grid, 1, 3, "40");
+                Assert.Equal(new[] { L.Save_completed }, Run(() => h.Click("buttonX1")));
+                string[] csv = File.ReadAllLines(Path.Combine(h.Root, "Templates", "meter.csv"));
+                Assert.Equal("id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,addr=1", csv[0]);
+                Assert.Equal(7, csv.Length);
+                Assert.Equal("2,P1,参数,,40,6,1,0,2,3,,0,", csv[2]);
+                Assert.Equal(new[] { "meter.csv" }, Names(Node(tree, "templates").Nodes));
+
+                h.Click("toolStripMenuItem28");
+                ClickNode(tree, Node(tree, "templates", "meter.csv"));
+                Assert.Equal("meter", h.Get<TextBox>("textBox1").Text);
+                Assert.Equal(6, h.Get<int>("ParaCount"));
+                Assert.Equal("40", grid.Rows[1].Cells[3].Value);
+
+                Edit(grid, 5, 0, "Q5");
+                Assert.Equal(new[] { L.save_modifications, L.Save_completed }, Run(() => h.Click("buttonX2")));
+                Assert.EndsWith(",Q5,参数,,0,6,1,0,2,3,,0,", File.ReadAllLines(Path.Combine(h.Root, "Templates", "meter.csv"))[6]);
+                Assert.Contains(h.Get<TabPage>("tabPage1"), tabs.TabPages.Cast<TabPage>());
+                Assert.DoesNotContain(h.Get<TabPage>("tabPage3"), tabs.TabPages.Cast<TabPage>());
+            }
+        }
+    }
+}
