@@ -192,6 +192,9 @@ namespace WindowsFormsApp2
                 dataGridViewComboBoxColumn1 = C(), dataGridViewComboBoxColumn2 = C(), dataGridViewComboBoxColumn3 = C(), dataGridViewTextBoxColumn7 = C(),
                 dataGridViewTextBoxColumn8 = T(), dataGridViewTextBoxColumn9 = T(), Column28 = C());
             dataGridViewX5.CellEndEdit += dataGridViewX5_CellEndEdit;
+            for (int i = 1; i < 20; i++)
+                dataGridViewComboBoxColumn1.Items.Add(_DeviceParaAnalysis.Read_reg_type(i.ToString()));
+            dataGridViewComboBoxColumn2.Items.AddRange(bitList.list_Uint16.ToArray());
             dataGridViewX5.CellMouseDown += dataGridViewX5_CellMouseDown;
             dataGridViewX7 = G(contextMenuStrip4, dataGridViewTextBoxColumn15 = T(), Column30 = T(), Column31 = T(), Column32 = T(), dataGridViewTextBoxColumn19 = T());
             dataGridViewX7.CellDoubleClick += dataGridViewX7_CellDoubleClick;

@@ -184,5 +184,41 @@ namespace WindowsFormsApp2.Tests
                 Assert.DoesNotContain(h.Get<TabPage>("tabPage3"), tabs.TabPages.Cast<TabPage>());
             }
         }
+    
+        const string Csv = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,dev=1\n1,1,Ua,V,0,12,1,1,0,3,,0,\n2,1,Ia,A,2,6,0,2,0,3,,0,\n";
+
+        [Fact]
+        public void Template_library_import_refresh_and_grid_csv_in_and_out()
+        {
+            using (var h = new Form1Harness())
+            {
+                string lib = Path.Combine(h.Root, "Templates"), input = Directory.CreateDirectory(Path.Combine(h.Root, "in")).FullName;
+                File.WriteAllText(Path.Combine(input, "pump_V1.2.csv"), Csv);
+                h.Click("toolStripMenuItem27");
+                TreeView tree = h.Get<TreeView>("treeView3");
+                var grid = h.Get<DataGridView>("dataGridViewX5");
+
+                // job 37: the version suffix is dropped from the name, the copy lands in the library
+                Assert.Equal(new[] { L.Save_completed }, Run(() => h.Click("toolStripMenuItem34"), FileDialog(Path.Combine(input, "pump_V1.2.csv").Replace('/', '\\'))));
+                Assert.Equal(File.ReadAllLines(Path.Combine(input, "pump_V1.2.csv")).Take(2), File.ReadAllLines(Path.Combine(lib, "pump.csv")).Take(2));
+                Assert.Equal(new[] { "pump.csv" }, Names(Node(tree, "templates").Nodes));
+                Assert.Equal("Ia", grid.Rows[1].Cells[1].Value);
+
+                // job 39: a file put in the library folder shows after a refresh
+                File.WriteAllText(Path.Combine(lib, "fan.csv"), Csv);
+                h.Click("buttonX3");
+                Assert.Equal(new[] { "fan.csv", "pump.csv" }, Names(Node(tree, "templates").Nodes));
+
+                // job 38: the grid goes out to a CSV and comes back from it
+                string exported = Path.Combine(input, "out.csv");
+                Assert.Equal(new[] { L.File_exported_successfully }, Run(() => h.Click("导出CSV模板ToolStripMenuItem"), FileDialog(exported)));
+                Assert.Equal(new[] { "1,1,Ua,V,0,12,1,1,0,3,,0", "2,1,Ia,A,2,6,0,2,0,3,,0" }, File.ReadAllLines(exported).Skip(1));
+                h.Click("toolStripMenuItem4");
+                Assert.Null(grid.Rows[0].Cells[1].Value);
+                Assert.Empty(Run(() => h.Click("toolStripMenuItem5"), FileDialog(exported)));
+                Assert.Equal(2, h.Get<int>("ParaCount"));
+                Assert.Equal(new object[] { "Ia", "A", "2", "Uint16" }, new[] { 1, 2, 3, 4 }.Select(c => grid.Rows[1].Cells[c].Value));
+            }
+        }
     }
 }
