@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using WindowsFormsApp2.Dictory;
@@ -36,10 +37,21 @@ namespace WindowsFormsApp2
                     grid.Rows[i].Cells[j].Style.BackColor = Color.AliceBlue;
         }
 
-        /// <summary>Writes Gateway_&lt;gateway&gt;\RULE.json: the headInfo that JsonCltInfo left in Messagerule and the gateway's rules.</summary>
+        /// <summary>
+        /// Writes Gateway_&lt;gateway&gt;\RULE.json: the headInfo that JsonCltInfo left in Messagerule and the gateway's
+        /// rules, one entry per device, which ImportRuleInfo merges back into one rule.
+        /// </summary>
         private void JsonRuleInfo(string gateway)
         {
-            RuleRoot root = dic_Ruledata.dic_ruledata[gateway];
+            RuleRoot rule = dic_Ruledata.dic_ruledata[gateway], root = new RuleRoot();
+            for (int i = 0; i < rule.rule.Count; i++)
+                for (int j = 0; j < rule.rule_dev[i].Count; j++)
+                {
+                    root.rule.Add(rule.rule[i]);
+                    root.rule_para.Add(rule.rule_para[i]);
+                    root.rule_dev.Add(new List<int> { rule.rule_dev[i][j] });
+                    root.rule_dev_new.Add(new List<string> { rule.rule_dev_new[i].ElementAtOrDefault(j) });
+                }
             string rules = JsonConvert.SerializeObject(new { root.rule, root.rule_para, root.rule_dev, root.rule_dev_new });
             WriteJsonFile(Path.Combine(PathSaveUserProject, "Gateway_" + gateway, "RULE.json"), ConvertStringToJson("{" + Messagerule + "," + rules.Substring(1)));
         }

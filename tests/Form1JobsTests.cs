@@ -95,6 +95,38 @@ namespace WindowsFormsApp2.Tests
             f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
         });
 
+        /// <summary>
+        /// Job 12: the quick-setup wizard builds project P, gateway GW (two RS485 ports, the first on)
+        /// with devices M1, M2 of library template m.csv and one forwarding scheme; it saves and is
+        /// not sent. Then job 6 opens it.
+        /// </summary>
+        internal static void FastProject(Form1Harness h)
+        {
+            File.WriteAllText(Path.Combine(h.Root, "Templates", "m.csv"), Csv);
+            h.Click("toolStripMenuItem22");
+            Assert.Equal(new[] { L.proceed_project }, Run(() => h.Click("快速配置ToolStripMenuItem"), DialogResult.Cancel, ("fastConfig", f =>
+            {
+                C<TextBox>(f, "textBox1").Text = "P";
+                C<TextBox>(f, "textBox2").Text = "GW";
+                C<TextBox>(f, "textBox3").Text = "X-2S";
+                C<DataGridView>(f, "dataGridViewX1").Rows[0].Cells[1].Value = true;
+                C<DataGridView>(f, "dataGridViewX2").Rows.Add("rs485_1", "M1", "1", "m.csv");
+                C<DataGridView>(f, "dataGridViewX2").Rows.Add("rs485_1", "M2", "2", "m.csv");
+                C<DataGridView>(f, "dataGridViewX3").Rows.Add("T1", true, "eth1", "mqtt", "p.json");
+                Ok(f);
+            })));
+            Open(h, "Project_P");
+        }
+
+        /// <summary>Job 6: opens the project folder name.</summary>
+        internal static void Open(Form1Harness h, string name) =>
+            Assert.Empty(Run(() => h.Click("tool_open"), ("SelectProject", f =>
+            {
+                foreach (DataGridViewRow r in C<DataGridView>(f, "dataGridViewX1").Rows)
+                    r.Cells[1].Value = (string)r.Cells[0].Value == name;
+                Ok(f);
+            })));
+
         internal static string[] Names(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
 
         [Fact]
@@ -218,6 +250,50 @@ namespace WindowsFormsApp2.Tests
                 Assert.Empty(Run(() => h.Click("toolStripMenuItem5"), FileDialog(exported)));
                 Assert.Equal(2, h.Get<int>("ParaCount"));
                 Assert.Equal(new object[] { "Ia", "A", "2", "Uint16" }, new[] { 1, 2, 3, 4 }.Select(c => grid.Rows[1].Cells[c].Value));
+            }
+        }
+    
+        [Fact]
+        public void Fast_setup_then_rules_added_edited_deleted_saved_and_read_back()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                string gw = Path.Combine(h.Root, "User", "Project_P", "Gateway_GW");
+                Assert.True(File.Exists(Path.Combine(gw, "m.csv")));
+                Assert.Equal(new[] { "M1", "M2" }, Names(Node(h.Get<TreeView>("treeView1"), "GW", "rs485_1").Nodes));
+
+                TabControl tabs = h.Get<TabControl>("tabControl3");
+                tabs.SelectedTab = h.Get<TabPage>("tabPage5");
+                TreeView tree = h.Get<TreeView>("treeView5");
+                ClickNode(tree, Node(tree, "GW"));
+                h.Click("新增越限报警ToolStripMenuItem");
+                h.Click("新增变位报警ToolStripMenuItem");
+                h.Click("新增防逆流报警ToolStripMenuItem");
+                var grid = h.Get<DataGridView>("dataGridViewX3");
+                Assert.Equal(new object[] { "NORMAL", "BIT", "PID" }, Enumerable.Range(0, 3).Select(i => grid.Rows[i].Cells[2].Value));
+
+                RightClick(grid, 0);
+                Assert.Empty(Run(() => h.Click("编辑ToolStripMenuItem"), ("ruleEdit_Normal", f =>
+                {
+                    C<ComboBox>(f, "comboBox3").SelectedItem = "Ia";
+                    C<DataGridView>(f, "dataGridViewX1").Rows[1].Cells[1].Value = true;
+                    C<TextBox>(f, "textBox5").Text = "250";
+                    Ok(f);
+                })));
+                Assert.Equal(new object[] { "Ia", "1;2;" }, new[] { 0, 9 }.Select(c => grid.Rows[0].Cells[c].Value));
+                Assert.StartsWith("limit:", (string)grid.Rows[0].Cells[7].Value);
+                RightClick(grid, 1);
+                h.Click("删除参数ToolStripMenuItem3");
+                Assert.Equal(new object[] { "NORMAL", "PID", null }, Enumerable.Range(0, 3).Select(i => grid.Rows[i].Cells[2].Value));
+
+                Assert.Equal(new[] { L.Successfully_saved }, Run(() => h.Click("toolStripMenuItem18")));
+                h.Click("关闭项目ToolStripMenuItem");
+                Open(h, "Project_P");
+                tabs.SelectedTab = h.Get<TabPage>("tabPage5");
+                ClickNode(tree, Node(tree, "GW"));
+                Assert.Equal(new object[] { "Ia", "PID", null }, new[] { 0, 1, 2 }.Select(i => grid.Rows[i].Cells[i == 0 ? 0 : 2].Value));
+                Assert.Equal("1;2;", grid.Rows[0].Cells[9].Value);
             }
         }
     }
