@@ -68,8 +68,8 @@ namespace WindowsFormsApp2
             TreeNode childNode = new TreeNode();
             childNode.Text = Serial_port.Message[0].ToString();
 
-            // Message[7] is the protocol, and here it only picks the tree icon.
-            switch(Serial_port.Message[7])
+            // Message[8] is the protocol, and here it only picks the tree icon.
+            switch(Serial_port.Message[8])
             {
                 case "ModbusHost_TCP":
                     childNode.ImageIndex = 1;
