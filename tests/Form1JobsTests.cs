@@ -296,5 +296,86 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal("1;2;", grid.Rows[0].Cells[9].Value);
             }
         }
+    
+        [Fact]
+        public void Gateways_renamed_refused_a_model_change_deleted_overview_project_renamed_and_saved_as()
+        {
+            using (var h = new Form1Harness())
+            {
+                NewProject(h, "P1");
+                NewGateway(h, "GW1", 1, 0);
+                NewGateway(h, "GW2", 1, 0);
+                Run(() => h.Click("tool_save"));
+                TreeView tree = h.Get<TreeView>("treeView1");
+
+                // job 9
+                Assert.Empty(Run(() => h.Click("修改项目名称ToolStripMenuItem"), ("ReNameProject", f =>
+                {
+                    C<ComboBox>(f, "comboBox1").SelectedItem = "GW2";
+                    C<TextBox>(f, "textBox1").Text = "GW3";
+                    Ok(f);
+                })));
+                Assert.Equal(new[] { "GW1", "GW3" }, Names(tree.Nodes));
+                Assert.Equal(new[] { "GW1", "GW3" }, Names(h.Get<TreeView>("treeView2").Nodes));
+
+                // job 3: the same gateway name is refused, so the model stays
+                Assert.Equal(new[] { "已添加相同名称工程" }, Run(() => h.Click("修改工程配置型号ToolStripMenuItem"), ("Network_port_configuration", f =>
+                {
+                    Assert.Equal("GW3", C<TextBox>(f, "textBox1").Text);
+                    C<NumericUpDown>(f, "numericUpDown1").Value = 3;
+                    Ok(f);
+                })));
+                Assert.Equal(new[] { "rs485_1" }, Names(Node(tree, "GW3").Nodes));
+
+                // job 10
+                ClickNode(tree, Node(tree, "GW3"));
+                h.Click("toolStripMenuItem19");
+                Assert.Equal(new[] { "GW1" }, Names(tree.Nodes));
+
+                // job 11
+                string[] overview = null;
+                Run(() => h.Click("显示工程概览ToolStripMenuItem"), ("Info", f => { overview = Names(C<TreeView>(f, "treeView1").Nodes); f.Close(); }));
+                Assert.Equal(new[] { "GW1  X-1S" }, overview);
+
+                // job 8: the next save moves the project folder
+                Assert.Empty(Run(() => h.Click("修改项目名称ToolStripMenuItem1"), ("ReNameProject", f => { C<TextBox>(f, "textBox1").Text = "P2"; Ok(f); })));
+                Assert.Equal("P2", h.Get<string>("TotalProject"));
+                Assert.Equal(new[] { L.Successfully_saved }, Run(() => h.Click("tool_save")));
+                string user = Path.Combine(h.Root, "User");
+                Assert.Equal(new[] { "Project_P2" }, Directory.GetDirectories(user).Select(Path.GetFileName));
+                Assert.Equal(new[] { "Gateway_GW1" }, Directory.GetDirectories(Path.Combine(user, "Project_P2")).Select(Path.GetFileName));
+
+                // job 5: a copy under another name, the open project keeps its own
+                Assert.Empty(Run(() => h.Click("toolStripMenuItem11"), ("CreateProject", f => { C<TextBox>(f, "textBox1").Text = "P3"; Ok(f); })));
+                Assert.True(File.Exists(Path.Combine(user, "Project_P3", "Gateway_GW1", "SYS.json")));
+                Assert.Equal("P2", h.Get<string>("TotalProject"));
+            }
+        }
+
+        [Fact]
+        public void Language_switch_recaptions_and_clears_the_template_editor_after_asking()
+        {
+            using (var h = new Form1Harness())
+            {
+                var en = new language.ChinsesEnglish { sign = true };
+                var menu = h.Get<ToolStripMenuItem>("menu_file");
+                Assert.Equal(L.File, menu.Text);
+                h.Click("toolStripMenuItem28");
+                h.Click("新增参数ToolStripMenuItem1");
+                var grid = h.Get<DataGridView>("dataGridViewX5");
+                Assert.Equal("无小数位", grid.Rows[0].Cells[6].Value);
+
+                Assert.Equal(new[] { L.design_template }, Run(() => h.Click("切换语言ToolStripMenuItem"), DialogResult.Cancel));
+                Assert.Equal(1, h.Get<int>("ParaCount"));
+                Assert.Equal(new[] { en.design_template }, Run(() => h.Click("englishToolStripMenuItem")));
+                Assert.Equal(en.File, menu.Text);
+                Assert.Equal(0, h.Get<int>("ParaCount"));
+                h.Click("新增参数ToolStripMenuItem1");
+                Assert.Equal("No decimal", grid.Rows[0].Cells[6].Value);
+
+                Assert.Equal(new[] { L.design_template }, Run(() => h.Click("切换语言ToolStripMenuItem")));
+                Assert.Equal(L.File, menu.Text);
+            }
+        }
     }
 }
