@@ -202,7 +202,7 @@ namespace WindowsFormsApp2
             dataGridViewX8 = G(StripForwarding_scheme_device, dataGridViewTextBoxColumn16 = T(), dataGridViewTextBoxColumn17 = T(), Column27 = T());
             dataGridViewX8.CellEndEdit += dataGridViewX8_CellEndEdit;
             dataGridViewX8.CellMouseDown += dataGridViewX8_CellMouseDown;
-            dataGridViewTextBoxColumn16.ReadOnly = dataGridViewTextBoxColumn17.ReadOnly = Column27.ReadOnly = true;
+            dataGridViewTextBoxColumn16.ReadOnly = dataGridViewTextBoxColumn17.ReadOnly = true;
             dataGridViewX6 = G(contextMenuStrip5, dataGridViewTextBoxColumn13 = T(), Column6 = T());
             dataGridViewTextBoxColumn13.ReadOnly = Column6.ReadOnly = true;
             dataGridViewX9 = G(null, dataGridViewTextBoxColumn11 = T(), dataGridViewTextBoxColumn14 = T(), dataGridViewTextBoxColumn18 = T(), dataGridViewTextBoxColumn20 = T());

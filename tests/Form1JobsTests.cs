@@ -217,7 +217,7 @@ namespace WindowsFormsApp2.Tests
             }
         }
     
-        const string Csv = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,dev=1\n1,1,Ua,V,0,12,1,1,0,3,,0,\n2,1,Ia,A,2,6,0,2,0,3,,0,\n";
+        internal const string Csv = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,dev=1\n1,1,Ua,V,0,12,1,1,0,3,,0,\n2,1,Ia,A,2,6,0,2,0,3,,0,\n";
 
         [Fact]
         public void Template_library_import_refresh_and_grid_csv_in_and_out()

@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static WindowsFormsApp2.Tests.Form1JobsTests;
+
+namespace WindowsFormsApp2.Tests
+{
+    /// <summary>The main window's port and device jobs (shared/notes/jobs.md C, D) as a user runs them.</summary>
+    public class Form1PortJobsTests
+    {
+        static readonly language.language_serialport SP = new language.language_serialport();
+        const string Csv2 = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,\n1,1,P,kW,0,12,1,1,0,3,,0,\n2,1,Q,kvar,2,12,1,1,0,3,,0,\n3,1,S,kVA,4,12,1,1,0,3,,0,\n";
+
+        /// <summary>Sets the value of the port dialog's row captioned caption.</summary>
+        static void Row(Form f, string caption, object value) =>
+            C<DataGridView>(f, "dataGridViewX1").Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == caption).Cells[1].Value = value;
+
+        static string[] Column(DataGridView grid, int col) =>
+            grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[col].Value as string).TakeWhile(v => v != null).ToArray();
+
+        [Fact]
+        public void Ports_added_edited_switched_deleted_then_devices_templates_and_points()
+        {
+            // Serial_port lists the library of the program's folder, Form1 reads its own
+            string shared = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "iot设备模板");
+            Directory.CreateDirectory(shared);
+            try
+            {
+                using (var h = new Form1Harness())
+                {
+                    foreach (string dir in new[] { Path.Combine(h.Root, "Templates"), shared })
+                    {
+                        File.WriteAllText(Path.Combine(dir, "j7m.csv"), Csv);
+                        File.WriteAllText(Path.Combine(dir, "j7n.csv"), Csv2);
+                    }
+                    NewProject(h, "P");
+                    NewGateway(h, "GW", 2, 1);
+                    TreeView tree = h.Get<TreeView>("treeView1");
+                    var ports = h.Get<DataGridView>("dataGridViewX1");
+                    ClickNode(tree, Node(tree, "GW"));
+
+                    // job 19
+                    RightClick(ports, 2);
+                    Assert.Empty(Run(() => h.Click("新增串口ToolStripMenuItem"), ("Serial_port", Ok)));
+                    Assert.Equal(new[] { "rs485_1", "rs485_2", "eth1:1", "eth1:2" }, Names(Node(tree, "GW").Nodes));
+                    Assert.Equal(new[] { "rs485_1", "rs485_2", "eth1:1", "eth1:2" }, Column(ports, 0));
+
+                    // job 21: the template is copied into the gateway
+                    RightClick(ports, 0);
+                    Assert.Empty(Run(() => h.Click("修改参数ToolStripMenuItem1"), ("Serial_port", f =>
+                    {
+                        Row(f, SP.Enable, true);
+                        Row(f, SP.Template, "j7m.csv");
+                        C<RadioButton>(f, "radioButton1").Checked = true;
+                        Ok(f);
+                    })));
+                    Assert.Equal(new object[] { "j7m.csv", L.Port_statue_enable }, new[] { 3, 4 }.Select(c => ports.Rows[0].Cells[c].Value));
+
+                    // job 22: every port's switch in one table
+                    Assert.Empty(Run(() => h.Click("portpara"), ("Serial_port", f =>
+                    {
+                        var table = C<DataGridView>(f, "dataGridViewX2");
+                        Assert.Equal(new[] { "rs485_1", "rs485_2", "eth1:1" }, Column(table, 0));
+                        table.Rows[1].Cells[3].Value = true;
+                        Ok(f);
+                    })));
+                    ClickNode(tree, Node(tree, "GW"));
+                    Assert.Equal(L.Port_statue_enable, ports.Rows[1].Cells[4].Value);
+
+                    // job 20: the tree node removed is the port last picked in the tree
+                    ClickNode(tree, Node(tree, "GW", "eth1:2"));
+                    ClickNode(tree, Node(tree, "GW"));
+                    RightClick(ports, 3);
+                    h.Click("删除通道ToolStripMenuItem");
+                    Assert.Equal(new[] { "rs485_1", "rs485_2", "eth1:1" }, Names(Node(tree, "GW").Nodes));
+                    ClickNode(tree, Node(tree, "GW"));
+                    Assert.Equal(new[] { "rs485_1", "rs485_2", "eth1:1" }, Column(ports, 0));
+
+                    // jobs 23, 24: devices take the port's template
+                    var devs = h.Get<DataGridView>("dataGridViewX2");
+                    ClickNode(tree, Node(tree, "GW", "rs485_1"));
+                    h.Click("toolStripMenuItem2");
+                    h.Click("toolStripMenuItem12");
+                    Assert.Equal(new[] { "Dev1", "Dev2", "Dev3", "Dev4", "Dev5", "Dev6" }, Names(Node(tree, "GW", "rs485_1").Nodes));
+                    Assert.Equal("j7m.csv", devs.Rows[0].Cells[5].Value);
+                    RightClick(devs, 1);
+                    h.Click("删除设备ToolStripMenuItem1");
+                    Assert.Equal(new[] { "Dev1", "Dev3", "Dev4", "Dev5", "Dev6" }, Names(Node(tree, "GW", "rs485_1").Nodes));
+                    Assert.Equal(new[] { "Dev1", "Dev3", "Dev4", "Dev5", "Dev6" }, Column(devs, 1));
+
+                    // job 26
+                    Assert.Empty(Run(() => Raise(devs, "OnCellMouseDoubleClick", new DataGridViewCellMouseEventArgs(0, 1, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0))),
+                        ("Select_Model", f => { C<ListBox>(f, "listBox1").SelectedItem = "j7n.csv"; Ok(f); })));
+                    Assert.Equal("j7n.csv", devs.Rows[1].Cells[5].Value);
+
+                    // jobs 13, 28, 27: the device's points
+                    var points = h.Get<DataGridView>("dataGridViewX4");
+                    ClickNode(tree, Node(tree, "GW", "rs485_1", "Dev3"));
+                    Assert.Equal(new[] { "P", "Q", "S" }, Column(points, 1));
+                    RightClick(points, 1);
+                    h.Click("删除参数ToolStripMenuItem");
+                    Assert.Equal(new[] { "P", "S" }, Column(points, 1));
+                    Assert.Empty(Run(() => h.Click("新增参数ToolStripMenuItem"), ("AddModelPara", f =>
+                    {
+                        C<DataGridView>(f, "dataGridViewX1").Rows[0].Cells[1].Value = true;
+                        Ok(f);
+                    })));
+                    Assert.Equal(new[] { "P", "Q", "S" }, Column(points, 1));
+
+                    // job 30: one line per point of the template
+                    string export = Path.Combine(h.Root, "dev.csv");
+                    Assert.Equal(new[] { L.File_exported_successfully }, Run(() => h.Click("导出模板ToolStripMenuItem"), FileDialog(export)));
+                    Assert.Equal(4, File.ReadAllLines(export).Length);
+
+                    // job 25
+                    ClickNode(tree, Node(tree, "GW", "rs485_1"));
+                    h.Click("toolStripMenuItem14");
+                    Assert.Empty(Node(tree, "GW", "rs485_1").Nodes);
+                    Assert.Empty(Column(devs, 1));
+                }
+            }
+            finally
+            {
+                File.Delete(Path.Combine(shared, "j7m.csv"));
+                File.Delete(Path.Combine(shared, "j7n.csv"));
+            }
+        }
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using WindowsFormsApp2.Retransmission;
+using Xunit;
+using static WindowsFormsApp2.Tests.Form1JobsTests;
+
+namespace WindowsFormsApp2.Tests
+{
+    /// <summary>The main window's forwarding-scheme jobs (shared/notes/jobs.md F) as a user runs them.</summary>
+    public class Form1SchemeJobsTests
+    {
+        static string[] Column(DataGridView grid, int col) =>
+            grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[col].Value as string).TakeWhile(v => v != null).ToArray();
+
+        [Fact]
+        public void Protocol_templates_and_schemes_created_edited_deleted_devices_and_points_chosen()
+        {
+            string tpl = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "ProtocolTemplate", "j7tpl.json");
+            try
+            {
+                using (var h = new Form1Harness())
+                {
+                    FastProject(h);
+                    h.Get<TabControl>("tabControl3").SelectedTab = h.Get<TabPage>("tabPage2");
+                    TreeView tree = h.Get<TreeView>("treeView2");
+                    var schemes = h.Get<DataGridView>("dataGridViewX7");
+                    ClickNode(tree, Node(tree, "GW"));
+                    Assert.Equal(new[] { "trans1" }, Column(schemes, 0));
+
+                    // jobs 40, 41
+                    Assert.Equal(new[] { new language.language_Forwarding_scheme_Basic().Export_completed }, Run(() => h.Click("toolStripMenuItem31"), ("Forwarding_scheme_Basic", f =>
+                    {
+                        C<Button>(f, "buttonX3").PerformClick();
+                        C<DataGridView>(f, "dataGridViewX1").Rows[0].SetValues("host", "1.2.3.4", "server");
+                        C<ComboBox>(f, "comboBox1").Text = "j7tpl";
+                        Ok(f);
+                    })));
+                    object[] shown = null;
+                    Run(() => h.Click("toolStripMenuItem30"), ("Forwarding_scheme_Basic", f =>
+                    {
+                        C<ComboBox>(f, "comboBox1").SelectedItem = "j7tpl";
+                        shown = C<DataGridView>(f, "dataGridViewX1").Rows[0].Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray();
+                        f.Close();
+                    }));
+                    Assert.Equal(new object[] { "host", "1.2.3.4", "server" }, shown);
+
+                    // job 42 create, 43 edit, 42 delete
+                    Assert.Empty(Run(() => h.Click("toolStripMenuItem6"), ("Forwarding_scheme_Basic", f =>
+                    {
+                        C<ComboBox>(f, "comboBox1").SelectedItem = "j7tpl";
+                        C<ComboBox>(f, "comboBox2").Text = "eth1";
+                        Ok(f);
+                    })));
+                    Assert.Equal(new[] { "trans1", "trans2" }, Column(schemes, 0));
+                    Assert.Equal(new[] { "trans1", "trans2" }, Names(Node(tree, "GW").Nodes));
+                    RightClick(schemes, 1);
+                    Assert.Empty(Run(() => h.Click("修改转发方案基础参数ToolStripMenuItem"), ("Forwarding_scheme_Basic", f =>
+                    {
+                        C<DataGridView>(f, "dataGridViewX1").Rows[0].Cells[1].Value = "5.6.7.8";
+                        C<CheckBox>(f, "checkBox1").Checked = false;
+                        Ok(f);
+                    })));
+                    Trans trans2 = h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["GW"]["trans2"];
+                    Assert.Equal(new object[] { "j7tpl", "host:5.6.7.8;", false }, new object[] { trans2.proto, trans2.parlist, trans2.on_off });
+                    Assert.Equal(L.Forwarding_statue_disable, schemes.Rows[1].Cells[3].Value);
+                    RightClick(schemes, 1);
+                    h.Click("toolStripMenuItem8");
+                    Assert.Equal(new[] { "trans1" }, Column(schemes, 0));
+                    Assert.Equal(new[] { "trans1" }, Names(Node(tree, "GW").Nodes));
+
+                    // jobs 47, 45, 42 (add a device)
+                    var devs = h.Get<DataGridView>("dataGridViewX8");
+                    ClickNode(tree, Node(tree, "GW", "trans1"));
+                    Assert.Equal(new[] { "M1_1_1", "M2_1_2" }, Column(devs, 1));
+                    Edit(devs, 0, 2, "meter");
+                    Assert.Equal("meter", h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["GW"]["trans1"].varList[0].custom);
+                    RightClick(devs, 1);
+                    h.Click("删除设备ToolStripMenuItem");
+                    Assert.Equal(new[] { "M1_1_1" }, Column(devs, 1));
+                    Assert.Empty(Run(() => h.Click("新增设备ToolStripMenuItem"), ("SelectGateway", f =>
+                    {
+                        var grid = C<DataGridView>(f, "dataGridViewX1");
+                        foreach (DataGridViewRow r in grid.Rows)
+                            r.Cells[1].Value = (string)r.Cells[0].Value == "rs485_1 / M2";
+                        Ok(f);
+                    })));
+                    Assert.Equal(new[] { "M1_1_1", "M2_1_2" }, Column(devs, 1));
+                    Assert.Equal(new[] { "M1_1_1", "M2_1_2" }, Names(Node(tree, "GW", "trans1").Nodes));
+
+                    // job 44, 42 (remove points)
+                    var points = h.Get<DataGridView>("dataGridViewX6");
+                    ClickNode(tree, Node(tree, "GW", "trans1", "M2_1_2"));
+                    Assert.Equal(new[] { "Ua_1", "Ia_1" }, Column(points, 0));
+                    Assert.Empty(Run(() => h.Click("新增参数ToolStripMenuItem2"), ("Forwarding_scheme_ParaSel", f =>
+                    {
+                        C<DataGridView>(f, "dataGridViewX1").Rows[0].Cells[1].Value = false;
+                        Ok(f);
+                    })));
+                    Assert.Equal(new[] { "Ia_1" }, Column(points, 0));
+                    points.Rows[0].Selected = true;
+                    h.Click("删除参数ToolStripMenuItem2");
+                    Assert.Empty(Column(points, 0));
+
+                    // job 48: the table of schemes and devices is offered
+                    string[] offered = null;
+                    Run(() => h.Click("toolStripMenuItem13"), ("Forwarding_scheme_ParaSel", f =>
+                    {
+                        offered = Names(C<TreeView>(f, "treeView1").Nodes[0].Nodes[0].Nodes);
+                        C<TreeView>(f, "treeView1").Nodes[0].Checked = true;
+                        Ok(f);
+                    }));
+                    Assert.Equal(new[] { "M1_1_1", "M2_1_2" }, offered);
+
+                    // job 49: every point of the enabled ports' devices, two addresses apart
+                    string table = Path.Combine(h.Root, "output.csv");
+                    Run(() => h.Click("数据转发点表ToolStripMenuItem"), FileDialog(table));
+                    Assert.Equal(new[] { "0,M1,Ua,4,03,float,", "2,M1,Ia,4,03,float,", "4,M2,Ua,4,03,float,", "6,M2,Ia,4,03,float," }, File.ReadAllLines(table).Skip(1));
+
+                    // job 46
+                    ClickNode(tree, Node(tree, "GW", "trans1"));
+                    h.Click("删除当前所有设备ToolStripMenuItem");
+                    Assert.Empty(Column(devs, 1));
+                    Assert.Empty(Node(tree, "GW", "trans1").Nodes);
+                }
+            }
+            finally { File.Delete(tpl); }
+        }
+    }
+}
