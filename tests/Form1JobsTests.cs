@@ -97,10 +97,10 @@ namespace WindowsFormsApp2.Tests
 
         /// <summary>
         /// Job 12: the quick-setup wizard builds project P, gateway GW (two RS485 ports, the first on)
-        /// with devices M1, M2 of library template m.csv and one forwarding scheme; it saves and is
-        /// not sent. Then job 6 opens it.
+        /// with devices M1, M2 of library template m.csv and one forwarding scheme (with autoProbe also the
+        /// second port, self-probing, with M3); it saves and is not sent. Then job 6 opens it.
         /// </summary>
-        internal static void FastProject(Form1Harness h)
+        internal static void FastProject(Form1Harness h, bool autoProbe = false)
         {
             File.WriteAllText(Path.Combine(h.Root, "Templates", "m.csv"), Csv);
             h.Click("toolStripMenuItem22");
@@ -113,6 +113,11 @@ namespace WindowsFormsApp2.Tests
                 C<DataGridView>(f, "dataGridViewX2").Rows.Add("rs485_1", "M1", "1", "m.csv");
                 C<DataGridView>(f, "dataGridViewX2").Rows.Add("rs485_1", "M2", "2", "m.csv");
                 C<DataGridView>(f, "dataGridViewX3").Rows.Add("T1", true, "eth1", "mqtt", "p.json");
+                if (autoProbe)
+                {
+                    C<DataGridView>(f, "dataGridViewX1").Rows[1].SetValues("rs485_2", true, "ModbusHost_RTU_AUTO");
+                    C<DataGridView>(f, "dataGridViewX2").Rows.Add("rs485_2", "M3", "3", "m.csv");
+                }
                 Ok(f);
             })));
             Open(h, "Project_P");

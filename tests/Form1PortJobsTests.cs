@@ -127,5 +127,25 @@ namespace WindowsFormsApp2.Tests
                 File.Delete(Path.Combine(shared, "j7n.csv"));
             }
         }
+    
+        [Fact(Skip = "first-commit fault, Form1.3.cs:19: every line of the file replaces the template library with an empty one, the template never reaches the gateway, and the import ends in \"Import failed3\"")]
+        public void Device_template_imported_from_a_csv_gives_the_device_its_points_and_keeps_the_library()
+        {
+            using (var h = new Form1Harness())
+            {
+                File.WriteAllText(Path.Combine(h.Root, "Templates", "lib1.csv"), Csv2);
+                File.WriteAllText(Path.Combine(h.Root, "imp.csv"), Csv);
+                h.Click("toolStripMenuItem22");
+                NewProject(h, "P");
+                NewGateway(h, "GW", 1, 0);
+                TreeView tree = h.Get<TreeView>("treeView1");
+                ClickNode(tree, Node(tree, "GW", "rs485_1"));
+                h.Click("toolStripMenuItem2");
+                ClickNode(tree, Node(tree, "GW", "rs485_1", "Dev1"));
+                Assert.Empty(Run(() => h.Click("导入模板ToolStripMenuItem"), FileDialog(Path.Combine(h.Root, "imp.csv"))));
+                Assert.Equal(new[] { "Ua", "Ia" }, Column(h.Get<DataGridView>("dataGridViewX4"), 1));
+                Assert.Contains("lib1.csv", h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dictionary_Device["templates"].Keys);
+            }
+        }
     }
 }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using WindowsFormsApp2.Retransmission;
 using Xunit;
@@ -126,6 +128,39 @@ namespace WindowsFormsApp2.Tests
                 }
             }
             finally { File.Delete(tpl); }
+        }
+    
+        /// <summary>The files of a gateway folder by name, their modification time blanked.</summary>
+        static Dictionary<string, string> Files(string dir) => Directory.GetFiles(dir).ToDictionary(Path.GetFileName,
+            f => Regex.Replace(File.ReadAllText(f), "\"confModify\":\"[^\"]*\"", "\"confModify\":\"\""));
+
+        [Fact]
+        public void Saved_project_files_read_back_and_saved_again_are_equal()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h, true);
+                h.Get<TabControl>("tabControl3").SelectedTab = h.Get<TabPage>("tabPage5");
+                ClickNode(h.Get<TreeView>("treeView5"), Node(h.Get<TreeView>("treeView5"), "GW"));
+                h.Click("新增越限报警ToolStripMenuItem");
+                h.Click("新增防逆流报警ToolStripMenuItem");
+                Run(() => h.Click("tool_save"));
+                string gw = Path.Combine(h.Root, "User", "Project_P", "Gateway_GW");
+                var saved = Files(gw);
+                Assert.Equal(new[] { "AUTOPROBE.json", "CLT.json", "RULE.json", "SYS.json", "m.csv" }, saved.Keys.OrderBy(k => k, StringComparer.Ordinal));
+                Assert.Contains("\"M3\"", saved["AUTOPROBE.json"]);
+                Assert.Contains("\"basic\":{\"name\":\"GW\"", saved["SYS.json"]);
+                Assert.Contains("\"M2\"", saved["CLT.json"]);
+                Assert.Contains("PID", saved["RULE.json"]);
+
+                h.Click("关闭项目ToolStripMenuItem");
+                Open(h, "Project_P");
+                Run(() => h.Click("tool_save"));
+                var again = Files(gw);
+                Assert.Equal(saved.Keys, again.Keys);
+                foreach (string f in saved.Keys)
+                    Assert.Equal(saved[f], again[f]);
+            }
         }
     }
 }

@@ -165,7 +165,7 @@ namespace WindowsFormsApp2.FastConfig
             }
             string now = DateTime.Now.ToString("yyyy-MM-dd hh:mm");
             _createproject?.Invoke(ProjectName);
-            _CreateGatewayMessage?.Invoke(new[] { GatewayName, "1.0", now, now }, new[] { ProjectName, "", model, "", "", "", "", "", "" });
+            _CreateGatewayMessage?.Invoke(new[] { GatewayName, "1.0", now, now }, new[] { GatewayName, "", model, "", "", "", "", "", "" });
 
             Dictionary<string, Dictionary<string, string>> info = new Dictionary<string, Dictionary<string, string>>();
             foreach (string[] r in Rows(dataGridViewX1))
