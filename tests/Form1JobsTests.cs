@@ -146,6 +146,8 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal(new[] { "GW1" }, Names(tree.Nodes));
                 Assert.Equal(new[] { "rs485_1", "rs485_2", "eth1:1", "lora" }, Names(tree.Nodes[0].Nodes));
                 Assert.Equal(new[] { "GW1" }, Names(h.Get<TreeView>("treeView2").Nodes));
+                Assert.Equal(new[] { L.confirm_saved }, Run(() => h.Click("toolStripMenuItem16"), DialogResult.Cancel));
+                Assert.Equal(new[] { "GW1" }, Names(tree.Nodes));
                 Assert.Equal("rs485_1", h.Get<DataGridView>("dataGridViewX1").Rows[0].Cells[0].Value);
 
                 Assert.Equal(new[] { L.Successfully_saved }, Run(() => h.Click("tool_save")));
