@@ -36,7 +36,7 @@ namespace WindowsFormsApp2
                 else { return; }
                 // noFileFlage stays true only when no existing key equals this file name plus
                 // ".csv". Register definitions are added only in that case.
-                foreach (string s in _Project_Gateway._dictionary_Device.Keys)
+                foreach (string s in _Project_Gateway._dictionary_Device[Project_name].Keys)
                 {
                     if (s == Listfilename + ".csv")
                     {
@@ -54,14 +54,6 @@ namespace WindowsFormsApp2
                     while ((line = sr.ReadLine()) != null)
                     {
                         Dictionary<string, Dictory.Device_message> _dic = new Dictionary<string, Dictory.Device_message>();
-                        Dictionary<string, Dictory.Device_parameter_list> _dic2 = new Dictionary<string, Dictory.Device_parameter_list>();
-                        // Removing the key first lets Add below run on every line without a
-                        // duplicate-key exception.
-                        if (_Project_Gateway._dictionary_Device.ContainsKey("templates"))
-                        {
-                            _Project_Gateway._dictionary_Device.Remove("templates");
-                        }
-                        _Project_Gateway._dictionary_Device.Add("templates", _dic2);
                         // Quotes are removed before splitting on every comma. A quoted field that
                         // contains a comma therefore becomes two columns.
                         string[] str = line.Replace("\"", "").Split(',');
@@ -78,7 +70,7 @@ namespace WindowsFormsApp2
                         // comes first.
                         if (noFileFlage && !First)
                         {
-                            _Project_Gateway.Create_projct_Device("templates", Listfilename + ".csv", _dic, str_anal);
+                            _Project_Gateway.Create_projct_Device(Project_name, Listfilename + ".csv", _dic, str_anal);
                             First = true;
                         }
                         // The header row and any line with fewer than 12 fields are skipped
@@ -88,7 +80,7 @@ namespace WindowsFormsApp2
                         {
                             string[] _dataName = { DataName, str[3], str[4], str[5], str[6], str[7], str[8], str[9], str[10], str[11] };
                             if (noFileFlage)
-                                _Project_Gateway.Add_Gateway_device_para("templates", Listfilename + ".csv", DataName, _dataName);
+                                _Project_Gateway.Add_Gateway_device_para(Project_name, Listfilename + ".csv", Numbering, _dataName);
                             // The port template and the device's data list are updated on every
                             // row, even when the template was already known.
                             _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name].template = Listfilename + ".csv";

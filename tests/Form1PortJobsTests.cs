@@ -128,7 +128,7 @@ namespace WindowsFormsApp2.Tests
             }
         }
     
-        [Fact(Skip = "first-commit fault, Form1.3.cs:19: every line of the file replaces the template library with an empty one, the template never reaches the gateway, and the import ends in \"Import failed3\"")]
+        [Fact]
         public void Device_template_imported_from_a_csv_gives_the_device_its_points_and_keeps_the_library()
         {
             using (var h = new Form1Harness())
@@ -145,6 +145,8 @@ namespace WindowsFormsApp2.Tests
                 Assert.Empty(Run(() => h.Click("导入模板ToolStripMenuItem"), FileDialog(Path.Combine(h.Root, "imp.csv"))));
                 Assert.Equal(new[] { "Ua", "Ia" }, Column(h.Get<DataGridView>("dataGridViewX4"), 1));
                 Assert.Contains("lib1.csv", h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dictionary_Device["templates"].Keys);
+                // The gateway's copy is keyed by id, as the project export (CsvTemplateInfo) reads it.
+                Assert.Equal(new[] { "1", "2" }, h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dictionary_Device["GW"]["imp.csv"]._message.Keys);
             }
         }
     }
