@@ -1026,7 +1026,13 @@ namespace WindowsFormsApp2
             {
                 Console.WriteLine("An error occurred: " + e.Message);
             }
-            foreach (string x in files.Keys)
+            // Every file goes into one gateway, named after its SYS.json, and SYS.json comes first
+            // (it creates the gateway), then the templates, CLT, AUTOPROBE and RULE.
+            string gateway = files.Keys.FirstOrDefault(k => k.Contains("SYS.json")) ?? "";
+            string[] order = { "SYS.json", "csv", "CLT.json", "AUTOPROBE.json", "RULE.json" };
+            InitDev.Init(gateway);
+            dic_Ruledata.dic_ruledata[gateway] = new Dictory.RuleRoot();
+            foreach (string x in files.Keys.OrderBy(k => Array.FindIndex(order, o => k.Contains(o))).ToList())
             {
                 #region 导入协议采集配置
                 // The matches test for substrings and are checked one by one, so a single file
@@ -1035,7 +1041,7 @@ namespace WindowsFormsApp2
                 {
                     try
                     {
-                        ImportSysInfo(0, GetFromPath(files[x]), x);
+                        ImportSysInfo(0, GetFromPath(files[x]), gateway);
                     }
                     catch (Exception)
                     {
@@ -1046,7 +1052,7 @@ namespace WindowsFormsApp2
                 {
                     try
                     {
-                        ImportCsv(x, files);
+                        ImportCsv(gateway, files);
                     }
                     catch (Exception)
                     {
@@ -1057,7 +1063,7 @@ namespace WindowsFormsApp2
                 {
                     try
                     {
-                        ImportCltInfo(0, GetFromPath(files[x]), x);
+                        ImportCltInfo(0, GetFromPath(files[x]), gateway);
                     }
                     catch (Exception)
                     {
@@ -1069,7 +1075,7 @@ namespace WindowsFormsApp2
                 {
                     try
                     {
-                        ImoprtAutoInfo(GetFromPath(files[x]), x);
+                        ImoprtAutoInfo(GetFromPath(files[x]), gateway);
                     }
                     catch (Exception)
                     {
@@ -1082,7 +1088,7 @@ namespace WindowsFormsApp2
                 {
                     try
                     {
-                        ImportRuleInfo(GetFromPath(files[x]), x);
+                        ImportRuleInfo(GetFromPath(files[x]), gateway);
                     }
                     catch (Exception)
                     {

@@ -305,6 +305,25 @@ namespace WindowsFormsApp2.Tests
         }
     
         [Fact]
+        public void Fast_setup_imports_a_saved_gateway_folder_into_one_gateway()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                string folder = Path.Combine(h.Root, "User", "Project_P", "Gateway_GW");
+                Assert.Equal(new[] { L.proceed_project }, Run(() => h.Click("快速配置ToolStripMenuItem"), DialogResult.Cancel, ("fastConfig", f =>
+                {
+                    C<TextBox>(f, "textBox1").Text = "Q";
+                    C<TextBox>(f, "textBox4").Text = folder;
+                    Ok(f);
+                })));
+                Open(h, "Project_Q");
+                Assert.Equal(new[] { "SYS.json" }, Names(h.Get<TreeView>("treeView1").Nodes));
+                Assert.Equal(new[] { "M1", "M2" }, Names(Node(h.Get<TreeView>("treeView1"), "SYS.json", "rs485_1").Nodes));
+            }
+        }
+
+        [Fact]
         public void Gateways_renamed_refused_a_model_change_deleted_overview_project_renamed_and_saved_as()
         {
             using (var h = new Form1Harness())
