@@ -192,6 +192,9 @@ namespace WindowsFormsApp2
                 dataGridViewComboBoxColumn1 = C(), dataGridViewComboBoxColumn2 = C(), dataGridViewComboBoxColumn3 = C(), dataGridViewTextBoxColumn7 = C(),
                 dataGridViewTextBoxColumn8 = T(), dataGridViewTextBoxColumn9 = T(), Column28 = C());
             dataGridViewX5.CellEndEdit += dataGridViewX5_CellEndEdit;
+            for (int i = 1; i < 20; i++)
+                dataGridViewComboBoxColumn1.Items.Add(_DeviceParaAnalysis.Read_reg_type(i.ToString()));
+            dataGridViewComboBoxColumn2.Items.AddRange(bitList.list_Uint16.ToArray());
             dataGridViewX5.CellMouseDown += dataGridViewX5_CellMouseDown;
             dataGridViewX7 = G(contextMenuStrip4, dataGridViewTextBoxColumn15 = T(), Column30 = T(), Column31 = T(), Column32 = T(), dataGridViewTextBoxColumn19 = T());
             dataGridViewX7.CellDoubleClick += dataGridViewX7_CellDoubleClick;
@@ -199,7 +202,7 @@ namespace WindowsFormsApp2
             dataGridViewX8 = G(StripForwarding_scheme_device, dataGridViewTextBoxColumn16 = T(), dataGridViewTextBoxColumn17 = T(), Column27 = T());
             dataGridViewX8.CellEndEdit += dataGridViewX8_CellEndEdit;
             dataGridViewX8.CellMouseDown += dataGridViewX8_CellMouseDown;
-            dataGridViewTextBoxColumn16.ReadOnly = dataGridViewTextBoxColumn17.ReadOnly = Column27.ReadOnly = true;
+            dataGridViewTextBoxColumn16.ReadOnly = dataGridViewTextBoxColumn17.ReadOnly = true;
             dataGridViewX6 = G(contextMenuStrip5, dataGridViewTextBoxColumn13 = T(), Column6 = T());
             dataGridViewTextBoxColumn13.ReadOnly = Column6.ReadOnly = true;
             dataGridViewX9 = G(null, dataGridViewTextBoxColumn11 = T(), dataGridViewTextBoxColumn14 = T(), dataGridViewTextBoxColumn18 = T(), dataGridViewTextBoxColumn20 = T());
