@@ -76,11 +76,11 @@ namespace WindowsFormsApp2.Tests
             using (Form1Harness h = new Form1Harness())
             {
                 Project_Gateway pg = ProjectWithDevice(h);
-                string file = Path.Combine(h.Root, "Templates", "out.csv");
+                string file = Path.Combine(h.Root, "out.csv");
                 WithFile(() => h.Click("导出模板ToolStripMenuItem"), file);
-                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem22"));
+                WithFile(() => h.Click("导入模板ToolStripMenuItem"), file);
                 Func<Device_parameter_list, string> text = t => t.DevicePara + string.Join(";", t._message.Select(m => m.Key + ":" + string.Join(",", typeof(Device_message).GetFields().Select(x => x.GetValue(m.Value)))));
-                Assert.Equal(text(pg._dictionary_Device["G"]["meter.csv"]), text(pg._dictionary_Device["templates"]["out.csv"]));
+                Assert.Equal(text(pg._dictionary_Device["G"]["meter.csv"]), text(pg._dictionary_Device["G"]["out.csv"]));
             }
         }
 
