@@ -96,7 +96,14 @@ namespace WindowsFormsApp2.Tests
                 h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> { Item(2, "Volt_3"), Item(3) } });
                 h.Set("transname", "trans1");
                 h.Set("devicename", "Dev1_1_1");
-                h.Call("Tran_Forwarding_scheme_Sync", "trans2", new List<string> { "Dev3_1_3" });
+                UiHelpers.WhileModal(() => h.Click("toolStripMenuItem13"), f =>
+                {
+                    if (!(f is Forwarding_scheme_ParaSel)) return false;
+                    TreeView schemes = (TreeView)f.Controls.Find("treeView1", true)[0];
+                    schemes.Nodes[1].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.EndsWith("_1_3")).Checked = true;
+                    ((Button)f.Controls.Find("buttonX1", true)[0]).PerformClick();
+                    return true;
+                });
                 List<VarListItem> target = h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["G"]["trans2"].varList;
                 Assert.Equal(new[] { "Volt_3" }, target[0].dataId);
                 Assert.Equal(new[] { "Volt_3", "Amp_3" }, target[1].dataId);
