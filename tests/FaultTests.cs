@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using WindowsFormsApp2.Dictory;
+using WindowsFormsApp2.Retransmission;
+using Xunit;
+
+namespace WindowsFormsApp2.Tests
+{
+    /// <summary>The jobs that gave a wrong result in the first commit (issue 9).</summary>
+    public class FaultTests
+    {
+        /// <summary>Mono's own file dialog: types path into the file name box and presses Open.</summary>
+        static bool PickFile(Form f, string path)
+        {
+            if (f.GetType().Name != "DialogForm") return false;
+            object d = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+            T Get<T>(string n) => (T)typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d);
+            Get<ComboBox>("fileNameComboBox").Text = path;
+            Get<Button>("openSaveButton").PerformClick();
+            return true;
+        }
+
+        /// <summary>Runs action, answering its file dialog with path and its message boxes with OK.</summary>
+        static void WithFile(Action action, string path) => UiHelpers.CaptureMessageBoxes(() => UiHelpers.WhileModal(action, f => PickFile(f, path)));
+
+        [Fact]
+        public void SendProject_puts_the_chosen_file_on_the_gateway()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                GatewayStandIn.Gateway gw = new GatewayStandIn.Gateway(Path.Combine(h.Root, "gw"));
+                try
+                {
+                    Assert.True((bool)h.Call("frm_LinkIP", "127.0.0.1", gw.StartTcp(0)));
+                    string file = Path.Combine(h.Root, "CLT.json");
+                    File.WriteAllText(file, "{\"x\":1}");
+                    WithFile(() => h.Click("tool_tranfile"), file);
+                    string put = Path.Combine(gw.Store, "CLT.json");
+                    for (int i = 0; i < 300 && !File.Exists(put); i++) { Application.DoEvents(); Thread.Sleep(10); }
+                    Assert.Equal("{\"x\":1}", File.ReadAllText(put));
+                }
+                finally { gw.Stop(); }
+            }
+        }
+
+        /// <summary>Gateway G of model X-2S (ports rs485_1, rs485_2), as Network_port_configuration reports it.</summary>
+        static void AddGateway(Form1Harness h) => h.Call("frm_CreateGatewayMessage", new[] { "G", "1", "", "" }, new[] { "G", "", "X-2S", "", "", "", "", "", "" });
+
+        /// <summary>Project P with gateway G (model X-2S); rs485_1 uses template meter.csv and holds one device.</summary>
+        static Project_Gateway ProjectWithDevice(Form1Harness h)
+        {
+            h.Call("frm_createproject", "P");
+            AddGateway(h);
+            string csv = Path.Combine(h.Root, "meter.csv");
+            File.WriteAllLines(csv, new[] { "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,addr:1",
+                "1,3,Volt,V,100,6,1,2,1,3,,0,", "2,3,Phase_A,A,102,12,1,1,0.1,3,x*2,4," });
+            h.Call("ImportCsv", "G", new Dictionary<string, string> { { "meter.csv", csv } });
+            Project_Gateway pg = h.Get<Project_Gateway>("_Project_Gateway");
+            pg._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"].template = "meter.csv";
+            TreeView tree = h.Get<TreeView>("treeView1");
+            tree.SelectedNode = tree.Nodes[0].Nodes[0];
+            h.Set("Project_Port_name", "rs485_1");
+            h.Click("toolStripMenuItem2");
+            h.Set("Project_Port_device_id", pg._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"]._Gateway_port_list_device.Keys.Single());
+            return pg;
+        }
+
+        [Fact]
+        public void Exported_device_template_imports_back_equal()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                Project_Gateway pg = ProjectWithDevice(h);
+                string file = Path.Combine(h.Root, "out.csv");
+                WithFile(() => h.Click("导出模板ToolStripMenuItem"), file);
+                WithFile(() => h.Click("导入模板ToolStripMenuItem"), file);
+                Func<Device_parameter_list, string> text = t => t.DevicePara + string.Join(";", t._message.Select(m => m.Key + ":" + string.Join(",", typeof(Device_message).GetFields().Select(x => x.GetValue(m.Value)))));
+                Assert.Equal(text(pg._dictionary_Device["G"]["meter.csv"]), text(pg._dictionary_Device["G"]["out.csv"]));
+            }
+        }
+
+        [Fact]
+        public void Synchronise_gives_the_chosen_devices_the_points_of_the_shown_one()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                h.Call("frm_createproject", "P");
+                AddGateway(h);
+                VarListItem Item(int dev, params string[] points) => new VarListItem { portId = 1, devId = dev, custom = "", dataId = points.ToList() };
+                h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> { Item(1, "Volt_3", "Amp_3") } });
+                h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> { Item(2, "Volt_3"), Item(3) } });
+                h.Set("transname", "trans1");
+                h.Set("devicename", "Dev1_1_1");
+                UiHelpers.WhileModal(() => h.Click("toolStripMenuItem13"), f =>
+                {
+                    if (!(f is Forwarding_scheme_ParaSel)) return false;
+                    TreeView schemes = (TreeView)f.Controls.Find("treeView1", true)[0];
+                    schemes.Nodes[1].Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text.EndsWith("_1_3")).Checked = true;
+                    ((Button)f.Controls.Find("buttonX1", true)[0]).PerformClick();
+                    return true;
+                });
+                List<VarListItem> target = h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["G"]["trans2"].varList;
+                Assert.Equal(new[] { "Volt_3" }, target[0].dataId);
+                Assert.Equal(new[] { "Volt_3", "Amp_3" }, target[1].dataId);
+            }
+        }
+
+        /// <summary>Answers the dialog of type T: types text into textBox1 (or ticks the row of that name) and presses OK.</summary>
+        static void Dialog<T>(Action action, string text) where T : Form => UiHelpers.CaptureMessageBoxes(() => UiHelpers.WhileModal(action, f =>
+        {
+            if (!(f is T)) return false;
+            if (f is SelectProject)
+            {
+                DataGridView grid = (DataGridView)f.Controls.Find("dataGridViewX1", true)[0];
+                grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == text).Cells[1].Value = true;
+            }
+            else f.Controls.Find("textBox1", true)[0].Text = text;
+            ((Button)f.Controls.Find("buttonX1", true)[0]).PerformClick();
+            return true;
+        }));
+
+        [Fact]
+        public void New_and_renamed_project_is_saved_and_opened_under_one_folder()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                string user = Path.Combine(h.Root, "User");
+                Func<string> folders = () => string.Join(",", Directory.GetDirectories(user).Select(Path.GetFileName));
+                Dialog<CreateProject>(() => h.Click("toolStripMenuItem16"), "P");
+                AddGateway(h);
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                Assert.Equal("Project_P", folders());
+                Dialog<ProjectInfo.ReNameProject>(() => h.Click("修改项目名称ToolStripMenuItem1"), "Q");
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                Assert.Equal("Project_Q", folders());
+                Dialog<SelectProject>(() => h.Click("toolStripMenuItem17"), "Project_Q");
+                Assert.Equal("Q", h.Get<string>("TotalProject"));
+                Assert.Equal(new[] { "G" }, h.Get<Project_Gateway>("_Project_Gateway")._dic_GatewayInfo.Keys);
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                Assert.Equal("Project_Q", folders());
+            }
+        }
+    }
+}
