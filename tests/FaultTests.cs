@@ -14,19 +14,8 @@ namespace WindowsFormsApp2.Tests
     /// <summary>The jobs that gave a wrong result in the first commit (issue 9).</summary>
     public class FaultTests
     {
-        /// <summary>Mono's own file dialog: types path into the file name box and presses Open.</summary>
-        static bool PickFile(Form f, string path)
-        {
-            if (f.GetType().Name != "DialogForm") return false;
-            object d = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-            T Get<T>(string n) => (T)typeof(FileDialog).GetField(n, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(d);
-            Get<ComboBox>("fileNameComboBox").Text = path;
-            Get<Button>("openSaveButton").PerformClick();
-            return true;
-        }
-
         /// <summary>Runs action, answering its file dialog with path and its message boxes with OK.</summary>
-        static void WithFile(Action action, string path) => UiHelpers.CaptureMessageBoxes(() => UiHelpers.WhileModal(action, f => PickFile(f, path)));
+        static void WithFile(Action action, string path) => UiHelpers.CaptureMessageBoxes(() => UiHelpers.WhileModal(action, f => UiHelpers.PickFile(f, path)));
 
         [Fact]
         public void SendProject_puts_the_chosen_file_on_the_gateway()

@@ -89,11 +89,7 @@ namespace WindowsFormsApp2.Tests
         }
 
         /// <summary>Answers the open or save file dialog with path.</summary>
-        internal static (string, Action<Form>) FileDialog(string path) => ("DialogForm", f =>
-        {
-            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-            f.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
-        });
+        internal static (string, Action<Form>) FileDialog(string path) => ("DialogForm", f => UiHelpers.PickFile(f, path));
 
         /// <summary>
         /// Job 12: the quick-setup wizard builds project P, gateway GW (two RS485 ports, the first on)

@@ -20,6 +20,7 @@ namespace WindowsFormsApp2.Tests
         public void Protocol_templates_and_schemes_created_edited_deleted_devices_and_points_chosen()
         {
             string tpl = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "ProtocolTemplate", "j7tpl.json");
+            File.Delete(tpl);
             try
             {
                 using (var h = new Form1Harness())

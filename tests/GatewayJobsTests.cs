@@ -334,8 +334,9 @@ namespace WindowsFormsApp2.Tests
             // ShowPage(8) hides the test-point tab, so its Click handler is called directly.
             h.Call("tabItem6_Click", null, EventArgs.Empty);
             DataGridView grid = h.Get<DataGridView>("dataGridViewX10");
-            // The reader sets the flag after the first reply, then sleeps 2 s: clearing it then ends the reader.
-            Assert.True(Pump(() => h.Get<bool>("signstartReadTestPoint")));
+            // The reader sets the flag before and after its first request; once its second request has come
+            // it sleeps 2 s and then ends if the flag is clear (so no request fails on the closed link later).
+            Assert.True(Pump(() => { lock (gw.Received) return gw.Received.Count(c => c == 0x17) >= 2; }));
             h.Call("tabItem5_Click", null, EventArgs.Empty);
             Assert.True(Pump(() => grid.Rows[0].Cells[1].Value != null));
             Assert.Equal(new object[] { 0, "Meter_Ua", 1 }, new[] { grid.Rows[0].Cells[0].Value, ((string)grid.Rows[0].Cells[1].Value).TrimEnd('\0'), grid.Rows[0].Cells[3].Value });

@@ -11,6 +11,26 @@ namespace WindowsFormsApp2.Tests
     /// <summary>Drives modal windows that the code under test opens, from a timer on the UI thread.</summary>
     public static class UiHelpers
     {
+        /// <summary>
+        /// Mono's file dialog completes typed names from the names of earlier runs (kept in
+        /// ~/.mono/mwf_config, read once a process); names in deleted temp folders make it refuse Open.
+        /// </summary>
+        static UiHelpers()
+        {
+            System.IO.File.Delete(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono", "mwf_config"));
+        }
+
+        /// <summary>Mono's own file dialog: types path into the file name box and presses Open (or Save).</summary>
+        public static bool PickFile(Form f, string path)
+        {
+            if (f.GetType().Name != "DialogForm") return false;
+            object d = f.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f);
+            T Get<T>(string n) => (T)typeof(FileDialog).GetField(n, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(d);
+            Get<ComboBox>("fileNameComboBox").Text = path;
+            Get<Button>("openSaveButton").PerformClick();
+            return true;
+        }
+
         /// <summary>Runs action; every message box it shows is answered with answer. Returns their texts.</summary>
         public static List<string> CaptureMessageBoxes(Action action, DialogResult answer = DialogResult.OK)
         {

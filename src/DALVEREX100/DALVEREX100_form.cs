@@ -48,14 +48,9 @@ namespace WindowsFormsApp2.DALVEREX100
 
         private JObject Exchange(object msg)
         {
-            byte[] d = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(msg));
-            byte[] f = new byte[14 + d.Length];
-            f[0] = 0xAA; f[1] = 0xBB; f[2] = 0x55; f[4] = 0x01; f[10] = 0x75;
-            f[11] = (byte)(d.Length >> 8); f[12] = (byte)d.Length;
-            d.CopyTo(f, 13);
-            for (int i = 0; i < f.Length - 1; i++) f[f.Length - 1] += f[i];
+            byte[] f = TcpClientLink.BuildMessage(0x75, Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(msg)));
             byte[] r = link?.SendReceive(f, 0x75);
-            if (r == null) { MessageBox.Show("No message received"); return null; }
+            if (r == null || r.Length < 14) { MessageBox.Show("No message received"); return null; }
             return JObject.Parse(Encoding.UTF8.GetString(r, 13, r[11] << 8 | r[12]));
         }
 

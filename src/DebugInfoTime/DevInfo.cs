@@ -152,22 +152,10 @@ namespace WindowsFormsApp2.DebugInfoTime
             _BreakDebugLink?.Invoke();
         }
 
-        /// <summary>AA BB 55 frame as Form1.BuildMessage makes it (count and flag 0).</summary>
-        static byte[] Frame(int cmd, byte[] data)
-        {
-            byte[] m = new byte[14 + data.Length];
-            m[0] = 0xAA; m[1] = 0xBB; m[2] = 0x55; m[4] = 0x01;
-            m[9] = (byte)(cmd >> 8); m[10] = (byte)cmd;
-            m[11] = (byte)(data.Length >> 8); m[12] = (byte)data.Length;
-            data.CopyTo(m, 13);
-            for (int i = 0; i < m.Length - 1; i++) m[m.Length - 1] += m[i];
-            return m;
-        }
-
         /// <summary>Sends cmd and returns the reply, or null (after telling the user) when none came.</summary>
         private byte[] Send(int cmd, params byte[] data)
         {
-            byte[] f = Frame(cmd, data), r = null;
+            byte[] f = Tcp.TcpClientLink.BuildMessage(cmd, data), r = null;
             try
             {
                 if (link != null) r = link.SendReceive(f, cmd);

@@ -111,7 +111,7 @@ namespace WindowsFormsApp2.Tcp
                     _modbus = new modbus();
                     _modbus.Open(com, baud, parity, databit, stopbit);
                 }
-                byte[] r = Exchange(BuildMessage(0x62, new byte[] { 0 }), 0x62, false);
+                byte[] r = Exchange(TcpClientLink.BuildMessage(0x62, new byte[] { 0 }), 0x62, false);
                 int i = Head(r, 12);
                 if (i < 0) return L.device_busy;
                 if (r[i + 12] != 0) return L.device_busy_wait;
@@ -123,7 +123,7 @@ namespace WindowsFormsApp2.Tcp
                 info[2] = (byte)nameByte.Length;
                 nameByte.CopyTo(info, 3);
                 Int32Bytes(data.Length).CopyTo(info, 3 + nameByte.Length);
-                r = Exchange(BuildMessage(0x50, info), 0x50, false);
+                r = Exchange(TcpClientLink.BuildMessage(0x50, info), 0x50, false);
                 i = Head(r, 11);
                 if (i < 0) return L.Transferring_information;
                 if (r[i + 11] != 0x05) return L.response_failed;
@@ -138,7 +138,7 @@ namespace WindowsFormsApp2.Tcp
                     packet[3] = (byte)(bag >> 8);
                     packet[4] = (byte)bag;
                     Array.Copy(data, 1024 * (bag - 1), packet, 5, len);
-                    r = Exchange(BuildMessage(0x50, packet), 0x50, true);
+                    r = Exchange(TcpClientLink.BuildMessage(0x50, packet), 0x50, true);
                     i = Head(r, 16);
                     if (i < 0) return L.Firmware_send_no_rece;
                     if (r[i + 11] != 0x03 || r[i + 16] != 0x01) return L.Firmware_terminated;
@@ -155,12 +155,12 @@ namespace WindowsFormsApp2.Tcp
                 check[0] = 0x01;
                 Int32Bytes(data.Length).CopyTo(check, 1);
                 Int32Bytes((int)data.Aggregate(0u, (s, b) => s + b)).CopyTo(check, 5);
-                r = Exchange(BuildMessage(0x62, check), 0x62, false);
+                r = Exchange(TcpClientLink.BuildMessage(0x62, check), 0x62, false);
                 i = Head(r, 12);
                 if (i < 0) return L.Check_integrity;
                 if (r[i + 12] != 1) return L.firmware_incomplete;
 
-                r = Exchange(BuildMessage(0x62, new byte[] { 0x02 }), 0x62, false);
+                r = Exchange(TcpClientLink.BuildMessage(0x62, new byte[] { 0x02 }), 0x62, false);
                 i = Head(r, 12);
                 if (i < 0) return L.Firmware_upgrade_no_message;
                 if (r[i + 12] != 1) return L.firmware_issue_failed;
@@ -202,25 +202,6 @@ namespace WindowsFormsApp2.Tcp
         private static byte[] Int32Bytes(int v)
         {
             return new byte[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
-        }
-
-        /// <summary>AA BB 55 frame as Form1.BuildMessage builds it: header, CMD, length, payload, sum.</summary>
-        internal static byte[] BuildMessage(int CMD, byte[] Data)
-        {
-            byte[] _message = new byte[14 + Data.Length];
-            _message[0] = 0xAA;
-            _message[1] = 0xBB;
-            _message[2] = 0x55;
-            _message[4] = 0x01;
-            _message[9] = (byte)(CMD >> 8);
-            _message[10] = (byte)CMD;
-            _message[11] = (byte)(Data.Length >> 8);
-            _message[12] = (byte)Data.Length;
-            Data.CopyTo(_message, 13);
-            byte sum = 0;
-            foreach (byte b in _message) sum += b;
-            _message[_message.Length - 1] = sum;
-            return _message;
         }
     }
 }

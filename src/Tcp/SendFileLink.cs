@@ -29,7 +29,7 @@ namespace WindowsFormsApp2.Tcp
             info[2] = (byte)name.Length;
             name.CopyTo(info, 3);
             for (int i = 0; i < 4; i++) info[name.Length + 3 + i] = (byte)(data.Length >> (24 - 8 * i));
-            byte[] r = link.SendReceive(Frame(info), 0x50);
+            byte[] r = link.SendReceive(TcpClientLink.BuildMessage(0x50, info), 0x50);
             if (r.Length < 14 || r[13] != 0x05) return;
             int total = (data.Length + 1023) / 1024;
             for (int n = 1; n <= total; n++)
@@ -42,22 +42,10 @@ namespace WindowsFormsApp2.Tcp
                 p[3] = (byte)(n >> 8);
                 p[4] = (byte)n;
                 Array.Copy(data, 1024 * (n - 1), p, 5, len);
-                link.SendMess(Frame(p));
+                link.SendMess(TcpClientLink.BuildMessage(0x50, p));
                 r = link.ReceiveMess();
                 if (r.Length < 19 || r[13] != 0x03 || r[18] != 0x01) return;
             }
-        }
-
-        // AA BB 55 00 01 0000 0000 0050 len payload sum
-        static byte[] Frame(byte[] payload)
-        {
-            byte[] f = new byte[14 + payload.Length];
-            new byte[] { 0xAA, 0xBB, 0x55, 0, 1, 0, 0, 0, 0, 0, 0x50, (byte)(payload.Length >> 8), (byte)payload.Length }.CopyTo(f, 0);
-            payload.CopyTo(f, 13);
-            byte sum = 0;
-            for (int i = 0; i < f.Length - 1; i++) sum += f[i];
-            f[f.Length - 1] = sum;
-            return f;
         }
     }
 }

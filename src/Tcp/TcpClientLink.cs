@@ -122,5 +122,24 @@ namespace WindowsFormsApp2.Tcp
             }
             catch (Exception) { return false; }
         }
+
+        /// <summary>AA BB 55 frame as Form1.BuildMessage builds it: header, CMD, length, payload, sum.</summary>
+        public static byte[] BuildMessage(int CMD, byte[] Data)
+        {
+            byte[] _message = new byte[14 + Data.Length];
+            _message[0] = 0xAA;
+            _message[1] = 0xBB;
+            _message[2] = 0x55;
+            _message[4] = 0x01;
+            _message[9] = (byte)(CMD >> 8);
+            _message[10] = (byte)CMD;
+            _message[11] = (byte)(Data.Length >> 8);
+            _message[12] = (byte)Data.Length;
+            Data.CopyTo(_message, 13);
+            byte sum = 0;
+            foreach (byte b in _message) sum += b;
+            _message[_message.Length - 1] = sum;
+            return _message;
+        }
     }
 }

@@ -52,7 +52,7 @@ namespace WindowsFormsApp2.Tcp
             udp = new UDP();
             udp.sock = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             udp.sock.Bind(new IPEndPoint(IPAddress.Any, 0));
-            udp.sock.SendTo(FirewareUpdate.BuildMessage(0x60, new byte[] { 0 }), ScanEndPoint(ConfigurationManager.AppSettings["ScanAddress"]));
+            udp.sock.SendTo(TcpClientLink.BuildMessage(0x60, new byte[] { 0 }), ScanEndPoint(ConfigurationManager.AppSettings["ScanAddress"]));
             udp.threadstart_RunReceive();
             label6.Text = L.Sending_completed;
             buttonX1.Enabled = false;
@@ -134,7 +134,7 @@ namespace WindowsFormsApp2.Tcp
             using (UdpClient client = new UdpClient(new IPEndPoint(IPAddress.Any, 0)))
             {
                 client.Client.ReceiveTimeout = 2000;
-                client.Send(FirewareUpdate.BuildMessage(0x61, data), 46, ScanEndPoint(ip));
+                client.Send(TcpClientLink.BuildMessage(0x61, data), 46, ScanEndPoint(ip));
                 label6.Text = L.Modification;
                 try
                 {
