@@ -51,8 +51,7 @@ namespace WindowsFormsApp2
                 {
                     // The template name is the file name up to its first dot: "pump.v2.csv"
                     // becomes "pump".
-                    string[] getfile = path.FileName.Split('\\');
-                    FileName = getfile[getfile.Length - 1].Split('.')[0];
+                    FileName = Path.GetFileName(path.FileName).Split('.')[0];
                     filePath = Path.GetFullPath(path.FileName);
                 }
                 else

@@ -43,7 +43,9 @@ namespace WindowsFormsApp2
         /// </summary>
         private void JsonRuleInfo(string gateway)
         {
-            RuleRoot rule = dic_Ruledata.dic_ruledata[gateway], root = new RuleRoot();
+            RuleRoot root = new RuleRoot();
+            // A gateway with no rule entry (got without a RULE.json) gets an empty rule list.
+            RuleRoot rule = dic_Ruledata.dic_ruledata.TryGetValue(gateway, out RuleRoot found) ? found : root;
             for (int i = 0; i < rule.rule.Count; i++)
                 for (int j = 0; j < rule.rule_dev[i].Count; j++)
                 {

@@ -539,12 +539,11 @@ namespace WindowsFormsApp2
             string[] session = new string[2];
             session[0] = _DeviceParaAnalysis.Read_reg_type(type);
             List<string> data1 = bitList.SelDate(session[0]);
-            DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
+            DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)dataGridViewX5.Rows[row].Cells[5];
             cell.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
             cell.FlatStyle = FlatStyle.Popup;
+            // Column 5's choices depend on the row's register type.
             cell.DataSource = data1;
-            // Column 5 becomes a combo box whose choices depend on the row's register type.
-            dataGridViewX5.Rows[row].Cells[5] = cell;
             // An empty endian defaults to "1" for the integer types and Float, and to "0"
             // otherwise. ShowDataViewX4 always defaults to "0".
             if (endian == "")
@@ -569,10 +568,9 @@ namespace WindowsFormsApp2
             string[] session = new string[2];
             session[0] = _DeviceParaAnalysis.Read_reg_type(type);
             List<string> data1 = bitList.SelDate(session[0]);
-            DataGridViewComboBoxCell cell = new DataGridViewComboBoxCell();
+            DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)dataGridViewX4.Rows[row].Cells[5];
             cell.DisplayStyle = DataGridViewComboBoxDisplayStyle.ComboBox;
             cell.DataSource = data1;
-            dataGridViewX4.Rows[row].Cells[5] = cell;
             if (endian == "")
                 endian = "0";
             session[1] = _DeviceParaAnalysis.ReadEndian(session[0], endian);

@@ -178,14 +178,16 @@ namespace WindowsFormsApp2
 
             // grids
             dataGridViewX1 = G(Add_Delete_port, Column8 = T(), Column1 = T(), Column9 = T(), Column7 = T(), Column11 = T());
+            dataGridViewX1.ReadOnly = true;
             dataGridViewX1.CellClick += dataGridViewX1_CellClick;
             dataGridViewX1.DoubleClick += dataGridViewX1_DoubleClick;
             dataGridViewX1.CellMouseDown += dataGridViewX1_CellMouseDown;
             dataGridViewX2 = G(Create_new_model, Column10 = T(), Column15 = T(), Column16 = T(), Column17 = T(), Column3 = T(), Column5 = T("模板"));
+            Column10.ReadOnly = Column5.ReadOnly = true;
             dataGridViewX2.CellMouseDown += dataGridViewX2_CellMouseDown;
             dataGridViewX2.CellMouseDoubleClick += dataGridViewX2_CellMouseDobuleClick;
             dataGridViewX4 = G(contextMenuStrip2, Column2 = T(), dataGridViewTextBoxColumn1 = T(), dataGridViewTextBoxColumn2 = T(), dataGridViewTextBoxColumn3 = T(),
-                Column12 = T(), Column13 = T(), Column14 = C(), Column22 = C(), Column23 = T(), Column24 = T(), Column29 = C());
+                Column12 = T(), Column13 = C(), Column14 = C(), Column22 = C(), Column23 = T(), Column24 = T(), Column29 = C());
             dataGridViewX4.CellClick += dataGridViewX4_CellClick;
             dataGridViewX4.CellMouseDown += dataGridViewX4_CellMouseDown;
             dataGridViewX5 = G(NewModdelPara, Column4 = T(), dataGridViewTextBoxColumn4 = T(), dataGridViewTextBoxColumn5 = T(), dataGridViewTextBoxColumn6 = T(),
@@ -197,6 +199,7 @@ namespace WindowsFormsApp2
             dataGridViewComboBoxColumn2.Items.AddRange(bitList.list_Uint16.ToArray());
             dataGridViewX5.CellMouseDown += dataGridViewX5_CellMouseDown;
             dataGridViewX7 = G(contextMenuStrip4, dataGridViewTextBoxColumn15 = T(), Column30 = T(), Column31 = T(), Column32 = T(), dataGridViewTextBoxColumn19 = T());
+            dataGridViewX7.ReadOnly = true;
             dataGridViewX7.CellDoubleClick += dataGridViewX7_CellDoubleClick;
             dataGridViewX7.CellMouseDown += dataGridViewX7_CellMouseDown;
             dataGridViewX8 = G(StripForwarding_scheme_device, dataGridViewTextBoxColumn16 = T(), dataGridViewTextBoxColumn17 = T(), Column27 = T());
@@ -205,6 +208,7 @@ namespace WindowsFormsApp2
             dataGridViewTextBoxColumn16.ReadOnly = dataGridViewTextBoxColumn17.ReadOnly = true;
             dataGridViewX6 = G(contextMenuStrip5, dataGridViewTextBoxColumn13 = T(), Column6 = T());
             dataGridViewTextBoxColumn13.ReadOnly = Column6.ReadOnly = true;
+            dataGridViewX4.SelectionMode = dataGridViewX5.SelectionMode = dataGridViewX6.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             dataGridViewX9 = G(null, dataGridViewTextBoxColumn11 = T(), dataGridViewTextBoxColumn14 = T(), dataGridViewTextBoxColumn18 = T(), dataGridViewTextBoxColumn20 = T());
             dataGridViewX11 = G(null, dataGridViewTextBoxColumn36 = T(), dataGridViewTextBoxColumn39 = T());
             dataGridViewX11.Dock = DockStyle.Bottom;
@@ -213,6 +217,7 @@ namespace WindowsFormsApp2
             dataGridViewX3 = G(contextMenuStrip3, dataGridViewTextBoxColumn26 = T(), dataGridViewTextBoxColumn27 = T(), dataGridViewTextBoxColumn31 = T(), dataGridViewTextBoxColumn28 = T(),
                 dataGridViewTextBoxColumn29 = T(), dataGridViewTextBoxColumn30 = T(), dataGridViewTextBoxColumn32 = T(), dataGridViewTextBoxColumn33 = T(),
                 dataGridViewTextBoxColumn34 = T("codepro"), dataGridViewTextBoxColumn35 = T());
+            dataGridViewX3.ReadOnly = true;
             dataGridViewX3.CellMouseDown += dataGridViewX3_CellMouseDown;
             dataGridViewX3.RowHeaderMouseClick += dataGridViewX3_RowHeaderMouseClick;
 
@@ -330,7 +335,7 @@ namespace WindowsFormsApp2
         private DataGridViewX dataGridViewX1, dataGridViewX2, dataGridViewX3, dataGridViewX4, dataGridViewX5, dataGridViewX6,
             dataGridViewX7, dataGridViewX8, dataGridViewX9, dataGridViewX10, dataGridViewX11;
         private DataGridViewTextBoxColumn Column1, Column2, Column3, Column4, Column5, Column6, Column7, Column8, Column9, Column10, Column11, Column12,
-            Column13, Column15, Column16, Column17, Column23, Column24, Column27, Column30, Column31, Column32, Column33, Column34, Column35,
+            Column15, Column16, Column17, Column23, Column24, Column27, Column30, Column31, Column32, Column33, Column34, Column35,
             dataGridViewTextBoxColumn1, dataGridViewTextBoxColumn2, dataGridViewTextBoxColumn3, dataGridViewTextBoxColumn4, dataGridViewTextBoxColumn5,
             dataGridViewTextBoxColumn6, dataGridViewTextBoxColumn8, dataGridViewTextBoxColumn9, dataGridViewTextBoxColumn11, dataGridViewTextBoxColumn13,
             dataGridViewTextBoxColumn14, dataGridViewTextBoxColumn15, dataGridViewTextBoxColumn16, dataGridViewTextBoxColumn17, dataGridViewTextBoxColumn18,
@@ -338,7 +343,7 @@ namespace WindowsFormsApp2
             dataGridViewTextBoxColumn26, dataGridViewTextBoxColumn27, dataGridViewTextBoxColumn28, dataGridViewTextBoxColumn29, dataGridViewTextBoxColumn30,
             dataGridViewTextBoxColumn31, dataGridViewTextBoxColumn32, dataGridViewTextBoxColumn33, dataGridViewTextBoxColumn34, dataGridViewTextBoxColumn35,
             dataGridViewTextBoxColumn36, dataGridViewTextBoxColumn39;
-        private DataGridViewComboBoxColumn Column14, Column22, Column28, Column29, dataGridViewComboBoxColumn1, dataGridViewComboBoxColumn2,
+        private DataGridViewComboBoxColumn Column13, Column14, Column22, Column28, Column29, dataGridViewComboBoxColumn1, dataGridViewComboBoxColumn2,
             dataGridViewComboBoxColumn3, dataGridViewTextBoxColumn7;
         private ButtonX buttonX1, buttonX2, buttonX3, buttonX4;
         private Label label1, label2, label3, label4, label5, label6, label7, label8, label9;

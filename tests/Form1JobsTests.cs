@@ -55,9 +55,13 @@ namespace WindowsFormsApp2.Tests
         internal static void Raise(Control c, string method, EventArgs e) =>
             c.GetType().GetMethods(NonPublic).First(m => m.Name == method && m.GetParameters()[0].ParameterType == e.GetType()).Invoke(c, new object[] { e });
 
-        /// <summary>A right click on a grid cell (the one that opens the grid's context menu).</summary>
-        internal static void RightClick(DataGridView grid, int row, int col = 0) =>
-            Raise(grid, "OnCellMouseDown", new DataGridViewCellMouseEventArgs(col, row, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)));
+        /// <summary>A right mouse press on a shown grid cell (the one that opens the grid's context menu).</summary>
+        internal static void RightClick(DataGridView grid, int row, int col = 0)
+        {
+            var r = grid.GetCellDisplayRectangle(col, row, false);
+            Assert.False(r.IsEmpty);
+            Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, r.X + 2, r.Y + 2, 0));
+        }
 
         /// <summary>Types text into a grid cell and leaves it, as the user does.</summary>
         internal static void Edit(DataGridView grid, int row, int col, string text)
@@ -199,11 +203,15 @@ namespace WindowsFormsApp2.Tests
                 for (int i = 0; i < 6; i++)
                     Edit(grid, i, 0, "P" + i);
                 Edit(grid, 1, 3, "40");
+                // a new register type gives the byte-order cell new choices, in place
+                grid.Rows[1].Cells[4].Value = new Dictory.DeviceParaAnalysis().Read_reg_type("12");
+                Raise(grid, "OnCellEndEdit", new DataGridViewCellEventArgs(4, 1));
+                Assert.Equal(11, grid.Rows[1].Cells.Count);
                 Assert.Equal(new[] { L.Save_completed }, Run(() => h.Click("buttonX1")));
                 string[] csv = File.ReadAllLines(Path.Combine(h.Root, "Templates", "meter.csv"));
                 Assert.Equal("id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,addr=1", csv[0]);
                 Assert.Equal(7, csv.Length);
-                Assert.Equal("2,P1,参数,,40,6,1,0,2,3,,0,", csv[2]);
+                Assert.Equal("2,P1,参数,,40,12,1,0,2,3,,0,", csv[2]);
                 Assert.Equal(new[] { "meter.csv" }, Names(Node(tree, "templates").Nodes));
 
                 h.Click("toolStripMenuItem28");
@@ -234,7 +242,7 @@ namespace WindowsFormsApp2.Tests
                 var grid = h.Get<DataGridView>("dataGridViewX5");
 
                 // job 37: the version suffix is dropped from the name, the copy lands in the library
-                Assert.Equal(new[] { L.Save_completed }, Run(() => h.Click("toolStripMenuItem34"), FileDialog(Path.Combine(input, "pump_V1.2.csv").Replace('/', '\\'))));
+                Assert.Equal(new[] { L.Save_completed }, Run(() => h.Click("toolStripMenuItem34"), FileDialog(Path.Combine(input, "pump_V1.2.csv"))));
                 Assert.Equal(File.ReadAllLines(Path.Combine(input, "pump_V1.2.csv")).Take(2), File.ReadAllLines(Path.Combine(lib, "pump.csv")).Take(2));
                 Assert.Equal(new[] { "pump.csv" }, Names(Node(tree, "templates").Nodes));
                 Assert.Equal("Ia", grid.Rows[1].Cells[1].Value);

@@ -99,6 +99,7 @@ namespace WindowsFormsApp2.Tests
                     var points = h.Get<DataGridView>("dataGridViewX4");
                     ClickNode(tree, Node(tree, "GW", "rs485_1", "Dev3"));
                     Assert.Equal(new[] { "P", "Q", "S" }, Column(points, 1));
+                    Assert.Equal(11, points.Rows[0].Cells.Count);
                     RightClick(points, 1);
                     h.Click("删除参数ToolStripMenuItem");
                     Assert.Equal(new[] { "P", "S" }, Column(points, 1));

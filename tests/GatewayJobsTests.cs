@@ -173,6 +173,17 @@ namespace WindowsFormsApp2.Tests
         }
 
         [Fact]
+        public void GetProject_WithoutRuleJson_IsSavedWithAnEmptyRuleList()
+        {
+            SeedProject();
+            File.Delete(Path.Combine(gw.Store, "RULE.json"));
+            GetProject();
+            Assert.Equal(new[] { "Successfully saved" }, Drive(() => h.Click("tool_save")));
+            string rule = File.ReadAllText(Path.Combine(h.Get<string>("PathSaveUser"), "Project_Demo", "Gateway_GW1", "RULE.json"));
+            Assert.Empty(Newtonsoft.Json.Linq.JObject.Parse(rule)["rule"]);
+        }
+
+        [Fact]
         public void SendProject_StoresTheSavedFilesOnTheGateway_AndGetProjectReadsTheSameBack()
         {
             SeedProject();
@@ -392,20 +403,21 @@ namespace WindowsFormsApp2.Tests
                 return true;
             });
             string[] read = null;
-            List<string> boxes = null;
+            List<string> boxes = null, switched = null;
             Drive(() => h.Click("basicpara"), drive: f =>
             {
                 Drive(() => Press(f, "buttonRead"));
                 read = new[] { "textSN", "textType", "textSoft", "textVer", "textApp", "textBoot", "textModule" }.Select(n => F<TextBox>(f, n).Text).ToArray();
                 DataGridView switches = F<DataGridView>(f, "gridSwitch");
-                switches.CurrentCell = switches.Rows[1].Cells[0];
-                Press(f, "buttonSwitch");
+                switches.CurrentCell = switches.Rows[3].Cells[0];
+                switched = Drive(() => Press(f, "buttonSwitch"));
                 F<TextBox>(f, "textSN").Text = "SN-NEW";
                 boxes = Drive(() => Press(f, "buttonSave"));
                 return true;
             });
             Assert.Equal(new[] { Sn, "X-1E2S", "S1", "1.0", "A1", "B1", "eth1" }, read);
-            Assert.Equal(new byte[] { 0, 1, 0, 0 }, gw.Switches);
+            Assert.Empty(switched);
+            Assert.Equal(new byte[] { 0, 0, 0, 1 }, gw.Switches);
             Assert.Equal(new[] { "Successfully set" }, boxes);
             Assert.Equal("SN-NEW", gw.Serial);
         }

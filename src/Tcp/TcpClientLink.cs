@@ -96,7 +96,7 @@ namespace WindowsFormsApp2.Tcp
             if (buf.Count < 4) return null;
             if (buf[2] == 0x66) len = buf[3] == 1 || buf[3] == 5 ? 5 : 141;
             else if (buf.Count < 14) return null;
-            else len = buf[13] == 0x03 ? 19 : 14 + (buf[11] << 8 | buf[12]);
+            else len = buf[10] == 0x50 && buf[13] == 0x03 ? 19 : 14 + (buf[11] << 8 | buf[12]);
             return buf.Count < len ? null : Take(len);
         }
 

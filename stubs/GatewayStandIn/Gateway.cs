@@ -193,8 +193,8 @@ namespace GatewayStandIn
             else
             {
                 if (buffer.Count < 14) return null;
-                // The PC's acknowledgement is 19 bytes whatever its length field says.
-                length = buffer[13] == 0x03 ? 19 : 14 + (buffer[11] << 8 | buffer[12]);
+                // The PC's file-transfer (0x50) acknowledgement is 19 bytes whatever its length field says.
+                length = buffer[10] == 0x50 && buffer[13] == 0x03 ? 19 : 14 + (buffer[11] << 8 | buffer[12]);
             }
             if (buffer.Count < length) return null;
             byte[] frame = buffer.Take(length).ToArray();
