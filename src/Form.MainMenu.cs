@@ -72,6 +72,7 @@ namespace WindowsFormsApp2
                         // switch, so the loop goes on to the next port.
                         if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].on_off == false) break;
                         CltRs.on_off = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].on_off;
+                        CltRs.customize = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].customize;
                         CltRs.proto = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].proto;
                         CltRs.protoConfFile = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].protoConfFile;
                         // Convert.ToUInt16 throws OverflowException for values outside 0..65535.
@@ -185,6 +186,7 @@ namespace WindowsFormsApp2
                     case "e":
                         if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].on_off == false) break;
                         CltEth1.on_off = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].on_off;
+                        CltEth1.customize = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].customize;
                         CltEth1.proto = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].proto;
                         CltEth1.protoConfFile = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].protoConfFile;
                         CltEth1.gapTimer = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].gapTimer);
@@ -278,6 +280,7 @@ namespace WindowsFormsApp2
                     case "l":
                         if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].on_off == false) break;
                         CltLor.on_off = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].on_off;
+                        CltLor.customize = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].customize;
                         CltLor.proto = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].proto;
                         CltLor.protoConfFile = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].protoConfFile;
                         CltLor.gapTimer = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].gapTimer);
@@ -368,6 +371,7 @@ namespace WindowsFormsApp2
                     case "h":
                         if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].on_off == false) break;
                         CltHpl.on_off = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].on_off;
+                        CltHpl.customize = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].customize;
                         CltHpl.proto = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].proto;
                         CltHpl.protoConfFile = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].protoConfFile;
                         CltHpl.gapTimer = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].gapTimer);

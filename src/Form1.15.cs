@@ -455,10 +455,11 @@ namespace WindowsFormsApp2
                     contentPromptBox += line + "\r\n";
                 }
             }
-            // Packet count is the content length divided by 1024, rounded up. For example, 2500
-            // characters give 2 full packets plus 1 partial, so 3 packets.
-            tempbag = contentPromptBox.Length / 1024;
-            tempbag += contentPromptBox.Length % 1024 == 0 ? 0 : 1;//可整除没有多余包，不可整除多余一包
+            // Packet count is the content's UTF-8 byte length divided by 1024, rounded up. For
+            // example, 2500 bytes give 2 full packets plus 1 partial, so 3 packets.
+            int contentLen = Encoding.UTF8.GetBytes(contentPromptBox).Length;
+            tempbag = contentLen / 1024;
+            tempbag += contentLen % 1024 == 0 ? 0 : 1;//可整除没有多余包，不可整除多余一包
             tempTbag = tempbag;
             try
             {
@@ -468,7 +469,7 @@ namespace WindowsFormsApp2
                 int locationR = 0;
                 byte[] nameByte = Encoding.UTF8.GetBytes(templatename);
                 int nameLen = nameByte.Length;
-                int messLen = contentPromptBox.Length;
+                int messLen = contentLen;
                 // Header frame body is nameLen + 8 bytes: 1 lead byte, 2 name-length bytes, the
                 // name, 4 file-length bytes and 1 csv flag. For example, "a.csv" gives 5 + 8 = 13
                 // bytes.
@@ -868,7 +869,7 @@ namespace WindowsFormsApp2
                 Dictory.FileInfo fileInfor = new Dictory.FileInfo();
                 fileInfor.name = x;
                 fileInfor.message = DicSendFile[x];
-                fileInfor.size = fileInfor.message.Length;
+                fileInfor.size = Encoding.UTF8.GetBytes(fileInfor.message).Length;
                 fileInfor.geterror = false;
                 // The packet total is the size divided by 1024, rounded up, which matches
                 // UpdateTemp's count. For example, a size of 1024 gives 1 packet and 1025 gives 2.

@@ -101,21 +101,19 @@ namespace WindowsFormsApp2
         /// <param name="e"></param>
         private void 删除通道ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            _Project_Gateway.Remove_Gateway_Serial_port(Project_name, sign.port_name );
-            Modeify_Show_Port();
             foreach (TreeNode _node in treeView1.Nodes) //删除串口添加节点
             {
                 if (_node.Text == Project_name)
                 {
                     foreach (TreeNode _node1 in treeView1.Nodes[_node.Index].Nodes)
                     {
-                        if (_node1.Text == Project_Port_name)
+                        if (_node1.Text == sign.port_name)
                         {
                             foreach (TreeNode _node2 in treeView1.Nodes[_node.Index].Nodes[_node1.Index].Nodes)
                             {
-                                foreach (string key in _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]._Gateway_port_list_device.Keys)
+                                foreach (string key in _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[sign.port_name]._Gateway_port_list_device.Keys)
                                 {
-                                    if (_node2.Text == _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]._Gateway_port_list_device[key].devName)
+                                    if (_node2.Text == _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[sign.port_name]._Gateway_port_list_device[key].devName)
                                     {
                                         Project_Port_device_id = key;
                                         // Each matching device id is passed to
@@ -130,6 +128,8 @@ namespace WindowsFormsApp2
                     }
                 }
             }
+            _Project_Gateway.Remove_Gateway_Serial_port(Project_name, sign.port_name );
+            Modeify_Show_Port();
         }
         /// <summary>
         /// 对串口信息进行修改

@@ -107,6 +107,7 @@ namespace WindowsFormsApp2
                                 // a previous port survives except through devList, which is
                                 // cleared after serialising.
                                 rs485_msg.on_off = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].on_off;
+                                rs485_msg.customize = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].customize;
                                 rs485_msg.proto = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].proto;
                                 rs485_msg.protoConfFile = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].protoConfFile;
                                 // Convert.ToUInt16 throws OverflowException outside 0..65535, for
@@ -316,6 +317,7 @@ namespace WindowsFormsApp2
                             if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].on_off == true)
                             {
                                 Net_msg.on_off = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].on_off;
+                                Net_msg.customize = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].customize;
                                 Net_msg.proto = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].proto;
                                 Net_msg.protoConfFile = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].protoConfFile;
                                 Net_msg.gapTimer = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].gapTimer);
@@ -450,6 +452,7 @@ namespace WindowsFormsApp2
                             if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].on_off == true)
                             {
                                 lora_msg.on_off = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].on_off;
+                                lora_msg.customize = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].customize;
                                 lora_msg.proto = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].proto;
                                 lora_msg.protoConfFile = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].protoConfFile;
                                 lora_msg.gapTimer = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].gapTimer);
@@ -547,6 +550,8 @@ namespace WindowsFormsApp2
                             {
 
                                 hplc_msg.on_off = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].on_off;
+
+                                hplc_msg.customize = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].customize;
                                 hplc_msg.proto = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].proto;
                                 hplc_msg.protoConfFile = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].protoConfFile;
                                 hplc_msg.gapTimer = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].gapTimer);

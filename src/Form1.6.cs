@@ -203,7 +203,8 @@ namespace WindowsFormsApp2
                             Gateway_port_basic_message[1] = gsm.on_off.ToString();
                             Gateway_port_basic_message[2] = gsm.gateway;
                             Gateway_port_basic_message[3] = gsm.ip;
-                            Gateway_port_basic_message[4] = gsm.mask;
+                            Gateway_port_basic_message[4] = gsm.mac;
+                            Gateway_port_basic_message[5] = gsm.mask;
                             Gateway_port_basic_message[6] = gsm.apn;
                             Gateway_port_basic_message[7] = gsm.apn_name;
                             Gateway_port_basic_message[8] = gsm.apn_password;

@@ -1091,6 +1091,7 @@ namespace WindowsFormsApp2
                         VarListItem varListItemNew = new VarListItem();
                         varListItemNew.portId = trans_modle.varList[i].portId;
                         varListItemNew.devId = trans_modle.varList[i].devId;
+                        varListItemNew.custom = trans_modle.varList[i].custom;
                         varListItemNew.dataId = trans_modle.varList[i].dataId;
                         // dataId is replaced by whatever GetAllMessage returns for this gateway,
                         // port and device. The tree and the stored scheme use the result.

@@ -640,7 +640,7 @@ namespace WindowsFormsApp2
                 checkBox1.Visible = true;
                 projectname = "templates";
                 string message;
-                if (textBox1.Text == null)
+                if (textBox1.Text == "")
                 {
                     MessageBox.Show(L.templatename);
                     return;

@@ -7,11 +7,13 @@ using System.Threading;
 using System.Windows.Forms;
 using WindowsFormsApp2.Dictory;
 using WindowsFormsApp2.Retransmission;
+using Newtonsoft.Json.Linq;
 using Xunit;
+using static WindowsFormsApp2.Tests.Form1JobsTests;
 
 namespace WindowsFormsApp2.Tests
 {
-    /// <summary>The jobs that gave a wrong result in the first commit (issue 9).</summary>
+    /// <summary>The jobs that gave a wrong result in the first commit (issues 9 and 13).</summary>
     public class FaultTests
     {
         /// <summary>Runs action, answering its file dialog with path and its message boxes with OK.</summary>
@@ -132,6 +134,87 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal(new[] { "G" }, h.Get<Project_Gateway>("_Project_Gateway")._dic_GatewayInfo.Keys);
                 UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
                 Assert.Equal("Project_Q", folders());
+            }
+        }
+    
+
+        [Fact]
+        public void Device_pick_with_nothing_ticked_keeps_the_dialog_open()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                ProjectWithDevice(h);
+                bool open = false;
+                UiHelpers.WhileModal(() => h.Click("新增设备ToolStripMenuItem"), f =>
+                {
+                    if (!(f is DebugInfoTime.SelectGateway)) return false;
+                    ((Button)f.Controls.Find("buttonX1", true)[0]).PerformClick();
+                    open = f.Visible;
+                    ((Button)f.Controls.Find("buttonX2", true)[0]).PerformClick();
+                    return true;
+                });
+                Assert.True(open);
+            }
+        }
+
+        [Fact]
+        public void Port_and_scheme_device_custom_names_come_back_after_save_and_open()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                Project_Gateway pg = ProjectWithDevice(h);
+                var port = pg._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"];
+                port.on_off = true;
+                port.customize = "Inlet";
+                var dev = port._Gateway_port_list_device.Values.Single();
+                h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> {
+                    new VarListItem { portId = 1, devId = int.Parse(dev.devId), custom = "C1", dataId = dev.dataListId.ToList() } } });
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                Dialog<SelectProject>(() => h.Click("toolStripMenuItem17"), "Project_P");
+                Assert.Equal("Inlet", h.Get<Project_Gateway>("_Project_Gateway")._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"].customize);
+                Assert.Equal("C1", h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["G"]["trans1"].varList.Single().custom);
+            }
+        }
+
+        [Fact]
+        public void Gsm_port_settings_stay_after_open_and_save()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                h.Call("frm_createproject", "P");
+                h.Call("frm_CreateGatewayMessage", new[] { "G", "1", "", "" }, new[] { "G", "", "X-1S-4G", "", "", "", "", "", "" });
+                string sys = Path.Combine(h.Root, "User", "Project_P", "Gateway_G", "SYS.json");
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                string before = JObject.Parse(File.ReadAllText(sys))["gsm"].ToString();
+                Dialog<SelectProject>(() => h.Click("toolStripMenuItem17"), "Project_P");
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                Assert.Equal(before, JObject.Parse(File.ReadAllText(sys))["gsm"].ToString());
+            }
+        }
+
+        [Fact]
+        public void Deleting_a_port_removes_the_right_clicked_port_and_its_devices()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                NewProject(h, "P");
+                NewGateway(h, "GW", 3, 0);
+                TreeView tree = h.Get<TreeView>("treeView1");
+                DataGridView ports = h.Get<DataGridView>("dataGridViewX1");
+                ClickNode(tree, Node(tree, "GW", "rs485_1"));
+                h.Click("toolStripMenuItem2");
+                ClickNode(tree, Node(tree, "GW", "rs485_2"));
+                h.Click("toolStripMenuItem2");
+                ClickNode(tree, Node(tree, "GW"));
+                RightClick(ports, 0);
+                h.Click("删除通道ToolStripMenuItem");
+                Assert.Equal(new[] { "rs485_2", "rs485_3" }, Names(Node(tree, "GW").Nodes));
+                ClickNode(tree, Node(tree, "GW", "rs485_2"));
+                ClickNode(tree, Node(tree, "GW"));
+                RightClick(ports, 0);
+                h.Click("删除通道ToolStripMenuItem");
+                Assert.Equal(new[] { "rs485_3" }, Names(Node(tree, "GW").Nodes));
+                Assert.Equal("rs485_3", ports.Rows[0].Cells[0].Value);
             }
         }
     }

@@ -202,6 +202,10 @@ namespace WindowsFormsApp2.Tests
                 Assert.False(File.Exists(Path.Combine(h.Root, "Templates", "meter.csv")));
                 for (int i = 0; i < 6; i++)
                     Edit(grid, i, 0, "P" + i);
+                h.Get<TextBox>("textBox1").Text = "";
+                Assert.Equal(new[] { L.templatename }, Run(() => h.Click("buttonX1")));
+                Assert.Empty(Directory.GetFiles(Path.Combine(h.Root, "Templates")));
+                h.Get<TextBox>("textBox1").Text = "meter";
                 Edit(grid, 1, 3, "40");
                 // a new register type gives the byte-order cell new choices, in place
                 grid.Rows[1].Cells[4].Value = new Dictory.DeviceParaAnalysis().Read_reg_type("12");

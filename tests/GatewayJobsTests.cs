@@ -26,6 +26,9 @@ namespace WindowsFormsApp2.Tests
             + "\"trans1\":{\"on_off\":true,\"port\":\"eth1:2\",\"proto\":\"mqtt\",\"parlist\":\"p.json\",\"varList\":[{\"portId\":1,\"devId\":1,\"custom\":null,\"dataId\":[\"ParaAll\"]}]}}";
         const string Meter = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,\r\n1,Ua,Meter,V,100,float,ABCD,1,1,3,0,0,\r\n2,Ia,Meter,A,102,float,ABCD,2,1,3,0,0,\r\n";
 
+        /// <summary>A template of 1,450 UTF-8 bytes in 970 characters (two packets).</summary>
+        static readonly string Chinese = "id,group\r\n" + string.Concat(Enumerable.Range(100, 120).Select(i => i + ",温度\r\n"));
+
         readonly Form1Harness h = new Form1Harness();
         readonly Gateway gw;
         readonly int port;
@@ -252,7 +255,7 @@ namespace WindowsFormsApp2.Tests
         public void TemplateStore_SendsALibraryTemplateAndDeletesOneOnTheGateway()
         {
             Store("meter.csv", Meter);
-            File.WriteAllText(Path.Combine(h.Get<string>("PathSaveIotTemplate"), "sensor.csv"), "id,group\n1,T\n");
+            File.WriteAllText(Path.Combine(h.Get<string>("PathSaveIotTemplate"), "sensor.csv"), Chinese);
             Connect();
             List<string> listed = null, boxes = null;
             Drive(() => h.Click("下发模版ToolStripMenuItem"), drive: f =>
@@ -269,18 +272,18 @@ namespace WindowsFormsApp2.Tests
             Assert.Equal(new[] { "meter.csv", "sensor.csv" }, listed);
             Assert.Equal(new[] { "Deletion successful." }, boxes);
             Assert.Equal(new[] { "sensor.csv" }, Directory.GetFiles(gw.Store).Select(Path.GetFileName));
-            Assert.Equal("id,group\r\n1,T\r\n", Stored("sensor.csv"));
+            Assert.Equal(Chinese, Stored("sensor.csv"));
         }
 
         [Fact]
         public void OneClickRepair_ResendsEveryGatewayTemplateFromTheLibrary()
         {
             Store("meter.csv", "old");
-            File.WriteAllText(Path.Combine(h.Get<string>("PathSaveIotTemplate"), "meter.csv"), Meter);
+            File.WriteAllText(Path.Combine(h.Get<string>("PathSaveIotTemplate"), "meter.csv"), Chinese);
             Connect();
             List<string> boxes = Drive(() => h.Click("一键修复ToolStripMenuItem"), t => t.Contains("restart") ? DialogResult.Cancel : DialogResult.OK);
             Assert.Equal(2, boxes.Count);
-            Assert.Equal(Meter, Stored("meter.csv"));
+            Assert.Equal(Chinese, Stored("meter.csv"));
         }
 
         [Fact]

@@ -55,7 +55,7 @@ namespace WindowsFormsApp2.DebugInfoTime
         {
             for (int i = dataGridViewX1.Rows.Count, j = 0; j < i; j++)
             {
-                if (dataGridViewX1.Rows[j].Cells[1].Value.ToString() == "true" || dataGridViewX1.Rows[j].Cells[1].Value.ToString() == "True")
+                if (dataGridViewX1.Rows[j].Cells[1].Value?.ToString() == "true" || dataGridViewX1.Rows[j].Cells[1].Value?.ToString() == "True")
                 {
                     name = dataGridViewX1.Rows[j].Cells[0].Value.ToString();
                     row = j;
