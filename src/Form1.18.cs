@@ -19,6 +19,34 @@ namespace WindowsFormsApp2
                 dataGridViewX2.Rows[i].ReadOnly = i >= deviceCount;
         }
 
+        /// <summary>
+        /// The name, serial, address or loops typed into a device row go into that device of the port shown;
+        /// the tree's device node follows a new name.
+        /// </summary>
+        private void dataGridViewX2_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 1 || e.ColumnIndex > 4 || dataGridViewX2.Rows[e.RowIndex].Cells[0].Value == null)
+                return;
+            Gateway_port_list_device dev = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]
+                ._Gateway_port_list_device[Convert.ToUInt16(dataGridViewX2.Rows[e.RowIndex].Cells[0].Value.ToString()).ToString()];
+            string value = dataGridViewX2.Rows[e.RowIndex].Cells[e.ColumnIndex].Value?.ToString() ?? "";
+            if (e.ColumnIndex == 1)
+            {
+                foreach (TreeNode gateway in treeView1.Nodes)
+                    foreach (TreeNode port in gateway.Nodes)
+                        foreach (TreeNode node in port.Nodes)
+                            if (gateway.Text == Project_name && port.Text == Project_Port_name && node.Text == dev.devName)
+                            {
+                                node.Text = value;
+                                break;
+                            }
+                dev.devName = value;
+            }
+            else if (e.ColumnIndex == 2) dev.serial = value;
+            else if (e.ColumnIndex == 3) dev.addr = value;
+            else dev.loops = value;
+        }
+
         private void Draw_Forwarding_scheme(int count) { Draw_grid(dataGridViewX7, count); }
         private void Draw_Forwarding_scheme_device(int count) { Draw_grid(dataGridViewX8, count); }
         private void Draw_Forwarding_scheme_para(int count) { Draw_grid(dataGridViewX6, count); }

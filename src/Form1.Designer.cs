@@ -185,6 +185,7 @@ namespace WindowsFormsApp2
             dataGridViewX2 = G(Create_new_model, Column10 = T(), Column15 = T(), Column16 = T(), Column17 = T(), Column3 = T(), Column5 = T("模板"));
             Column10.ReadOnly = Column5.ReadOnly = true;
             dataGridViewX2.CellMouseDown += dataGridViewX2_CellMouseDown;
+            dataGridViewX2.CellEndEdit += dataGridViewX2_CellEndEdit;
             dataGridViewX2.CellMouseDoubleClick += dataGridViewX2_CellMouseDobuleClick;
             dataGridViewX4 = G(contextMenuStrip2, Column2 = T(), dataGridViewTextBoxColumn1 = T(), dataGridViewTextBoxColumn2 = T(), dataGridViewTextBoxColumn3 = T(),
                 Column12 = T(), Column13 = C(), Column14 = C(), Column22 = C(), Column23 = T(), Column24 = T(), Column29 = C());

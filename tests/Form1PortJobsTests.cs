@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
 using Xunit;
 using static WindowsFormsApp2.Tests.Form1JobsTests;
 
@@ -129,6 +130,39 @@ namespace WindowsFormsApp2.Tests
             }
         }
     
+        [Fact]
+        public void Device_names_and_addresses_typed_in_the_grid_are_saved_and_come_back()
+        {
+            using (var h = new Form1Harness())
+            {
+                NewProject(h, "P");
+                NewGateway(h, "GW", 1, 0);
+                TreeView tree = h.Get<TreeView>("treeView1");
+                var devs = h.Get<DataGridView>("dataGridViewX2");
+                ClickNode(tree, Node(tree, "GW", "rs485_1"));
+                h.Click("toolStripMenuItem2");
+                h.Click("toolStripMenuItem2");
+                Edit(devs, 0, 1, "Pump");
+                Edit(devs, 0, 3, "1");
+                Edit(devs, 1, 1, "Fan");
+                Edit(devs, 1, 3, "2");
+                Assert.Equal(new[] { "Pump", "Fan" }, Names(Node(tree, "GW", "rs485_1").Nodes));
+                Assert.Equal(new[] { L.Successfully_saved }, Run(() => h.Click("tool_save")));
+                var saved = JObject.Parse(File.ReadAllText(Path.Combine(h.Root, "User", "Project_P", "Gateway_GW", "CLT.json")))["rs485_1"]["devList"];
+                Assert.Equal(new[] { "Pump:1", "Fan:2" }, saved.Select(d => d["devName"] + ":" + d["addr"]));
+                Run(() => h.Click("关闭项目ToolStripMenuItem"));
+                // the devices have no template: the offer to take one from the library is declined
+                Run(() => h.Click("tool_open"), DialogResult.Cancel, ("SelectProject", f =>
+                {
+                    C<DataGridView>(f, "dataGridViewX1").Rows[0].Cells[1].Value = true;
+                    Ok(f);
+                }));
+                Assert.Equal(new[] { "Pump", "Fan" }, Names(Node(tree, "GW", "rs485_1").Nodes));
+                var devices = h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dic_GatewayInfo["GW"]._Gateway_port_list["rs485_1"]._Gateway_port_list_device.Values;
+                Assert.Equal(new[] { "Pump:1", "Fan:2" }, devices.Select(d => d.devName + ":" + d.addr));
+            }
+        }
+
         [Fact]
         public void Device_template_imported_from_a_csv_gives_the_device_its_points_and_keeps_the_library()
         {
