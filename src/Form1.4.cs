@@ -550,7 +550,6 @@ namespace WindowsFormsApp2
                             {
 
                                 hplc_msg.on_off = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].on_off;
-
                                 hplc_msg.customize = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].customize;
                                 hplc_msg.proto = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].proto;
                                 hplc_msg.protoConfFile = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].protoConfFile;
