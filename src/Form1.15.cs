@@ -457,9 +457,9 @@ namespace WindowsFormsApp2
             }
             // Packet count is the content's UTF-8 byte length divided by 1024, rounded up. For
             // example, 2500 bytes give 2 full packets plus 1 partial, so 3 packets.
-            int contentLen = Encoding.UTF8.GetBytes(contentPromptBox).Length;
-            tempbag = contentLen / 1024;
-            tempbag += contentLen % 1024 == 0 ? 0 : 1;//可整除没有多余包，不可整除多余一包
+            byte[] contentbyte = Encoding.UTF8.GetBytes(contentPromptBox);
+            tempbag = contentbyte.Length / 1024;
+            tempbag += contentbyte.Length % 1024 == 0 ? 0 : 1;//可整除没有多余包，不可整除多余一包
             tempTbag = tempbag;
             try
             {
@@ -469,7 +469,7 @@ namespace WindowsFormsApp2
                 int locationR = 0;
                 byte[] nameByte = Encoding.UTF8.GetBytes(templatename);
                 int nameLen = nameByte.Length;
-                int messLen = contentLen;
+                int messLen = contentbyte.Length;
                 // Header frame body is nameLen + 8 bytes: 1 lead byte, 2 name-length bytes, the
                 // name, 4 file-length bytes and 1 csv flag. For example, "a.csv" gives 5 + 8 = 13
                 // bytes.
@@ -522,7 +522,6 @@ namespace WindowsFormsApp2
                     MessageBox.Show(L.information_length + mesrevg.Length.ToString());
                 }
                 //发送文件正文
-                byte[] contentbyte = Encoding.UTF8.GetBytes(contentPromptBox);
                 int bodylenall = contentbyte.Length;//剩余解析长度
                 // Packets are numbered from 1 to tempTbag. Packet i2 carries content from offset
                 // 1024 * (i2 - 1).

@@ -71,9 +71,8 @@ namespace WindowsFormsApp2
         /// </summary>
         private void JsonRuleInfo(string gateway)
         {
-            RuleRoot root = new RuleRoot();
             // A gateway with no rule entry (got without a RULE.json) gets an empty rule list.
-            RuleRoot rule = dic_Ruledata.dic_ruledata.TryGetValue(gateway, out RuleRoot found) ? found : root;
+            RuleRoot rule = dic_Ruledata.dic_ruledata.TryGetValue(gateway, out RuleRoot found) ? found : new RuleRoot(), root = new RuleRoot();
             for (int i = 0; i < rule.rule.Count; i++)
                 for (int j = 0; j < rule.rule_dev[i].Count; j++)
                 {
