@@ -54,6 +54,7 @@ namespace WindowsFormsApp2
         /// </summary>
         private void toolStripMenuItem14_Click(object sender, EventArgs e)
         {
+            dataGridViewX2.EndEdit(); // an open cell is written to its own device before any goes
             //0.网关删除
             int rownum = 0;
             // This counts rows whose first cell holds a device id. Null or empty cells are not

@@ -202,6 +202,7 @@ namespace WindowsFormsApp2
         }
         private void 删除当前所有设备ToolStripMenuItem_Click(object sender, EventArgs e)//路有器删除
         {
+            dataGridViewX8.EndEdit(); // an open custom name is written to its own entry before any goes
             // Replacing the list, not clearing it, leaves any other holder of the old list
             // untouched. Only the current scheme of the current project is emptied.
             _DicTransTotal._DicTransTotal[Project_name][transname].varList = new List<VarListItem>();

@@ -491,6 +491,7 @@ namespace WindowsFormsApp2
 
         private void 删除设备ToolStripMenuItem1_Click(object sender, EventArgs e)
         {
+            dataGridViewX2.EndEdit(); // an open cell is written to its own device before any goes
             //找到设备ID的对应字符串Project_Port_device_id==ID
             foreach(string key in _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]._Gateway_port_list_device.Keys)
             {

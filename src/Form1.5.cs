@@ -1115,6 +1115,7 @@ namespace WindowsFormsApp2
         /// </summary>
         private void 删除设备ToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            dataGridViewX8.EndEdit(); // an open custom name is written to its own entry before any goes
             string strFind = dataGridViewX8.Rows[this.TranSelectRow].Cells[1].Value.ToString();
             for (int i = 0; i < _DicTransTotal._DicTransTotal[Project_name][transname].varList.Count; i++)
             {

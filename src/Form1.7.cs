@@ -990,7 +990,11 @@ namespace WindowsFormsApp2
                     }
                 }
             }
-
+            // The device nodes added above get the device menu, as devices added by hand do.
+            foreach (TreeNode gateway in treeView1.Nodes)
+                foreach (TreeNode port in gateway.Nodes)
+                    foreach (TreeNode device in port.Nodes)
+                        device.ContextMenuStrip = Create_new_model;
 
             // Offers to copy templates found missing during the port passes from the "templates"
             // library into this gateway's dictionary. Cancel leaves the affected devices with

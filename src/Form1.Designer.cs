@@ -212,6 +212,7 @@ namespace WindowsFormsApp2
             dataGridViewX4.SelectionMode = dataGridViewX5.SelectionMode = dataGridViewX6.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             dataGridViewX9 = G(null, dataGridViewTextBoxColumn11 = T(), dataGridViewTextBoxColumn14 = T(), dataGridViewTextBoxColumn18 = T(), dataGridViewTextBoxColumn20 = T());
             dataGridViewX11 = G(null, dataGridViewTextBoxColumn36 = T(), dataGridViewTextBoxColumn39 = T());
+            dataGridViewX4.ReadOnly = dataGridViewX9.ReadOnly = dataGridViewX11.ReadOnly = true;
             dataGridViewX11.Dock = DockStyle.Bottom;
             dataGridViewX11.Height = 200;
             dataGridViewX10 = G(null, dataGridViewTextBoxColumn22 = T(), dataGridViewTextBoxColumn23 = T(), dataGridViewTextBoxColumn24 = T(), Column33 = T(), Column34 = T(), Column35 = T());

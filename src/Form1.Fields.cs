@@ -52,6 +52,9 @@ namespace WindowsFormsApp2
         public Form1()
         {
             InitializeComponent();
+            // Made now, while no cell is open: Mono makes it on the first combo cell edit and rebinds
+            // every grid then, which ends that edit with an empty value.
+            BindingContext = new BindingContext();
             PathSaveUser = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "User");
             PathSaveIotTemplate = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "iot设备模板");
             Directory.CreateDirectory(PathSaveUser);
