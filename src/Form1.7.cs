@@ -990,6 +990,7 @@ namespace WindowsFormsApp2
                     }
                 }
             }
+
             // The device nodes added above get the device menu, as devices added by hand do.
             foreach (TreeNode gateway in treeView1.Nodes)
                 foreach (TreeNode port in gateway.Nodes)
