@@ -48,6 +48,16 @@ namespace WindowsFormsApp2.Tests
                 Ok(f);
             }));
 
+        /// <summary>Jobs 1, 2, 23: project P, gateway GW with one RS485 port showing count devices added on it.</summary>
+        internal static void DevicesOnOnePort(Form1Harness h, int count)
+        {
+            NewProject(h, "P");
+            NewGateway(h, "GW", 1, 0);
+            TreeView tree = h.Get<TreeView>("treeView1");
+            ClickNode(tree, Node(tree, "GW", "rs485_1"));
+            for (int i = 0; i < count; i++)
+                h.Click("toolStripMenuItem2");
+        }
 
         static readonly System.Reflection.BindingFlags NonPublic = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
 

@@ -135,13 +135,9 @@ namespace WindowsFormsApp2.Tests
         {
             using (var h = new Form1Harness())
             {
-                NewProject(h, "P");
-                NewGateway(h, "GW", 1, 0);
+                DevicesOnOnePort(h, 2);
                 TreeView tree = h.Get<TreeView>("treeView1");
                 var devs = h.Get<DataGridView>("dataGridViewX2");
-                ClickNode(tree, Node(tree, "GW", "rs485_1"));
-                h.Click("toolStripMenuItem2");
-                h.Click("toolStripMenuItem2");
                 Edit(devs, 0, 1, "Pump");
                 Edit(devs, 0, 3, "1");
                 Edit(devs, 1, 1, "Fan");

@@ -55,13 +55,9 @@ namespace WindowsFormsApp2.Tests
         {
             using (var h = new Form1Harness())
             {
-                NewProject(h, "P");
-                NewGateway(h, "GW", 1, 0);
+                DevicesOnOnePort(h, 3);
                 TreeView tree = h.Get<TreeView>("treeView1");
                 var devs = h.Get<DataGridView>("dataGridViewX2");
-                ClickNode(tree, Node(tree, "GW", "rs485_1"));
-                for (int i = 0; i < 3; i++)
-                    h.Click("toolStripMenuItem2");
                 RightClick(devs, 1, 1);
                 devs.EditingControl.Text = "Pump";
                 h.Click("删除设备ToolStripMenuItem1");
