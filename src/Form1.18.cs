@@ -125,6 +125,16 @@ namespace WindowsFormsApp2
             }
         }
 
+        /// <summary>
+        /// Mono opens the editor of a combo cell with a DataSource (byte order, decimals, data style) at the
+        /// list's first choice; it starts at the cell's value, as on .NET.
+        /// </summary>
+        private void dataGridViewX5_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            if (e.Control is ComboBox box && box.DataSource != null)
+                box.SelectedItem = dataGridViewX5.CurrentCell.Value;
+        }
+
         /// <summary>The entry of the selected scheme for devicename ("name_port_devId").</summary>
         private VarListItem SchemeDevice()
         {
@@ -190,6 +200,17 @@ namespace WindowsFormsApp2
         /// <summary>The real-time and rule pages show their own panel; the rule tree lists the gateways.</summary>
         private void tabControl3_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // Another tab's page may stand: the next click on a 采集配置 node shows its page, and the node
+            // selected in the tree of 采集配置 or 转发配置 shows its page again, as a click on it would.
+            tab_level = -1;
+            TreeNode node = tabControl3.SelectedTab == tabPage1 ? treeView1.SelectedNode : null;
+            if (node != null)
+            {
+                treeView1_AfterSelect(treeView1, new TreeViewEventArgs(node));
+                treeView1_MouseDown(treeView1, new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.X + 1, node.Bounds.Y + 1, 0));
+            }
+            if (tabControl3.SelectedTab == tabPage2 && treeView2.SelectedNode != null)
+                treeView2_AfterSelect(treeView2, new TreeViewEventArgs(treeView2.SelectedNode));
             if (tabControl3.SelectedTab == tabPage4)
                 ShowPage(8);
             if (tabControl3.SelectedTab != tabPage5)

@@ -434,6 +434,8 @@ namespace WindowsFormsApp2
             // buttonX2_Click clears it.
             if (!show_page_mode)
             {
+                // As the menu's 查看设备模板: a template saved from the opened page goes to the library.
+                sign.saveTempToGateway = "templates";
                 ShowPage(7);
                 ShowModepage();
                 show_page_mode = true;

@@ -195,6 +195,7 @@ namespace WindowsFormsApp2
                 dataGridViewComboBoxColumn1 = C(), dataGridViewComboBoxColumn2 = C(), dataGridViewComboBoxColumn3 = C(), dataGridViewTextBoxColumn7 = C(),
                 dataGridViewTextBoxColumn8 = T(), dataGridViewTextBoxColumn9 = T(), Column28 = C());
             dataGridViewX5.CellEndEdit += dataGridViewX5_CellEndEdit;
+            dataGridViewX5.EditingControlShowing += dataGridViewX5_EditingControlShowing;
             for (int i = 1; i < 20; i++)
                 dataGridViewComboBoxColumn1.Items.Add(_DeviceParaAnalysis.Read_reg_type(i.ToString()));
             dataGridViewComboBoxColumn2.Items.AddRange(bitList.list_Uint16.ToArray());

@@ -78,6 +78,9 @@ namespace WindowsFormsApp2
         void Init(bool sign)
         {
             InitializeComponent();
+            // Made now, while no cell is open: Mono makes it on the first combo cell edit and rebinds
+            // the grid then, which ends that edit with an empty value.
+            BindingContext = new BindingContext();
             L.sign = sign;
             key = false;
             buttonX1.Text = L.Sure;

@@ -9,7 +9,7 @@ using static WindowsFormsApp2.Tests.Form1JobsTests;
 
 namespace WindowsFormsApp2.Tests
 {
-    /// <summary>Jobs that failed when run under Mono (issues 12, 17).</summary>
+    /// <summary>Jobs that failed when run under Mono (issues 12, 17, 20).</summary>
     public class MonoJobsTests
     {
         /// <summary>
@@ -150,6 +150,101 @@ namespace WindowsFormsApp2.Tests
                 TreeView tree = h.Get<TreeView>("treeView1");
                 TreeNode device = Node(tree, "GW", "rs485_1", "M1");
                 Assert.Same(h.Get<ContextMenuStrip>("Create_new_model"), device.ContextMenuStrip ?? tree.ContextMenuStrip);
+            }
+        }
+
+        /// <summary>Jobs 31, 35: a template made in the editor opened from the tool bar is saved to the library.</summary>
+        [Fact]
+        public void Template_made_after_the_tool_bar_button_is_saved_to_the_library()
+        {
+            using (var h = new Form1Harness())
+            {
+                h.Click("toolStripButton1");
+                h.Click("新增参数ToolStripMenuItem1");
+                h.Get<TextBox>("textBox1").Text = "pump";
+                Assert.Equal(new[] { L.Save_completed }, Run(() => h.Click("buttonX1")));
+                Assert.True(File.Exists(Path.Combine(h.Root, "Templates", "pump.csv")));
+                h.Click("buttonX3");
+                TreeView tree = h.Get<TreeView>("treeView3");
+                Assert.Equal(new[] { "pump.csv" }, Names(Node(tree, "templates").Nodes));
+            }
+        }
+
+        /// <summary>Job 34: a drop-down of the byte order or decimals opened and left keeps its value; a choice is stored.</summary>
+        [Fact]
+        public void Template_drop_downs_opened_and_left_keep_their_value()
+        {
+            using (var h = new Form1Harness())
+            {
+                File.WriteAllText(Path.Combine(h.Root, "Templates", "m.csv"), Csv.Replace("2,6,0,2", "2,12,2,2"));
+                h.Click("toolStripMenuItem22");
+                h.Click("toolStripButton1");
+                TreeView tree = h.Get<TreeView>("treeView3");
+                ClickNode(tree, Node(tree, "templates", "m.csv"));
+                var grid = h.Get<DataGridView>("dataGridViewX5");
+                foreach (int col in new[] { 5, 6 })
+                {
+                    grid.CurrentCell = grid.Rows[1].Cells[col];
+                    grid.BeginEdit(true);
+                    grid.CurrentCell = grid.Rows[0].Cells[0];
+                }
+                Assert.Equal(new object[] { "H3H4H1H2", "2位小数" }, new[] { 5, 6 }.Select(c => grid.Rows[1].Cells[c].Value));
+                grid.CurrentCell = grid.Rows[0].Cells[5];
+                grid.BeginEdit(true);
+                ((ComboBox)grid.EditingControl).SelectedItem = "H2H1H4H3";
+                grid.EndEdit();
+                Assert.Equal(new[] { L.Save_completed }, Run(() => h.Click("buttonX1")));
+                Assert.Equal(new[] { "1,1,Ua,V,0,12,3,1,0,3,,0,", "2,1,Ia,A,2,12,2,2,0,3,,0," }, File.ReadAllLines(Path.Combine(h.Root, "Templates", "m.csv")).Skip(1));
+            }
+        }
+
+        /// <summary>Jobs 19, 21: in the port dialog a name is typed, then the protocol drop-down is opened and left.</summary>
+        [Fact]
+        public void Port_dialog_first_drop_down_edit_keeps_the_protocol()
+        {
+            using (var h = new Form1Harness())
+            {
+                NewProject(h, "P");
+                NewGateway(h, "GW", 2, 0);
+                TreeView tree = h.Get<TreeView>("treeView1");
+                ClickNode(tree, Node(tree, "GW"));
+                RightClick(h.Get<DataGridView>("dataGridViewX1"), 1);
+                Assert.Empty(Run(() => h.Click("修改参数ToolStripMenuItem1"), ("Serial_port", f =>
+                {
+                    var grid = C<DataGridView>(f, "dataGridViewX1");
+                    grid.CurrentCell = grid.Rows[2].Cells[1];
+                    grid.EditingControl.Text = "Line2";
+                    grid.CurrentCell = grid.Rows[3].Cells[1];
+                    grid.CurrentCell = grid.Rows[4].Cells[1];
+                    Ok(f);
+                    f.Close();
+                })));
+                string[] port = h.Get<Dictory.Project_Gateway>("_Project_Gateway").Get_Gateway_Serial_port("GW", "rs485_2");
+                Assert.Equal("Line2", port[7]);
+                Assert.NotEqual("", port[8]);
+            }
+        }
+
+        /// <summary>Jobs 19-30, 42: back on 采集配置 or 转发配置 the selected node's page shows, and other nodes show theirs.</summary>
+        [Fact]
+        public void Tab_change_shows_the_page_of_the_node_selected_in_that_tab()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                TabControl tabs = h.Get<TabControl>("tabControl3");
+                TreeView collect = h.Get<TreeView>("treeView1"), forward = h.Get<TreeView>("treeView2");
+                bool Shows(string tab) => h.Get<DevComponents.DotNetBar.TabItem>(tab).Visible;
+                ClickNode(collect, Node(collect, "GW", "rs485_1"));
+                tabs.SelectedTab = h.Get<TabPage>("tabPage2");
+                ClickNode(forward, Node(forward, "GW"));
+                Assert.True(Shows("tab_turn"));
+                tabs.SelectedTab = h.Get<TabPage>("tabPage1");
+                Assert.True(Shows("tab_device_sel"));
+                ClickNode(collect, Node(collect, "GW", "rs485_2"));
+                Assert.True(Shows("tab_device_sel"));
+                tabs.SelectedTab = h.Get<TabPage>("tabPage2");
+                Assert.True(Shows("tab_turn"));
             }
         }
     }
