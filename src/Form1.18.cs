@@ -202,15 +202,33 @@ namespace WindowsFormsApp2
         {
             // Another tab's page may stand: the next click on a 采集配置 node shows its page, and the node
             // selected in the tree of 采集配置 or 转发配置 shows its page again, as a click on it would.
+            // A node no longer in its tree (removed, or below a removed node) is not shown: the tree's
+            // first node is, selected as a click would; an empty tree shows the tab's first page empty.
             tab_level = -1;
-            TreeNode node = tabControl3.SelectedTab == tabPage1 ? treeView1.SelectedNode : null;
-            if (node != null)
+            TreeView tree = tabControl3.SelectedTab == tabPage1 ? treeView1 : tabControl3.SelectedTab == tabPage2 ? treeView2 : null;
+            TreeNode node = tree?.SelectedNode;
+            if (tree != null && node?.TreeView != tree)
             {
-                treeView1_AfterSelect(treeView1, new TreeViewEventArgs(node));
-                treeView1_MouseDown(treeView1, new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.X + 1, node.Bounds.Y + 1, 0));
+                node = tree.Nodes.Count > 0 ? tree.Nodes[0] : null;
+                if (node != null)
+                    tree.SelectedNode = node;
+                else if (tree == treeView1)
+                {
+                    Draw_level_0();
+                    ShowPage(1);
+                }
+                else
+                {
+                    Draw_Forwarding_scheme(0);
+                    ShowPage(4);
+                }
             }
-            if (tabControl3.SelectedTab == tabPage2 && treeView2.SelectedNode != null)
-                treeView2_AfterSelect(treeView2, new TreeViewEventArgs(treeView2.SelectedNode));
+            else if (tree == treeView1 && node != null)
+                treeView1_AfterSelect(treeView1, new TreeViewEventArgs(node));
+            else if (node != null)
+                treeView2_AfterSelect(treeView2, new TreeViewEventArgs(node));
+            if (tree == treeView1 && node != null)
+                treeView1_MouseDown(treeView1, new MouseEventArgs(MouseButtons.Left, 1, node.Bounds.X + 1, node.Bounds.Y + 1, 0));
             if (tabControl3.SelectedTab == tabPage4)
                 ShowPage(8);
             if (tabControl3.SelectedTab != tabPage5)

@@ -81,9 +81,9 @@ namespace WindowsFormsApp2
                             string[] _dataName = { DataName, str[3], str[4], str[5], str[6], str[7], str[8], str[9], str[10], str[11] };
                             if (noFileFlage)
                                 _Project_Gateway.Add_Gateway_device_para(Project_name, Listfilename + ".csv", Numbering, _dataName);
-                            // The port template and the device's data list are updated on every
-                            // row, even when the template was already known.
-                            _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name].template = Listfilename + ".csv";
+                            // The device's own template and data list are updated on every row,
+                            // even when the template was already known; the port keeps its own.
+                            _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]._Gateway_port_list_device[Project_Port_device_id].dev_template = Listfilename + ".csv";
                             _Project_Gateway.Add_projct_Device_list(Project_name, Project_Port_name, Project_Port_device_id, DataName);
                         }
                     }

@@ -22,8 +22,8 @@ namespace WindowsFormsApp2
     public partial class Form1 : Form
     {
         /// <summary>
-        /// Compares only public instance properties, not fields. Boxed values differ by reference,
-        /// so Equals decides. Two nulls count as equal; one null does not.
+        /// Compares every public instance field (rulepara has fields only). Boxed values differ by
+        /// reference, so Equals decides. Two nulls count as equal; one null does not.
         /// </summary>
         private static bool AreStructPropertiesEqual(object obj1, object obj2)
         {
@@ -33,12 +33,12 @@ namespace WindowsFormsApp2
             if (obj1.GetType() != obj2.GetType())
                 return false;
 
-            PropertyInfo[] properties = obj1.GetType().GetProperties();
+            FieldInfo[] properties = obj1.GetType().GetFields();
 
             foreach (var property in properties)
             {
-                var value1 = property.GetValue(obj1, null);
-                var value2 = property.GetValue(obj2, null);
+                var value1 = property.GetValue(obj1);
+                var value2 = property.GetValue(obj2);
 
                 if (value1 != value2 && (value1 == null || !value1.Equals(value2)))
                     return false;
@@ -505,15 +505,16 @@ namespace WindowsFormsApp2
                     ModeTemplate();
                 }
             }
-            // Restores the normal pages in a fixed order and removes the mode page, undoing
-            // ShowModepage.
+            // Removes the mode page and restores the normal pages in a fixed order, undoing
+            // ShowModepage. The mode page goes first, so 采集配置 becomes the shown page under Mono too,
+            // with the page of its selected node.
+            tabControl3.TabPages.Remove(tabPage3);
             tabControl3.TabPages.Add(tabPage1);
             tabControl3.TabPages.Add(tabPage2);
             tabControl3.TabPages.Add(tabPage4);
             tabControl3.TabPages.Add(tabPage5);
-            tabControl3.TabPages.Remove(tabPage3);
             show_page_mode = false;
-            ShowPage(1);
+            tabControl3_SelectedIndexChanged(tabControl3, EventArgs.Empty);
         }
         private static bool ContainsPattern(string fileName)
         {

@@ -180,5 +180,24 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal(new[] { "1", "2" }, h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dictionary_Device["GW"]["imp.csv"]._message.Keys);
             }
         }
+
+        /// <summary>Job 29: a template imported for a device with its own becomes that device's; the port and its other devices keep theirs.</summary>
+        [Fact]
+        public void Template_imported_for_a_device_with_its_own_template_becomes_that_devices()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                File.WriteAllText(Path.Combine(h.Root, "flow.csv"), Csv2);
+                TreeView tree = h.Get<TreeView>("treeView1");
+                ClickNode(tree, Node(tree, "GW", "rs485_1", "M1"));
+                string portTemplate = h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dic_GatewayInfo["GW"]._Gateway_port_list["rs485_1"].template;
+                Assert.Empty(Run(() => h.Click("导入模板ToolStripMenuItem"), FileDialog(Path.Combine(h.Root, "flow.csv"))));
+                Assert.Equal(new[] { "P", "Q", "S" }, Column(h.Get<DataGridView>("dataGridViewX4"), 1));
+                var port = h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dic_GatewayInfo["GW"]._Gateway_port_list["rs485_1"];
+                Assert.Equal(new[] { "flow.csv", "m.csv" }, port._Gateway_port_list_device.Values.Select(d => d.dev_template));
+                Assert.Equal(portTemplate, port.template);
+            }
+        }
     }
 }

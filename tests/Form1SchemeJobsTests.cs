@@ -163,5 +163,23 @@ namespace WindowsFormsApp2.Tests
                     Assert.Equal(saved[f], again[f]);
             }
         }
+
+        /// <summary>Jobs 6, 53: two rules on the same parameter, of other types, stay two when the project is opened.</summary>
+        [Fact]
+        public void Rules_on_one_parameter_with_other_parameters_are_not_merged_on_open()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                h.Click("关闭项目ToolStripMenuItem");
+                const string normal = "{\"en\":true,\"tid\":1,\"ch\":1,\"period\":100,\"type\":\"NORMAL\",\"mth\":\"alarm\",\"para\":\"\",\"codepro\":\"\"}";
+                File.WriteAllText(Path.Combine(h.Root, "User", "Project_P", "Gateway_GW", "RULE.json"), "{\"rule\":[\"Ua\",\"Ua\",\"Ua\"],\"rule_para\":[" + normal + "," + normal + ","
+                    + normal.Replace("NORMAL", "BIT") + "],\"rule_dev\":[[1],[2],[1]],\"rule_dev_new\":[[\"0_1\"],[\"0_2\"],[\"0_1\"]]}");
+                Open(h, "Project_P");
+                var rules = h.Get<Dictory.Dic_ruledata>("dic_Ruledata").dic_ruledata["GW"];
+                Assert.Equal(new[] { "NORMAL", "BIT" }, rules.rule_para.Select(p => p.type));
+                Assert.Equal(new[] { "1,2", "1" }, rules.rule_dev.Select(d => string.Join(",", d)));
+            }
+        }
     }
 }

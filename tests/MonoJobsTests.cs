@@ -247,5 +247,55 @@ namespace WindowsFormsApp2.Tests
                 Assert.True(Shows("tab_turn"));
             }
         }
+
+        /// <summary>Jobs 3, 13, 45: a tab change after 关闭项目 replays no node of the closed project; 转发配置 shows its first page empty.</summary>
+        [Fact]
+        public void Tab_change_after_the_project_is_closed_replays_no_removed_node()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                TabControl tabs = h.Get<TabControl>("tabControl3");
+                TreeView forward = h.Get<TreeView>("treeView2");
+                tabs.SelectedTab = h.Get<TabPage>("tabPage2");
+                ClickNode(forward, forward.Nodes[0].Nodes[0].Nodes[0]);
+                tabs.SelectedTab = h.Get<TabPage>("tabPage1");
+                h.Click("关闭项目ToolStripMenuItem");
+                tabs.SelectedTab = h.Get<TabPage>("tabPage2");
+                Assert.True(h.Get<DevComponents.DotNetBar.TabItem>("tab_turn").Visible);
+                Assert.Equal(0, h.Get<DataGridView>("dataGridViewX7").Rows.Count);
+            }
+        }
+
+        /// <summary>Jobs 6, 54: back on 采集配置 with no node clicked, the gateway's page shows, not the live-data page.</summary>
+        [Fact]
+        public void Tab_change_with_no_node_selected_shows_the_gateway_page()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                TabControl tabs = h.Get<TabControl>("tabControl3");
+                tabs.SelectedTab = h.Get<TabPage>("tabPage4");
+                tabs.SelectedTab = h.Get<TabPage>("tabPage1");
+                Assert.True(h.Get<DevComponents.DotNetBar.TabItem>("tab_port_list").Visible);
+                Assert.Equal("rs485_1", h.Get<DataGridView>("dataGridViewX1").Rows[0].Cells[0].Value);
+            }
+        }
+
+        /// <summary>Job 36: after 退出编辑 the 采集配置 page is shown with the page of its selected node.</summary>
+        [Fact]
+        public void Leaving_the_template_editor_shows_the_collect_page()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                TreeView collect = h.Get<TreeView>("treeView1");
+                ClickNode(collect, Node(collect, "GW", "rs485_1", "M1"));
+                h.Click("toolStripButton1");
+                h.Click("buttonX2");
+                Assert.True(h.Get<TabPage>("tabPage1").Visible);
+                Assert.True(h.Get<DevComponents.DotNetBar.TabItem>("tab_device").Visible);
+            }
+        }
     }
 }
