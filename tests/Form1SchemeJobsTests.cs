@@ -181,5 +181,24 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal(new[] { "1,2", "1" }, rules.rule_dev.Select(d => string.Join(",", d)));
             }
         }
+
+        /// <summary>Job 42: adding a scheme device on a gateway that has no devices offers an empty list.</summary>
+        [Fact]
+        public void Adding_a_scheme_device_on_a_gateway_without_devices_offers_an_empty_list()
+        {
+            using (var h = new Form1Harness())
+            {
+                NewProject(h, "P");
+                NewGateway(h, "GW", 1, 0);
+                h.Get<TabControl>("tabControl3").SelectedTab = h.Get<TabPage>("tabPage2");
+                TreeView tree = h.Get<TreeView>("treeView2");
+                ClickNode(tree, Node(tree, "GW"));
+                Assert.Empty(Run(() => h.Click("toolStripMenuItem6"), ("Forwarding_scheme_Basic", Ok)));
+                ClickNode(tree, Node(tree, "GW", "trans1"));
+                int rows = -1;
+                Assert.Empty(Run(() => h.Click("新增设备ToolStripMenuItem"), ("SelectGateway", f => { rows = C<DataGridView>(f, "dataGridViewX1").Rows.Count; Ok(f); C<Button>(f, "buttonX2").PerformClick(); })));
+                Assert.Equal(0, rows);
+            }
+        }
     }
 }

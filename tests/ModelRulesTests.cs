@@ -154,6 +154,7 @@ namespace WindowsFormsApp2.Tests
             for (int i = 0; i <= 1; i++) Assert.Equal(i, s.TempData_ED(s.TempData_ED(i)));
             for (int i = 0; i <= 5; i++) Assert.Equal(i, s.TempData_dcm(s.TempData_dcm(i)));
             for (int i = 0; i <= 5; i++) Assert.Equal(i, s.alarm_factor(s.alarm_factor(i)));
+            for (int i = 0; i <= 15; i++) Assert.Equal(i, s.TempDataStyle(s.TempDataStyle(i)));
             Assert.Equal(2, s.CopyDevStyle("x"));
             Assert.Equal(0, s.alarm_factor(">="));
             Assert.Equal(5, s.TempDataStyle("Uint16"));

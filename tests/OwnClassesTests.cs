@@ -86,6 +86,18 @@ namespace WindowsFormsApp2.Tests
         }
     }
 
+    public class ModbusTests
+    {
+        [Fact]
+        public void Open_with_data_or_stop_bits_the_port_rejects_fails_instead_of_throwing()
+        {
+            Modbus485.modbus m = new Modbus485.modbus();
+            Assert.False(m.Open("/dev/ttyGW-none", 9600, 0, 0, 0));
+            Assert.False(m.Open("/dev/ttyGW-none", 9600, 0, 1, 1));
+            Assert.False(m.SignSuccess);
+        }
+    }
+
     public class TcpClientLinkTests
     {
         /// <summary>Runs gateway on the accepted connection of a 127.0.0.1 listener while test uses a linked client.</summary>

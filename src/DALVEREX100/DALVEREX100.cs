@@ -316,7 +316,7 @@ namespace WindowsFormsApp2.DALVEREX100
             return a;
         }
         /// <summary>
-        /// Codes outside 0..14 give "1Bit".
+        /// Codes outside 0..15 give "1Bit".
         /// </summary>
         public String TempDataStyle (int i)
         {
@@ -334,40 +334,43 @@ namespace WindowsFormsApp2.DALVEREX100
                     a = "4Bit";
                     break;
                 case 3:
-                    a = "Int8";
+                    a = "Uint8";
                     break;
                 case 4:
-                    a = "Uint16";
+                    a = "Int8";
                     break;
                 case 5:
-                    a = "Int16";
+                    a = "Uint16";
                     break;
                 case 6:
-                    a = "Uint32";
+                    a = "Int16";
                     break;
                 case 7:
-                    a = "Int32";
+                    a = "Uint32";
                     break;
                 case 8:
-                    a = "Uint64";
+                    a = "Int32";
                     break;
                 case 9:
-                    a = "Int64";
+                    a = "Uint64";
                     break;
                 case 10:
-                    a = "Float";
+                    a = "Int64";
                     break;
                 case 11:
-                    a = "AscII";
+                    a = "Float";
                     break;
                 case 12:
-                    a = "BCD8";
+                    a = "AscII";
                     break;
 
                 case 13:
-                    a = "BCD16";
+                    a = "BCD8";
                     break;
                 case 14:
+                    a = "BCD16";
+                    break;
+                case 15:
                     a = "BCD32";
                     break;
                 default:

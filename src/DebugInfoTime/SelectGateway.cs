@@ -28,8 +28,8 @@ namespace WindowsFormsApp2.DebugInfoTime
         public SelectGateway(List<string> dir,bool sign)
         {
             InitializeComponent(); 
-            // One row per entry in dir, in the same order.
-            dataGridViewX1.Rows.Add(dir.Count);
+            // One row per entry in dir, in the same order; an empty dir leaves the grid empty.
+            if (dir.Count > 0) dataGridViewX1.Rows.Add(dir.Count);
             for (int i=0;i<dir.Count;i++)
                 dataGridViewX1.Rows[i].Cells[0].Value = dir[i];
            

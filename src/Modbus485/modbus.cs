@@ -28,7 +28,7 @@ namespace WindowsFormsApp2.Modbus485
         /// 需要使用队列 uart1->uart2->uart0
         /// </summary>
         public Dictionary<Int32, String> _DicDebug = new Dictionary<Int32, string>();
-        private System.Collections.Queue debuginfo = new System.Collections.Queue();
+        private System.Collections.Queue debuginfo = System.Collections.Queue.Synchronized(new System.Collections.Queue());
         public bool StartReceiveDebugInfo = false;
         #endregion
 
@@ -50,7 +50,8 @@ namespace WindowsFormsApp2.Modbus485
         #region 打开串口函数
         /// <summary>
         /// Parity, data bits and stop bits are passed as indices, not raw values. Unknown indices
-        /// fall back to None, 8 and One.
+        /// fall back to None, 8 and One. Data-bit index 1 (9) and stop-bit index 0 (None), which
+        /// SerialPort rejects, make Open return false like a port that cannot be opened.
         /// </summary>
         public Boolean Open(string protName, int bauRate, int Paritynum, int databit, int stopbit)
         {
@@ -72,33 +73,33 @@ namespace WindowsFormsApp2.Modbus485
                 default: sp.Parity = Parity.None;
                     break;
             }
-            switch (databit)
-            {
-                case 0: sp.DataBits = 8;
-                    break;
-                case 1: sp.DataBits = 9;
-                    break;
-                default: sp.DataBits = 8;
-                    break;
-            }
-            switch (stopbit)
-            {
-                case 0: sp.StopBits = StopBits.None;
-                    break;
-                case 1: sp.StopBits = StopBits.One;
-                    break;
-                case 2: sp.StopBits = StopBits.Two;
-                    break;
-                case 3: sp.StopBits = StopBits.OnePointFive;
-                    break;
-                default: sp.StopBits = StopBits.One;
-                    break;
-            }
-            // With nothing buffered, ReadByte throws TimeoutException after 1000 ms. The exchange
-            // methods catch it and report failure.
-            sp.ReadTimeout = 1000;
             try
             {
+                switch (databit)
+                {
+                    case 0: sp.DataBits = 8;
+                        break;
+                    case 1: sp.DataBits = 9;
+                        break;
+                    default: sp.DataBits = 8;
+                        break;
+                }
+                switch (stopbit)
+                {
+                    case 0: sp.StopBits = StopBits.None;
+                        break;
+                    case 1: sp.StopBits = StopBits.One;
+                        break;
+                    case 2: sp.StopBits = StopBits.Two;
+                        break;
+                    case 3: sp.StopBits = StopBits.OnePointFive;
+                        break;
+                    default: sp.StopBits = StopBits.One;
+                        break;
+                }
+                // With nothing buffered, ReadByte throws TimeoutException after 1000 ms. The exchange
+                // methods catch it and report failure.
+                sp.ReadTimeout = 1000;
                 sp.Open();
                 SignSuccess = true;
                 return true;
@@ -205,13 +206,15 @@ namespace WindowsFormsApp2.Modbus485
              sp.ReceivedBytesThreshold = receivelength - 1;
              if (sp.IsOpen)
              {
-                 // Old bytes are dropped so the reply is not mixed with earlier traffic.
+                 // Old bytes are dropped so the reply is not mixed with earlier traffic, and the
+                 // flag is cleared before sending so an earlier signal does not end the wait.
                  sp.DiscardInBuffer();
                  sp.DiscardOutBuffer();
                  Byte[] SendDate = message;
 
                  try
                  {
+                     Isreceived = false;
                      sp.Write(SendDate, 0, SendDate.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(5000);
                      while (!Isreceived)
@@ -257,6 +260,7 @@ namespace WindowsFormsApp2.Modbus485
                  Byte[] SendDate = message;
                  try
                  {
+                     Isreceived = false;
                      sp.Write(SendDate, 0, SendDate.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(2000);
                      while (!Isreceived)
@@ -316,6 +320,7 @@ namespace WindowsFormsApp2.Modbus485
 
                  try
                  {
+                     Isreceived = false;
                      sp.Write(SendDate, 0, SendDate.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(4000);
                      while (!Isreceived)
@@ -362,6 +367,7 @@ namespace WindowsFormsApp2.Modbus485
 
                  try
                  {
+                     Isreceived = false;
                      sp.Write(SendDate, 0, SendDate.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(3000);
                      while (!Isreceived)
@@ -423,6 +429,7 @@ namespace WindowsFormsApp2.Modbus485
 
                  try
                  {
+                     Isreceived = false;
                      sp.Write(SendDate, 0, SendDate.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(3000);
                      while (!Isreceived)
@@ -494,8 +501,8 @@ namespace WindowsFormsApp2.Modbus485
          /// <summary>
          /// Does not send or discard. It waits until numGet bytes are buffered or DataReceived
          /// fires, and once 5000 ms pass any buffered bytes end the wait. It returns all buffered
-         /// bytes, possibly more than numGet. On error or a closed port it returns an empty array,
-         /// never null.
+         /// bytes, possibly more than numGet. On timeout with nothing buffered, on error or on a
+         /// closed port it returns an empty array, never null.
          /// </summary>
          public Byte[] GetMess(Int32 numGet)
          {
@@ -517,6 +524,10 @@ namespace WindowsFormsApp2.Modbus485
                                  if (sp.BytesToRead > 0)
                                  {
                                      Isreceived = true;
+                                 }
+                                 else
+                                 {
+                                     return byteread;
                                  }
                              }
                          }
@@ -609,6 +620,7 @@ namespace WindowsFormsApp2.Modbus485
 
                  try
                  {
+                     Isreceived = false;
                      sp.Write(SendDate, 0, SendDate.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(2000);
                      while (!Isreceived)
@@ -656,6 +668,7 @@ namespace WindowsFormsApp2.Modbus485
 
                  try
                  {
+                     Isreceived = false;
                      sp.Write(SendDate, 0, SendDate.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(2000);
                      while (!Isreceived)
@@ -765,7 +778,7 @@ namespace WindowsFormsApp2.Modbus485
                              // Normalising to LF first keeps existing CRLF pairs from becoming CR
                              // CR LF. For example "a\r\nb\nc" becomes "a\r\nb\r\nc".
                              str = str.Replace("\r\n", "\n").Replace("\n", "\r\n");
-                             _DicDebug.Add(_DicDebug.Count, str);
+                             lock (_DicDebug) _DicDebug.Add(_DicDebug.Count, str);
                          }
                          else if (debuginfo.Count == 1)
                          {
@@ -774,7 +787,7 @@ namespace WindowsFormsApp2.Modbus485
                              Byte[] receive = _temp485.info;
                              String str = receive == null ? "" : Encoding.UTF8.GetString(receive);
                              str = str.Replace("\r\n", "\n").Replace("\n", "\r\n");
-                             _DicDebug.Add(_DicDebug.Count, str);
+                             lock (_DicDebug) _DicDebug.Add(_DicDebug.Count, str);
                          }
 
                      }

@@ -15,8 +15,7 @@ namespace WindowsFormsApp2.language
             foreach (Control c in form.Controls)
             {
                 res.ApplyResources(c, c.Name);
-                // This reaches only the children of top-level controls. Controls nested two or
-                // more levels below the form are not refreshed.
+                // The overload below walks the controls nested under c at every depth.
                 ApplyResource(form, c);
             }
             // "$this" is the key for the form's own resources, and it is applied after all the
@@ -30,6 +29,7 @@ namespace WindowsFormsApp2.language
             foreach (Control d in c.Controls)
             {
                 res.ApplyResources(d, d.Name);
+                ApplyResource(form, d);
                 form.PerformLayout();
             }
         }
