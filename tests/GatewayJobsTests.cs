@@ -200,7 +200,7 @@ namespace WindowsFormsApp2.Tests
                 Press(f, "buttonX1");
                 return true;
             });
-            Assert.Contains("File download: complete", boxes);
+            Assert.Contains("File send: complete", boxes);
             string saved = Path.Combine(h.Get<string>("PathSaveUser"), "Project_Demo", "Gateway_GW1");
             string[] names = Directory.GetFiles(saved).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
             Assert.Equal(new[] { "CLT.json", "RULE.json", "SYS.json", "meter.csv" }, names);

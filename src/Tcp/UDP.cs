@@ -111,7 +111,7 @@ namespace WindowsFormsApp2.Tcp
                     epoint = new IPEndPoint(IPAddress.Any, 30010);
                     int length = sock.ReceiveFrom(buffer, ref epoint);
                     rece_buffer = buffer;
-                    if (length > 20)
+                    if (length > 33)
                     {
                         string[] mac_number_sn = new string[3];
                         mac_number_sn = Analysis_buffer(buffer);

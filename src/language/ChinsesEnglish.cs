@@ -119,7 +119,7 @@ namespace WindowsFormsApp2.language
         public String Custom_name { get { if (sign == false) { return "自定义名称"; } else return "Custom name"; } }
         public String Port_Style { get { if (sign == false) { return "通道类型"; } else return "Port Style"; } }
         public String Port_Template { get { if (sign == false) { return "模板名称"; } else return "Template"; } }
-        public String Port_Enable { get { if (sign == false) { return "通道参数"; } else return "Port Enable"; } }
+        public String Port_Enable { get { if (sign == false) { return "通道启用"; } else return "Port Enable"; } }
         public String Port_statue_enable { get { if (sign == false) { return "状态：启用"; } else return "Statue:Enable"; } }
         public String Port_statue_disable { get { if (sign == false) { return "状态：未启用"; } else return "Statue:Disable"; } }
         public String Device_list { get { if (sign == false) { return "设备列表"; } else return "Device list"; } }
@@ -199,7 +199,7 @@ namespace WindowsFormsApp2.language
         public String Edit_template_exit { get { if (sign == false) { return "退出编辑"; } else return "Exit"; } }
         public String Protocol_Template { get { if (sign == false) { return "协议模板"; } else return "Protocol Template"; } }
         public String Protocol_Template_name { get { if (sign == false) { return "名称"; } else return "Name"; } }
-        public String Protocol_Template_data { get { if (sign == false) { return "数值"; } else return "Tata"; } }
+        public String Protocol_Template_data { get { if (sign == false) { return "数值"; } else return "Data"; } }
         public String Protocol_Template_describe { get { if (sign == false) { return "描述"; } else return "Describe"; } }
         public String Protocol_Template_sure { get { if (sign == false) { return "确认"; } else return "OK"; } }
         public String Protocol_Template_cancel { get { if (sign == false) { return "取消"; } else return "Cancel"; } }
@@ -430,7 +430,7 @@ namespace WindowsFormsApp2.language
         /// </summary>
         public String Single_1024 { get { if (sign == false) { return "单包字节低于1024，发送问题"; } else return "Single packet byte less than 1024, sending issue"; } }
         public String Return0 { get { if (sign == false) { return "单包字节低于1024，返回信息长度"; } else return "Bytes per packet less than 1024,Return information length "; } }
-        public String Single_1024issue { get { if (sign == false) { return "单包字节低于1024，返回信息长度"; } else return "Single packet byte 1024,sending issue "; } }
+        public String Single_1024issue { get { if (sign == false) { return "单包字节1024，发送问题"; } else return "Single packet byte 1024,sending issue "; } }
 
         public String Return0issue { get { if (sign == false) { return "单包字节1024，返回信息长度"; } else return "Single packet byte 1024,Return information length "; } }
         public String absent { get { if (sign == false) { return "不存在"; } else return "absent"; } }

@@ -562,7 +562,7 @@ namespace WindowsFormsApp2.language
             {
                 if (sign == false)
                 {
-                    return "收到信息res不等于";
+                    return "收到信息res不等于1";
                 }
                 else
                 {

@@ -82,8 +82,8 @@ namespace WindowsFormsApp2.language
         }
 
         /// <summary>
-        /// In English, In_progress_send and complete_send return the same text as In_progress and
-        /// complete. Only the Chinese texts tell sending apart from downloading.
+        /// In_progress_send and complete_send are the sending counterparts of In_progress and
+        /// complete.
         /// </summary>
         public string In_progress_send
         {
@@ -95,7 +95,7 @@ namespace WindowsFormsApp2.language
                 }
                 else
                 {
-                    return "File download: In progress";
+                    return "File send: In progress";
                 }
             }
         }
@@ -110,7 +110,7 @@ namespace WindowsFormsApp2.language
                 }
                 else
                 {
-                    return "File download: complete";
+                    return "File send: complete";
                 }
             }
         }
@@ -133,8 +133,8 @@ namespace WindowsFormsApp2.language
         }
 
         /// <summary>
-        /// In English, Acquisition_failed_send and Acquisition_completed_send return the same text
-        /// as Acquisition_failed and Acquisition_completed. In Chinese they differ.
+        /// Acquisition_failed_send and Acquisition_completed_send are the sending counterparts of
+        /// Acquisition_failed and Acquisition_completed.
         /// </summary>
         public string Acquisition_failed_send
         {
@@ -146,7 +146,7 @@ namespace WindowsFormsApp2.language
                 }
                 else
                 {
-                    return "Acquisition failed";
+                    return "Send failed";
                 }
             }
         }
@@ -161,7 +161,7 @@ namespace WindowsFormsApp2.language
                 }
                 else
                 {
-                    return "Acquisition completed";
+                    return "Send completed";
                 }
             }
         }

@@ -477,7 +477,7 @@ namespace WindowsFormsApp2.language
                 }
                 else
                 {
-                    return "Save Historica";
+                    return "Save Historical Data";
 
                 }
             }
