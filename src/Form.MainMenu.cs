@@ -481,8 +481,9 @@ namespace WindowsFormsApp2
 
                     // The count is compared with the device's own selected list, not its template.
                     // A channel that forwards as many ids as the device selects is written as
-                    // ["ParaAll"].
-                    if (_DicTransTotal._DicTransTotal[projectname][str3].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Count)
+                    // ["ParaAll"]; a device selecting the single marker "ParaAll" has no count to
+                    // compare, so the channel's ids are written as chosen.
+                    if (_DicTransTotal._DicTransTotal[projectname][str3].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Count || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Contains("ParaAll"))
                     {
                         varListItem.dataId = _DicTransTotal._DicTransTotal[projectname][str3].varList[i].dataId;
                     }

@@ -252,6 +252,7 @@ namespace WindowsFormsApp2
                 if (treeview.Text == Project_name)
                 {
                     treeView1.Nodes[treeview.Index].Remove();
+                    break; // the collection has changed; its enumerator may not go on
                 }
             }
             foreach (TreeNode treeview in treeView2.Nodes)
@@ -259,6 +260,7 @@ namespace WindowsFormsApp2
                 if (treeview.Text == Project_name)
                 {
                     treeView2.Nodes[treeview.Index].Remove();
+                    break; // the collection has changed; its enumerator may not go on
                 }
             }
             // Only when projects remain does Project_name move to the first key in dictionary

@@ -48,14 +48,17 @@ namespace WindowsFormsApp2
                     }
 
                 }
-                // Any existing eth2 port ends the add with the same message, whatever port type is
-                // being added.
+                // The add stops only when more than the one eth2 port is counted; the dialog is
+                // told that eth2 exists.
                 if(port_name.IndexOf("eth2") > -1)
                 {
                     _eth2 = true;
                     _eth2_num++;
-                    MessageBox.Show(L.network_ports_num);
-                    return;
+                    if (_eth2_num > 1)
+                    {
+                        MessageBox.Show(L.network_ports_num);
+                        return;
+                    }
                 }
             }
             Form _frm = new Serial_port(Gateway_port_basic_message, _eth2, _eth1,_eth2_num, true,Project_name,_dic_modify["eth"],L.sign);
@@ -267,9 +270,9 @@ namespace WindowsFormsApp2
 
                 foreach (string key in _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[sign.port_name]._Gateway_port_list_device.Keys)
                 {
-                    // All devices on the port get the same List instance, so adding or removing a
-                    // parameter on one device changes the others too.
-                    _D1[key].dataListId = list;
+                    // Each device gets its own copy, so a parameter added to or removed from one
+                    // device leaves the others as they are.
+                    _D1[key].dataListId = new List<string>(list);
                     _D1[key].dev_template = Serial_port.Message[20];
                 }
                 _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[sign.port_name]._Gateway_port_list_device = _D1;
@@ -522,6 +525,7 @@ namespace WindowsFormsApp2
                         {
                             VarListItem _varlist =   _DicTransTotal._DicTransTotal[Project_name][keystr[i]].varList[j];
                             _DicTransTotal._DicTransTotal[Project_name][keystr[i]].varList.Remove(_varlist);
+                            j--; // the next entry has moved into slot j
                             bool removed = false;
                             foreach (TreeNode node in treeView2.Nodes )   //调用通过试图选择节点
                             {

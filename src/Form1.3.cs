@@ -59,9 +59,9 @@ namespace WindowsFormsApp2
                         string[] str = line.Replace("\"", "").Split(',');
                         string Numbering = str[0];
                         // The stored name is data_name + "_" + group: the row "5,3,Voltage,..."
-                        // gives "Voltage_3". A line with fewer than three fields throws here and
-                        // ends the whole import in the catch below.
-                        string DataName = str[2] + "_" + str[1];
+                        // gives "Voltage_3". A line with fewer than three fields has none and is
+                        // skipped below.
+                        string DataName = str.Length > 2 ? str[2] + "_" + str[1] : "";
                         string str_anal = string.Empty;
                         //parameter device and dev_para id
                         if (Numbering == "id") str_anal = str[str.Length - 1];
@@ -554,15 +554,15 @@ namespace WindowsFormsApp2
                 }
             }
             string str_port_list = "{" + headinfo + "," + basic + ",";
-            // port_message_list[i] looks up by key, not by position. Every port is written only
-            // while the keys run from 0 to Count-1 with none missing. An Ethernet port not ending
-            // in "1", or a port whose first letter matches no case, leaves its index unused.
+            // Values[i] reads by position, so the index a port without an entry (an Ethernet
+            // port not ending in "1", or a first letter that matches no case) leaves unused is
+            // skipped.
             for (int i = 0; i < port_message_list.Count; i++)
             {
                 if (i == port_message_list.Count - 1)
-                    str_port_list += port_message_list[i];
+                    str_port_list += port_message_list.Values[i];
                 else
-                    str_port_list += port_message_list[i] + ",";
+                    str_port_list += port_message_list.Values[i] + ",";
             }
             str_port_list += "}}";
             // Parsing the assembled text here means malformed fragments throw before SYS.json is

@@ -667,8 +667,9 @@ namespace WindowsFormsApp2
                         string portid = _DeviceParaAnalysis.Write_port(retrans_single_var.portId);
                         // Chooses "ParaAll" when the retransmission selects as many ids as the
                         // device exposes. Example: the device lists 8 ids, so 8 selected gives
-                        // ["ParaAll"] and 3 selected gives those 3. Only counts are compared.
-                        if (_DicTransTotal._DicTransTotal[projectname][tmp].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portid]._Gateway_port_list_device[retrans_single_var.devId.ToString()].dataListId.Count)
+                        // ["ParaAll"] and 3 selected gives those 3. A device listing the single
+                        // marker "ParaAll" has no count to compare, so its ids are written as chosen.
+                        if (_DicTransTotal._DicTransTotal[projectname][tmp].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portid]._Gateway_port_list_device[retrans_single_var.devId.ToString()].dataListId.Count || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portid]._Gateway_port_list_device[retrans_single_var.devId.ToString()].dataListId.Contains("ParaAll"))
                         {
                             retrans_single_var.dataId = _DicTransTotal._DicTransTotal[projectname][tmp].varList[i].dataId;
                         }

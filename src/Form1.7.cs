@@ -43,9 +43,8 @@ namespace WindowsFormsApp2
             byte cuo = byte_message[byte_message_length - 1];
             if (cuo == 0)
             {
-                // The cut length is the UTF-8 byte count minus one. For a 120-byte ASCII message
-                // whose last byte is zero, Substring(0, 119) keeps the first 119 characters.
-                message = message.Substring(0, byte_message_length - 1);
+                // The zero byte is one character too, so the cut drops just that last character.
+                message = message.Substring(0, message.Length - 1);
             }
             // Top-level keys are port or scheme names such as "rs485…", "eth1:2", "lora…" or
             // "tran…". Each pass below selects its keys by substring.
@@ -157,9 +156,9 @@ namespace WindowsFormsApp2
                                     // "ParaAll" added below for an empty list is therefore seen
                                     // through widgets too, unless widgets is replaced by the
                                     // template expansion.
-                                    List<string> widgets = clt_rs485.devList[z].dataListId;
-                                    // An empty list is treated as "all data items" by adding
-                                    // "ParaAll". A null list is left as null.
+                                    List<string> widgets = clt_rs485.devList[z].dataListId = clt_rs485.devList[z].dataListId ?? new List<string>();
+                                    // A missing or empty list is treated as "all data items" by
+                                    // adding "ParaAll".
                                     if (clt_rs485.devList[z].dataListId != null && clt_rs485.devList[z].dataListId.Count == 0)
                                         clt_rs485.devList[z].dataListId.Add("ParaAll");
                                     // A single "ParaAll" entry stands for every data item of the
@@ -322,8 +321,8 @@ namespace WindowsFormsApp2
                 string gatenameTopProduct = _Project_Gateway._dic_GatewayInfo[gatenameTop]._basic.product;
                 if (!gatenameTopProduct.Contains("GSM500"))
                 {
-                    // Contains also matches longer names that begin with "eth1:1" or "eth2:1".
-                    if (clt_port.Contains("eth1:1") || clt_port.Contains("eth2:1"))
+                    // Only sub-port 1 itself: "eth1:10" is a higher sub-port for the next pass.
+                    if (clt_port == "eth1:1" || clt_port == "eth2:1")
                     {
                         CltEth clt_re485;
                         string tt = JsonConvert.SerializeObject(dic[clt_port]);
@@ -366,7 +365,7 @@ namespace WindowsFormsApp2
                                         Device_basic_message[5] = "";
                                     else
                                         Device_basic_message[5] = (clt_re485.devList[z].dev_template).ToString();
-                                    List<string> widgets = clt_re485.devList[z].dataListId;
+                                    List<string> widgets = clt_re485.devList[z].dataListId = clt_re485.devList[z].dataListId ?? new List<string>();
                                     if (clt_re485.devList[z].dataListId != null && clt_re485.devList[z].dataListId.Count == 0)
                                         clt_re485.devList[z].dataListId.Add("ParaAll");
                                     if (clt_re485.devList[z].dataListId.Count == 1 && clt_re485.devList[z].dataListId[0] == "ParaAll")
@@ -613,7 +612,7 @@ namespace WindowsFormsApp2
                                             Device_basic_message[5] = "";
                                         else
                                             Device_basic_message[5] = (clt_re485.devList[z].dev_template).ToString();
-                                        List<string> widgets = clt_re485.devList[z].dataListId;
+                                        List<string> widgets = clt_re485.devList[z].dataListId = clt_re485.devList[z].dataListId ?? new List<string>();
                                         if (clt_re485.devList[z].dataListId != null && clt_re485.devList[z].dataListId.Count == 0)
                                             clt_re485.devList[z].dataListId.Add("ParaAll");
                                         if (clt_re485.devList[z].dataListId.Count == 1 && clt_re485.devList[z].dataListId[0] == "ParaAll")
@@ -829,7 +828,7 @@ namespace WindowsFormsApp2
                                     Device_basic_message[5] = "";
                                 else
                                     Device_basic_message[5] = (clt_lora.devList[z].dev_template).ToString();
-                                List<string> widgets = clt_lora.devList[z].dataListId;
+                                List<string> widgets = clt_lora.devList[z].dataListId = clt_lora.devList[z].dataListId ?? new List<string>();
                                 if (clt_lora.devList[z].dataListId != null && clt_lora.devList[z].dataListId.Count == 0)
                                     clt_lora.devList[z].dataListId.Add("ParaAll");
                                 if (clt_lora.devList[z].dataListId.Count == 1 && clt_lora.devList[z].dataListId[0] == "ParaAll")
@@ -931,7 +930,7 @@ namespace WindowsFormsApp2
                                     Device_basic_message[5] = "";
                                 else
                                     Device_basic_message[5] = (clt_hplc.devList[z].dev_template).ToString();
-                                List<string> widgets = clt_hplc.devList[z].dataListId;
+                                List<string> widgets = clt_hplc.devList[z].dataListId = clt_hplc.devList[z].dataListId ?? new List<string>();
                                 if (clt_hplc.devList[z].dataListId != null && clt_hplc.devList[z].dataListId.Count == 0)
                                     clt_hplc.devList[z].dataListId.Add("ParaAll");
                                 if (clt_hplc.devList[z].dataListId.Count == 1 && clt_hplc.devList[z].dataListId[0] == "ParaAll")
@@ -1128,9 +1127,8 @@ namespace WindowsFormsApp2
                         {
                             foreach ( string key3 in _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[keyleNew[a1]]._Gateway_port_list_device.Keys)
                             {
-                                // Only devId is compared, as text, and portId plays no part. A
-                                // devId used on two ports therefore adds one node for each port.
-                                if (_Project_Gateway._dic_GatewayInfo[gatenameTop] ._Gateway_port_list[keyleNew[a1]] ._Gateway_port_list_device[key3].devId == varListItemNew.devId.ToString())
+                                // The device must have the variable's id, on the variable's port.
+                                if (_Project_Gateway._dic_GatewayInfo[gatenameTop] ._Gateway_port_list[keyleNew[a1]] ._Gateway_port_list_device[key3].devId == varListItemNew.devId.ToString() && _DeviceParaAnalysis.Port_StringToNum(keyleNew[a1]) == varListItemNew.portId)
                                 {
                                     TreeNode treenodeport = new TreeNode();
                                     string portnumber = _DeviceParaAnalysis.Port_StringToNum(keyleNew[a1]).ToString();

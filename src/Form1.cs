@@ -510,8 +510,9 @@ namespace WindowsFormsApp2
 
             try
             {
-                // The duplicate check and Project_name use the name with trailing whitespace
-                // removed.
+                // The name is used with trailing whitespace removed, here and in every key,
+                // node and store below.
+                headInfo[0] = headInfo[0].TrimEnd();
                 if (_Project_Gateway._dic_GatewayInfo.ContainsKey(headInfo[0].TrimEnd()))
                 {
                     MessageBox.Show("已添加相同名称工程");
@@ -638,6 +639,7 @@ namespace WindowsFormsApp2
             treeView2.Nodes.Add(node_dev);
 
             ShowPage(1);
+            tab_level = 0; // the page shown is the gateway level's, whichever node stays selected
 
 
 

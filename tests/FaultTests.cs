@@ -193,6 +193,56 @@ namespace WindowsFormsApp2.Tests
         }
 
         [Fact]
+        public void Scheme_forwarding_one_point_of_a_device_set_to_all_points_saves_that_point()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                Project_Gateway pg = ProjectWithDevice(h);
+                var port = pg._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"];
+                port.on_off = true;
+                DataGridView devs = h.Get<DataGridView>("dataGridViewX2");
+                Run(() => Raise(devs, "OnCellMouseDoubleClick", new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 2, 1, 1, 0))),
+                    ("Select_Model", f => { C<ComboBox>(f, "comboBox1").SelectedIndex = 1; C<ListBox>(f, "listBox1").SelectedItem = "meter.csv"; Ok(f); }));
+                var dev = port._Gateway_port_list_device.Values.Single();
+                Assert.Equal(new[] { "ParaAll" }, dev.dataListId);
+                h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> {
+                    new VarListItem { portId = 1, devId = int.Parse(dev.devId), custom = "", dataId = new List<string> { "Volt_3" } } } });
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                JObject clt = JObject.Parse(File.ReadAllText(Path.Combine(h.Root, "User", "Project_P", "Gateway_G", "CLT.json")));
+                Assert.Equal(new[] { "Volt_3" }, clt["trans1"]["varList"][0]["dataId"].Select(t => (string)t));
+            }
+        }
+
+        [Fact]
+        public void Gateway_named_with_a_trailing_space_and_its_hplc_and_wifi_ports_are_shown_and_saved()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                h.Call("frm_createproject", "P");
+                h.Call("frm_CreateGatewayMessage", new[] { "G ", "1", "", "" }, new[] { "G", "", "X-1S-HPLC-WF", "", "", "", "", "", "" });
+                Assert.Equal(new[] { "G" }, Names(h.Get<TreeView>("treeView1").Nodes));
+                Assert.Equal("rs485_1", h.Get<DataGridView>("dataGridViewX1").Rows[0].Cells[0].Value);
+                UiHelpers.CaptureMessageBoxes(() => h.Click("toolStripMenuItem18"));
+                JObject sys = JObject.Parse(File.ReadAllText(Path.Combine(h.Root, "User", "Project_P", "Gateway_G", "SYS.json")));
+                Assert.NotNull(sys["wifi"]);
+            }
+        }
+
+        [Fact]
+        public void Deleting_a_device_removes_each_of_its_entries_in_a_scheme()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                Project_Gateway pg = ProjectWithDevice(h);
+                int id = int.Parse(pg._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"]._Gateway_port_list_device.Keys.Single());
+                VarListItem Item() => new VarListItem { portId = 1, devId = id, custom = "", dataId = new List<string> { "Volt_3" } };
+                h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> { Item(), Item() } });
+                h.Click("删除设备ToolStripMenuItem1");
+                Assert.Empty(h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["G"]["trans1"].varList);
+            }
+        }
+
+        [Fact]
         public void Deleting_a_port_removes_the_right_clicked_port_and_its_devices()
         {
             using (Form1Harness h = new Form1Harness())

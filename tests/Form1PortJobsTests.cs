@@ -131,6 +131,55 @@ namespace WindowsFormsApp2.Tests
         }
     
         [Fact]
+        public void Port_template_change_gives_each_device_its_own_points()
+        {
+            string lib = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Config", "iot设备模板", "j28.csv");
+            Directory.CreateDirectory(Path.GetDirectoryName(lib));
+            File.WriteAllText(lib, Csv2);
+            try
+            {
+                using (var h = new Form1Harness())
+                {
+                    File.WriteAllText(Path.Combine(h.Root, "Templates", "j28.csv"), Csv2);
+                    DevicesOnOnePort(h, 2);
+                    TreeView tree = h.Get<TreeView>("treeView1");
+                    ClickNode(tree, Node(tree, "GW"));
+                    RightClick(h.Get<DataGridView>("dataGridViewX1"), 0);
+                    Assert.Empty(Run(() => h.Click("修改参数ToolStripMenuItem1"), ("Serial_port", f =>
+                    {
+                        Row(f, SP.Template, "j28.csv");
+                        C<RadioButton>(f, "radioButton1").Checked = true;
+                        Ok(f);
+                    })));
+                    var points = h.Get<DataGridView>("dataGridViewX4");
+                    ClickNode(tree, Node(tree, "GW", "rs485_1", "Dev1"));
+                    RightClick(points, 1);
+                    h.Click("删除参数ToolStripMenuItem");
+                    Assert.Equal(new[] { "P", "S" }, Column(points, 1));
+                    ClickNode(tree, Node(tree, "GW", "rs485_1", "Dev2"));
+                    Assert.Equal(new[] { "P", "Q", "S" }, Column(points, 1));
+                }
+            }
+            finally { File.Delete(lib); }
+        }
+
+        [Fact]
+        public void Port_add_on_a_gateway_with_one_eth2_port_opens_the_port_dialog()
+        {
+            using (var h = new Form1Harness())
+            {
+                NewProject(h, "P");
+                NewGateway(h, "GW", 1, 2);
+                TreeView tree = h.Get<TreeView>("treeView1");
+                ClickNode(tree, Node(tree, "GW"));
+                RightClick(h.Get<DataGridView>("dataGridViewX1"), 0);
+                bool shown = false;
+                Assert.Empty(Run(() => h.Click("新增串口ToolStripMenuItem"), ("Serial_port", f => { shown = true; f.Close(); })));
+                Assert.True(shown);
+            }
+        }
+
+        [Fact]
         public void Device_names_and_addresses_typed_in_the_grid_are_saved_and_come_back()
         {
             using (var h = new Form1Harness())
@@ -165,7 +214,7 @@ namespace WindowsFormsApp2.Tests
             using (var h = new Form1Harness())
             {
                 File.WriteAllText(Path.Combine(h.Root, "Templates", "lib1.csv"), Csv2);
-                File.WriteAllText(Path.Combine(h.Root, "imp.csv"), Csv);
+                File.WriteAllText(Path.Combine(h.Root, "imp.csv"), Csv + "\n"); // ends with an empty line
                 h.Click("toolStripMenuItem22");
                 NewProject(h, "P");
                 NewGateway(h, "GW", 1, 0);

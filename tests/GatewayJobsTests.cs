@@ -176,6 +176,19 @@ namespace WindowsFormsApp2.Tests
         }
 
         [Fact]
+        public void GetProject_ReadsAZeroEndedCltWithChineseNamesNoPointListAndEthernetSubPort10()
+        {
+            SeedProject();
+            const string Eth = "{\"on_off\":true,\"customize\":null,\"proto\":\"ModbusHost_TCP\",\"protoConfFile\":\"\",\"gapTimer\":1000,\"waitTimer\":3000,\"reSend\":2,\"saveMsg\":true,"
+                + "\"dirMsgLog\":\"\",\"dataAnalyse\":true,\"saveData\":true,\"saveGap\":5,\"template\":\"\",\"IP\":\"\",\"Port\":\"\",\"maxreg\":\"80\",\"devList\":[]}";
+            Store("CLT.json", Clt.Replace("M1", "电表").Replace(",\"dataListId\":[\"ParaAll\"]", "").Replace("\"trans1\"", "\"eth1:10\":" + Eth + ",\"eth1:1\":" + Eth + ",\"trans1\"") + "\0");
+            GetProject();
+            TreeNode gateway = h.Get<TreeView>("treeView1").Nodes.Cast<TreeNode>().Single();
+            Assert.Equal(new[] { "rs485_1", "eth1:1", "eth1:10" }, gateway.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(new[] { "电表", "M2" }, gateway.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+        }
+
+        [Fact]
         public void GetProject_WithoutRuleJson_IsSavedWithAnEmptyRuleList()
         {
             SeedProject();
