@@ -127,6 +127,7 @@ namespace WindowsFormsApp2
                                 }
                             }
                             treeView1.Nodes[_node.Index].Nodes[_node1.Index].Remove();
+                            break; // the collection has changed; its enumerator may not go on
                         }
                     }
                 }
