@@ -30,12 +30,12 @@ namespace WindowsFormsApp2
         Dictionary<string, string[]> ports;
         string limit;
 
-        /// <summary>Adds a network port: at most 8 eth1 ports, none when eth2 exists.</summary>
+        /// <summary>Adds a network port: at most 8 eth1 ports; the one eth2 port does not count.</summary>
         public Serial_port(string[] msg, bool eth2, int eth1, int eth2Num, bool add, string gateway, List<string> protocols, bool sign)
             : this(msg, add, 1, gateway, protocols, sign)
         {
             dataGridViewX1.Rows[0].Cells[1].Value = "eth1:" + (eth1 + 1);
-            if (eth2 || eth2Num > 0 || eth1 >= 8)
+            if (eth1 >= 8)
                 limit = new language.ChinsesEnglish { sign = sign }.network_ports_num;
         }
 

@@ -164,7 +164,7 @@ namespace WindowsFormsApp2.Tests
         }
 
         [Fact]
-        public void Port_add_on_a_gateway_with_one_eth2_port_opens_the_port_dialog()
+        public void Port_add_on_a_gateway_with_one_eth2_port_adds_an_eth1_port()
         {
             using (var h = new Form1Harness())
             {
@@ -173,9 +173,8 @@ namespace WindowsFormsApp2.Tests
                 TreeView tree = h.Get<TreeView>("treeView1");
                 ClickNode(tree, Node(tree, "GW"));
                 RightClick(h.Get<DataGridView>("dataGridViewX1"), 0);
-                bool shown = false;
-                Assert.Empty(Run(() => h.Click("新增串口ToolStripMenuItem"), ("Serial_port", f => { shown = true; f.Close(); })));
-                Assert.True(shown);
+                Assert.Empty(Run(() => h.Click("新增串口ToolStripMenuItem"), ("Serial_port", f => { Ok(f); f.Close(); })));
+                Assert.Contains("eth1:2", Names(Node(tree, "GW").Nodes));
             }
         }
 
