@@ -231,7 +231,8 @@ namespace WindowsFormsApp2
             //增加来源被删除行的前一行的序号，为插入序号，并强制补0
             int rowselect = 0;
             // With several rows selected, the last one enumerated decides the position. With none
-            // selected, the new row goes in at index 1.
+            // selected, the new row goes in at index 1. It goes no further than just after the
+            // last filled row, so into an empty grid it goes at index 0.
             foreach (DataGridViewRow dgvRow in dataGridViewX5.SelectedRows)
             {
                 rowselect = dgvRow.Index;
@@ -251,6 +252,7 @@ namespace WindowsFormsApp2
                 newrowdata[9] = ""; newrowdata[10] = "yc_data";
             }
             ParaCount++;
+            if (rowselect > ParaCount - 2) rowselect = ParaCount - 2;
             // The grid only grows when it has no spare row for the new count.
             if (dataGridViewX5.Rows.Count <= ParaCount) dataGridViewX5.Rows.Add(1);
             dataGridViewX5.Rows[ParaCount - 1].ReadOnly = false;
@@ -414,8 +416,9 @@ namespace WindowsFormsApp2
             label1.Text = L.Project_Name + newName;
             label4.Text = L.Project_Name + newName;
             label5.Text = L.Project_Name + newName;
-            // Only the gateway currently selected through Project_name gets the new project name.
-            _Project_Gateway._dic_GatewayInfo[Project_name]._headinfo.projectName = newName;
+            // Every gateway of the project (there may be none yet) gets the new project name.
+            foreach (Dictory.Project_Gateway_Info gateway in _Project_Gateway._dic_GatewayInfo.Values)
+                gateway._headinfo.projectName = newName;
         }
         /// <summary>
         /// 获取本地模板文件列表

@@ -155,16 +155,15 @@ namespace WindowsFormsApp2
             //规则去重
             List<List<string>> dev_list_new = new List<List<string>>();
             int nums = 0;
-            // nums is the smaller of the set and para counts, capped at dev.Count, then raised to
-            // dev_list.Count when that is larger. Every index below nums is read from all four
-            // lists. For example, counts of 5, 4, 6 and 4 give 4.
+            // nums is the smallest of the set, para, dev and dev_list counts, since every index
+            // below nums is read from all four lists. For example, counts of 5, 4, 6 and 3 give 3.
             if (set.Count < para.Count)
                 nums = set.Count;
             else
                 nums = para.Count;
             if (nums >= dev.Count)
                 nums = dev.Count;
-            if (nums<dev_list.Count)
+            if (nums>dev_list.Count)
                 nums = dev_list.Count;
             List<int> remindex = new List<int>();
             // Deduplication: each index not yet consumed keeps its rule text and parameters, and
@@ -180,8 +179,8 @@ namespace WindowsFormsApp2
                     rulepara p1=para[i];
                     List<int> relatindex = new List<int>();
                     // The scan starts at zero, so index i always matches itself and its own first
-                    // device is always included.
-                    for (int r=0;r< set.Count; r++)
+                    // device is always included. Like i, it stays below nums.
+                    for (int r=0;r< nums; r++)
                     {
                         if (str1 == set[r])
                             relatindex.Add(r);
@@ -622,20 +621,24 @@ namespace WindowsFormsApp2
                 _Project_Gateway._dictionary_Device[sign.saveTempToGateway][temName].DevicePara = textBox2.Text.ToString();
                 if (sign.TemplateName != (textBox1.Text.ToString() + ".csv"))//修改模板名称
                 {
-                    // The key is renamed by rebuilding the dictionary, and ToDictionary throws if
-                    // the new key already exists.
+                    // The key is renamed to the new file name by rebuilding the dictionary, and
+                    // ToDictionary throws if the new key already exists.
                     _Project_Gateway._dictionary_Device[sign.saveTempToGateway] =
                     _Project_Gateway._dictionary_Device[sign.saveTempToGateway]
-                    .ToDictionary(k => k.Key == sign.TemplateName ? textBox1.Text.ToString() : k.Key, k => k.Value);
-                    // Ports that use the old template name are pointed at the renamed file.
+                    .ToDictionary(k => k.Key == sign.TemplateName ? textBox1.Text.ToString() + ".csv" : k.Key, k => k.Value);
+                    // Ports and devices that use the old template name are pointed at the renamed file.
                     foreach (string port in _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list.Keys)
                     {
                         foreach (string id in _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device.Keys)
                         {
                             if (_Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port].template == sign.TemplateName)
                                 _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port].template = textBox1.Text.ToString() + ".csv";
+                            if (_Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device[id].dev_template == sign.TemplateName)
+                                _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device[id].dev_template = textBox1.Text.ToString() + ".csv";
                         }
                     }
+                    // This save and later ones write under the new name.
+                    temName = template_name = sign.TemplateName = textBox1.Text.ToString() + ".csv";
                 }
             }
             else

@@ -239,7 +239,9 @@ namespace WindowsFormsApp2
                         ps = line.Replace("\"", "").Split(',');
 
                         // Only the header line is recognised, by its first field. Its last field
-                        // is not copied into textBox2 here.
+                        // is the device parameter and goes into textBox2, as ImportCsv reads it.
+                        if (ps[0] == "id")
+                            textBox2.Text = ps[ps.Length - 1];
                         if (ps[0] != "id")
                         {
                             ParaCount += 1;
@@ -653,7 +655,8 @@ namespace WindowsFormsApp2
                         }
                         {
                             Dictionary<string, Device_message> device_Message = new Dictionary<string, Device_message>();
-                            using (StreamReader sr = new StreamReader(path, Encoding.Default))
+                            // UTF-8, as SaveTemp and the project save write the templates.
+                            using (StreamReader sr = new StreamReader(path, Encoding.UTF8))
                             {
                                 string line;
                                 while ((line = sr.ReadLine()) != null)

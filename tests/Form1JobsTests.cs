@@ -272,12 +272,68 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal(new[] { "1,1,Ua,V,0,12,1,1,0,3,,0", "2,1,Ia,A,2,6,0,2,0,3,,0" }, File.ReadAllLines(exported).Skip(1));
                 h.Click("toolStripMenuItem4");
                 Assert.Null(grid.Rows[0].Cells[1].Value);
+                h.Get<TextBox>("textBox2").Text = "old=1";
                 Assert.Empty(Run(() => h.Click("toolStripMenuItem5"), FileDialog(exported)));
+                Assert.Equal("dev=1", h.Get<TextBox>("textBox2").Text);
                 Assert.Equal(2, h.Get<int>("ParaCount"));
                 Assert.Equal(new object[] { "Ia", "A", "2", "Uint16" }, new[] { 1, 2, 3, 4 }.Select(c => grid.Rows[1].Cells[c].Value));
             }
         }
     
+        /// <summary>Job 34: a parameter inserted into an emptied grid fills its first row.</summary>
+        [Fact]
+        public void Template_editor_insert_into_an_empty_grid_fills_the_first_row()
+        {
+            using (var h = new Form1Harness())
+            {
+                h.Click("toolStripButton1");
+                h.Click("toolStripMenuItem7");
+                var grid = h.Get<DataGridView>("dataGridViewX5");
+                Assert.Equal(1, h.Get<int>("ParaCount"));
+                Assert.Equal(new object[] { "1", "参数", null }, new[] { grid.Rows[0].HeaderCell.Value, grid.Rows[0].Cells[1].Value, grid.Rows[1].Cells[1].Value });
+            }
+        }
+
+        /// <summary>Job 35: a gateway template renamed in the editor is saved, twice, under the new name, and its devices follow it.</summary>
+        [Fact]
+        public void Gateway_template_renamed_in_the_editor_keeps_its_devices()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                h.Click("toolStripMenuItem27");
+                TreeView tree = h.Get<TreeView>("treeView3");
+                ClickNode(tree, Node(tree, "GW", "m.csv"));
+                h.Get<CheckBox>("checkBox1").Checked = true;
+                h.Get<TextBox>("textBox1").Text = "m2";
+                Assert.Equal(new[] { L.Save_completed }, Run(() => h.Click("buttonX1")));
+                Edit(h.Get<DataGridView>("dataGridViewX5"), 0, 0, "Ub");
+                Assert.Equal(new[] { L.Save_completed }, Run(() => h.Click("buttonX1")));
+                Assert.Equal(new[] { "m2.csv" }, Names(Node(tree, "GW").Nodes));
+                Assert.Equal(new[] { L.Successfully_saved }, Run(() => h.Click("tool_save")));
+                string gw = Path.Combine(h.Root, "User", "Project_P", "Gateway_GW");
+                Assert.Contains(",Ub,", File.ReadAllText(Path.Combine(gw, "m2.csv")));
+                Assert.DoesNotContain("\"m.csv\"", File.ReadAllText(Path.Combine(gw, "CLT.json")));
+            }
+        }
+
+        /// <summary>Job 6: a RULE.json whose device lists are longer than its rule and parameter lists is read up to the shortest.</summary>
+        [Fact]
+        public void Rules_with_more_device_entries_than_rules_are_read()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                File.WriteAllText(Path.Combine(h.Root, "User", "Project_P", "Gateway_GW", "RULE.json"), "{\"rule\":[\"A\",\"A\"],\"rule_para\":[{\"type\":\"NORMAL\",\"para\":\"limit:1;\"}],"
+                    + "\"rule_dev\":[[1],[2]],\"rule_dev_new\":[[\"1_1\"],[\"1_2\"]]}");
+                h.Click("关闭项目ToolStripMenuItem");
+                Open(h, "Project_P");
+                var rules = h.Get<Dictory.Dic_ruledata>("dic_Ruledata").dic_ruledata["GW"];
+                Assert.Equal(new[] { "A" }, rules.rule);
+                Assert.Equal(new[] { 1 }, rules.rule_dev.Single());
+            }
+        }
+
         [Fact]
         public void Fast_setup_then_rules_added_edited_deleted_saved_and_read_back()
         {
@@ -393,6 +449,22 @@ namespace WindowsFormsApp2.Tests
                 Assert.Empty(Run(() => h.Click("toolStripMenuItem11"), ("CreateProject", f => { C<TextBox>(f, "textBox1").Text = "P3"; Ok(f); })));
                 Assert.True(File.Exists(Path.Combine(user, "Project_P3", "Gateway_GW1", "SYS.json")));
                 Assert.Equal("P2", h.Get<string>("TotalProject"));
+            }
+        }
+
+        /// <summary>Job 8: the project is renamed before it has a gateway, and then every gateway takes the new name.</summary>
+        [Fact]
+        public void Project_renamed_without_gateways_and_then_in_every_gateway()
+        {
+            using (var h = new Form1Harness())
+            {
+                NewProject(h, "P1");
+                Action<string> rename = name => Assert.Empty(Run(() => h.Click("修改项目名称ToolStripMenuItem1"), ("ReNameProject", f => { C<TextBox>(f, "textBox1").Text = name; Ok(f); })));
+                rename("P2");
+                NewGateway(h, "GW1", 1, 0);
+                NewGateway(h, "GW2", 1, 0);
+                rename("P3");
+                Assert.Equal(new[] { "P3", "P3" }, h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dic_GatewayInfo.Values.Select(g => g._headinfo.projectName));
             }
         }
 
