@@ -506,23 +506,26 @@ namespace WindowsFormsApp2
                 {
                     // The reply frame starts at the first 0x55 byte, and byte 11 after it must be
                     // 0x05 to accept the header. A reply too short to reach that byte throws, and
-                    // the catch reports its length instead.
+                    // the catch reports its length instead. A header not accepted sends no body.
                     int i = Array.FindIndex<byte>(mesrevg, b => b == 0x55);
                     if (i == -1)
                     {
                         MessageBox.Show(L.Sending_file_failed);
+                        return;
                     }
                     else
                     {
                         if (mesrevg[i + 11] != 0x05)
                         {
                             MessageBox.Show(L.Sending_file_failed);
+                            return;
                         }
                     }
                 }
                 catch (Exception)
                 {
                     MessageBox.Show(L.information_length + mesrevg.Length.ToString());
+                    return;
                 }
                 //发送文件正文
                 int bodylenall = contentbyte.Length;//剩余解析长度
@@ -542,8 +545,8 @@ namespace WindowsFormsApp2
                         sendmes[11] = (byte)((bodylenall + 5) >> 8);
                         sendmes[12] = (byte)((bodylenall + 5));
                         sendmes[13] = 0x02;
-                        sendmes[14] = (byte)(0 >> 8);
-                        sendmes[15] = (byte)(1);
+                        sendmes[14] = (byte)((tempTbag) >> 8);
+                        sendmes[15] = (byte)(tempTbag);
                         sendmes[16] = (byte)(i2 >> 8);
                         sendmes[17] = (byte)(i2);
                         try
@@ -939,9 +942,9 @@ namespace WindowsFormsApp2
             }
             #endregion
             #region 读取解析请求的信息
-            // A reply under 10 bytes counts as no answer. Otherwise byte 14 carries the result,
-            // and 0x01 means the history was cleared.
-            if (mesrevg.Length < 10)
+            // A reply too short to hold byte 14 counts as no answer. Otherwise byte 14 carries the
+            // result, and 0x01 means the history was cleared.
+            if (mesrevg.Length < 15)
             {
                 MessageBox.Show(L.No_message_received);
             }
@@ -959,6 +962,7 @@ namespace WindowsFormsApp2
                 }
             }
             #endregion
+            ThreadCheckHeartInfo();
 
         }
         #region 一键配置
@@ -1073,7 +1077,6 @@ namespace WindowsFormsApp2
                         MessageBox.Show(L.Gateway_Engineering + "CLT" + L.Parsing_failed);
                     }
                 }
-                // AUTOPROBE parse errors are ignored without any message.
                 if (x.Contains("AUTOPROBE.json"))
                 {
                     try
@@ -1082,7 +1085,7 @@ namespace WindowsFormsApp2
                     }
                     catch (Exception)
                     {
-
+                        MessageBox.Show(L.Gateway_Engineering + "AUTOPROBE" + L.Parsing_failed);
                     }
                 }
                 #endregion

@@ -873,13 +873,12 @@ namespace WindowsFormsApp2
                     }
                     try
                     {
-                        // A failure here is ignored without any message.
                         if (_dic_total_Dir[s].ContainsKey("AUTOPROBE.json"))
                             ImoprtAutoInfo(GetFromPath(_dic_total_Dir[s]["AUTOPROBE.json"]), s);
                     }
                     catch (Exception)
                     {
-                        
+                        MessageBox.Show(this.L.Gateway_Engineering + "AUTOPROBE" + this.L.Parsing_failed);
                     }
                     try
                     {
