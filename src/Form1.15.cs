@@ -940,6 +940,9 @@ namespace WindowsFormsApp2
                 _modbus.Read(messtot, 1000, ref _mesrevg);
                 mesrevg = _mesrevg;
             }
+            // The heartbeat starts again before the result is shown, so the link is not taken
+            // as lost while the message box is open.
+            ThreadCheckHeartInfo();
             #endregion
             #region 读取解析请求的信息
             // A reply too short to hold byte 14 counts as no answer. Otherwise byte 14 carries the
@@ -962,7 +965,6 @@ namespace WindowsFormsApp2
                 }
             }
             #endregion
-            ThreadCheckHeartInfo();
 
         }
         #region 一键配置
