@@ -231,7 +231,8 @@ namespace WindowsFormsApp2
             //增加来源被删除行的前一行的序号，为插入序号，并强制补0
             int rowselect = 0;
             // With several rows selected, the last one enumerated decides the position. With none
-            // selected, the new row goes in at index 1.
+            // selected, the new row goes in at index 1. It goes no further than just after the
+            // last filled row, so into an empty grid it goes at index 0.
             foreach (DataGridViewRow dgvRow in dataGridViewX5.SelectedRows)
             {
                 rowselect = dgvRow.Index;
@@ -251,6 +252,7 @@ namespace WindowsFormsApp2
                 newrowdata[9] = ""; newrowdata[10] = "yc_data";
             }
             ParaCount++;
+            if (rowselect > ParaCount - 2) rowselect = ParaCount - 2;
             // The grid only grows when it has no spare row for the new count.
             if (dataGridViewX5.Rows.Count <= ParaCount) dataGridViewX5.Rows.Add(1);
             dataGridViewX5.Rows[ParaCount - 1].ReadOnly = false;
@@ -414,8 +416,9 @@ namespace WindowsFormsApp2
             label1.Text = L.Project_Name + newName;
             label4.Text = L.Project_Name + newName;
             label5.Text = L.Project_Name + newName;
-            // Only the gateway currently selected through Project_name gets the new project name.
-            _Project_Gateway._dic_GatewayInfo[Project_name]._headinfo.projectName = newName;
+            // Every gateway of the project (there may be none yet) gets the new project name.
+            foreach (Dictory.Project_Gateway_Info gateway in _Project_Gateway._dic_GatewayInfo.Values)
+                gateway._headinfo.projectName = newName;
         }
         /// <summary>
         /// 获取本地模板文件列表
@@ -503,23 +506,26 @@ namespace WindowsFormsApp2
                 {
                     // The reply frame starts at the first 0x55 byte, and byte 11 after it must be
                     // 0x05 to accept the header. A reply too short to reach that byte throws, and
-                    // the catch reports its length instead.
+                    // the catch reports its length instead. A header not accepted sends no body.
                     int i = Array.FindIndex<byte>(mesrevg, b => b == 0x55);
                     if (i == -1)
                     {
                         MessageBox.Show(L.Sending_file_failed);
+                        return;
                     }
                     else
                     {
                         if (mesrevg[i + 11] != 0x05)
                         {
                             MessageBox.Show(L.Sending_file_failed);
+                            return;
                         }
                     }
                 }
                 catch (Exception)
                 {
                     MessageBox.Show(L.information_length + mesrevg.Length.ToString());
+                    return;
                 }
                 //发送文件正文
                 int bodylenall = contentbyte.Length;//剩余解析长度
@@ -539,8 +545,8 @@ namespace WindowsFormsApp2
                         sendmes[11] = (byte)((bodylenall + 5) >> 8);
                         sendmes[12] = (byte)((bodylenall + 5));
                         sendmes[13] = 0x02;
-                        sendmes[14] = (byte)(0 >> 8);
-                        sendmes[15] = (byte)(1);
+                        sendmes[14] = (byte)((tempTbag) >> 8);
+                        sendmes[15] = (byte)(tempTbag);
                         sendmes[16] = (byte)(i2 >> 8);
                         sendmes[17] = (byte)(i2);
                         try
@@ -934,11 +940,14 @@ namespace WindowsFormsApp2
                 _modbus.Read(messtot, 1000, ref _mesrevg);
                 mesrevg = _mesrevg;
             }
+            // The heartbeat starts again before the result is shown, so the link is not taken
+            // as lost while the message box is open.
+            ThreadCheckHeartInfo();
             #endregion
             #region 读取解析请求的信息
-            // A reply under 10 bytes counts as no answer. Otherwise byte 14 carries the result,
-            // and 0x01 means the history was cleared.
-            if (mesrevg.Length < 10)
+            // A reply too short to hold byte 14 counts as no answer. Otherwise byte 14 carries the
+            // result, and 0x01 means the history was cleared.
+            if (mesrevg.Length < 15)
             {
                 MessageBox.Show(L.No_message_received);
             }
@@ -1070,7 +1079,6 @@ namespace WindowsFormsApp2
                         MessageBox.Show(L.Gateway_Engineering + "CLT" + L.Parsing_failed);
                     }
                 }
-                // AUTOPROBE parse errors are ignored without any message.
                 if (x.Contains("AUTOPROBE.json"))
                 {
                     try
@@ -1079,7 +1087,7 @@ namespace WindowsFormsApp2
                     }
                     catch (Exception)
                     {
-
+                        MessageBox.Show(L.Gateway_Engineering + "AUTOPROBE" + L.Parsing_failed);
                     }
                 }
                 #endregion
