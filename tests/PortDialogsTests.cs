@@ -55,17 +55,15 @@ namespace WindowsFormsApp2.Tests
         }
 
         [Fact]
-        public void SerialPort_Add_RefusedAtEightEth1OrWithEth2_OtherwiseNamesNextEth1Port()
+        public void SerialPort_Add_RefusedAtEightEth1_OtherwiseNamesNextEth1PortBesideEth2()
         {
             string[] msg = Port("", "ModbusHost_TCP");
-            foreach (var full in new[] { new Serial_port(msg, true, 0, 1, true, "G1", Protos, true), new Serial_port(msg, false, 8, 0, true, "G1", Protos, true) })
-            {
-                full.Show();
-                Assert.Equal(new[] { new language.ChinsesEnglish { sign = true }.network_ports_num }, Click(full));
-                Assert.False(Serial_port.key);
-                full.Close();
-            }
-            var f = new Serial_port(msg, false, 2, 0, true, "G1", Protos, true);
+            var full = new Serial_port(msg, false, 8, 0, true, "G1", Protos, true);
+            full.Show();
+            Assert.Equal(new[] { new language.ChinsesEnglish { sign = true }.network_ports_num }, Click(full));
+            Assert.False(Serial_port.key);
+            full.Close();
+            var f = new Serial_port(msg, true, 2, 1, true, "G1", Protos, true);
             f.Show();
             Click(f);
             Assert.True(Serial_port.key);
