@@ -314,10 +314,12 @@ namespace WindowsFormsApp2
                 {
                     for (int i = 0; i < _DicTransTotal._DicTransTotal[gatewayname][str].varList.Count; i++)
                     {
-                        // The device id is taken from the third '_' field of devicename, so the
-                        // name part must not contain '_' here.
-                        int devid = Convert.ToUInt16(this.devicename.Split('_')[2]);
-                        if (devid == _DicTransTotal._DicTransTotal[gatewayname][str].varList[i].devId)
+                        // The port and device id are the last two '_' fields of devicename, as the
+                        // name part may contain '_'; both must match the entry.
+                        string[] arr = this.devicename.Split('_');
+                        int devid = Convert.ToUInt16(arr[arr.Length - 1]);
+                        if (devid == _DicTransTotal._DicTransTotal[gatewayname][str].varList[i].devId
+                            && Convert.ToUInt16(arr[arr.Length - 2]) == _DicTransTotal._DicTransTotal[gatewayname][str].varList[i].portId)
                         {
                             // An entry with no parameter list leaves the grid as drawn above.
                             if (_DicTransTotal._DicTransTotal[gatewayname][str].varList[i].dataId == null) return;
@@ -951,11 +953,13 @@ namespace WindowsFormsApp2
                     {
                         // An empty cell leaves the stored value unchanged.
                         if (dataGridViewX8.Rows[row].Cells[2].Value == null) return;
-                        // The grid row index is used directly as the varList index. This holds
-                        // only while every scheme entry has its own row in the same order. Any
+                        // Rows skip entries without a gateway device, so the entry is found by the
+                        // port and device id that end the row's devName_portId_devId text. Any
                         // exception is swallowed.
-                        _DicTransTotal._DicTransTotal[gatewayname][str].varList[row].custom =
-                            dataGridViewX8.Rows[row].Cells[2].Value.ToString();
+                        string[] ids = dataGridViewX8.Rows[row].Cells[1].Value.ToString().Split('_');
+                        foreach (VarListItem item in _DicTransTotal._DicTransTotal[gatewayname][str].varList)
+                            if (item.portId.ToString() == ids[ids.Length - 2] && item.devId.ToString() == ids[ids.Length - 1])
+                                item.custom = dataGridViewX8.Rows[row].Cells[2].Value.ToString();
                     }
                 }
             }
@@ -1117,14 +1121,19 @@ namespace WindowsFormsApp2
         {
             dataGridViewX8.EndEdit(); // an open custom name is written to its own entry before any goes
             string strFind = dataGridViewX8.Rows[this.TranSelectRow].Cells[1].Value.ToString();
+            string[] ids = strFind.Split('_');
             for (int i = 0; i < _DicTransTotal._DicTransTotal[Project_name][transname].varList.Count; i++)
             {
-                // Entries are matched by the device id from the third '_' field of column 1's
-                // text.
-                if (strFind.Split('_')[2] ==
-                    _DicTransTotal._DicTransTotal[Project_name][transname].varList[i].devId.ToString())
+                // Entries are matched by the port and device id, the last two '_' fields of
+                // column 1's text (the name itself may contain '_').
+                if (ids[ids.Length - 1] ==
+                    _DicTransTotal._DicTransTotal[Project_name][transname].varList[i].devId.ToString()
+                    && ids[ids.Length - 2] == _DicTransTotal._DicTransTotal[Project_name][transname].varList[i].portId.ToString())
+                {
                     _DicTransTotal._DicTransTotal[Project_name][transname].varList.Remove(
                         _DicTransTotal._DicTransTotal[Project_name][transname].varList[i]);
+                    i--; // the next entry has moved into slot i
+                }
             }
 
             bool removed = false;

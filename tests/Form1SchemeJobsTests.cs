@@ -200,5 +200,45 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal(0, rows);
             }
         }
+
+        /// <summary>
+        /// Jobs 44, 45, 47 on a scheme whose first entry has no gateway device and whose devices share id 1 on two
+        /// ports, one named with '_': each row's points, custom name and delete reach that row's entry only.
+        /// </summary>
+        [Fact]
+        public void Scheme_rows_reach_their_own_entry_when_ids_repeat_on_ports_and_an_entry_has_no_device()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h);
+                h.Click("关闭项目ToolStripMenuItem");
+                string clt = Path.Combine(h.Root, "User", "Project_P", "Gateway_GW", "CLT.json");
+                string text = File.ReadAllText(clt);
+                string port1 = Regex.Match(text, "\"rs485_1\":\\{.*?\\]\\}\\]\\}").Value;
+                string port2 = Regex.Replace(port1.Replace("rs485_1", "rs485_2"), "\"devList\":.*", "\"devList\":[{\"devId\":1,\"devName\":\"a_b\",\"serial\":\"0\",\"addr\":1,\"dev_template\":\"m.csv\",\"loops\":1,\"dataListId\":[\"ParaAll\"]}]}");
+                text = text.Replace(port1, port1 + "," + port2);
+                File.WriteAllText(clt, Regex.Replace(text, "\"varList\":.*", "\"varList\":[{\"portId\":1,\"devId\":7,\"custom\":null,\"dataId\":[\"Ua_1\"]},"
+                    + "{\"portId\":2,\"devId\":1,\"custom\":null,\"dataId\":[\"Ia_1\"]},{\"portId\":1,\"devId\":1,\"custom\":null,\"dataId\":[\"Ua_1\"]},"
+                    + "{\"portId\":1,\"devId\":2,\"custom\":null,\"dataId\":[\"Ua_1\",\"Ia_1\"]}]}}"));
+                Open(h, "Project_P");
+                h.Get<TabControl>("tabControl3").SelectedTab = h.Get<TabPage>("tabPage2");
+                TreeView tree = h.Get<TreeView>("treeView2");
+                List<VarListItem> entries = h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["GW"]["trans1"].varList;
+
+                ClickNode(tree, Node(tree, "GW", "trans1", "a_b_2_1"));
+                Assert.Equal(new[] { "Ia_1" }, Column(h.Get<DataGridView>("dataGridViewX6"), 0));
+
+                var devs = h.Get<DataGridView>("dataGridViewX8");
+                ClickNode(tree, Node(tree, "GW", "trans1"));
+                Assert.Equal(new[] { "a_b_2_1", "M1_1_1", "M2_1_2" }, Column(devs, 1));
+                Edit(devs, 1, 2, "meter");
+                Assert.Equal(new[] { null, null, "meter", null }, entries.Select(v => v.custom));
+
+                RightClick(devs, 1);
+                h.Click("删除设备ToolStripMenuItem");
+                Assert.Equal(new[] { "1_7", "2_1", "1_2" }, entries.Select(v => v.portId + "_" + v.devId));
+                Assert.Equal(new[] { "a_b_2_1", "M2_1_2" }, Column(devs, 1));
+            }
+        }
     }
 }
