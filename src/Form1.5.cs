@@ -641,6 +641,7 @@ namespace WindowsFormsApp2
         {
             // An empty message ends the loop without setting geterror. Only a message shorter than
             // 14 bytes, or shorter than 19 bytes from j, is flagged as an error.
+            Decoder utf8 = System.Text.Encoding.UTF8.GetDecoder();
             while (message.Length != 0)
             {
                 Thread.Sleep(100);
@@ -716,9 +717,12 @@ namespace WindowsFormsApp2
                         }
                     }
 
-                    // Each packet is decoded on its own and appended. This is why callers must
-                    // clear message before a new transfer.
-                    dic_GetFileMessage._dicFileInfo[num].message += System.Text.Encoding.UTF8.GetString(data);
+                    // Each packet is decoded and appended. This is why callers must clear message
+                    // before a new transfer. The decoder keeps the first bytes of a character cut by
+                    // the packet end until the next packet brings the rest.
+                    char[] chars = new char[utf8.GetCharCount(data, 0, data.Length)];
+                    utf8.GetChars(data, 0, data.Length, chars, 0);
+                    dic_GetFileMessage._dicFileInfo[num].message += new string(chars);
 
                     // The acknowledgement is 19 bytes. It copies the first 13 header bytes of the
                     // packet, sets byte 13 to 0x03, echoes the total and current packet numbers,
@@ -773,6 +777,7 @@ namespace WindowsFormsApp2
         {
             // This follows the same packet rules as AnalysisData_fixed, but the serial path waits
             // 3000 ms per packet and j uses the stored file name length.
+            Decoder utf8 = System.Text.Encoding.UTF8.GetDecoder();
             while (message.Length != 0)
             {
                 Thread.Sleep(200);
@@ -836,7 +841,9 @@ namespace WindowsFormsApp2
                         }
                     }
 
-                    dic_GetFileMessage._dicFileInfo[FileNum].message += System.Text.Encoding.UTF8.GetString(data);
+                    char[] chars = new char[utf8.GetCharCount(data, 0, data.Length)];
+                    utf8.GetChars(data, 0, data.Length, chars, 0);
+                    dic_GetFileMessage._dicFileInfo[FileNum].message += new string(chars);
 
                     byte[] send = new byte[19];
                     Array.Copy(message, j, send, 0, 13);

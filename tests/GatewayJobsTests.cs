@@ -437,5 +437,17 @@ namespace WindowsFormsApp2.Tests
             Assert.Equal(new[] { "Successfully set" }, boxes);
             Assert.Equal("SN-NEW", gw.Serial);
         }
+
+        /// <summary>A fixed file (SYS.json) and a listed template whose Chinese text is cut by a packet end arrive whole.</summary>
+        [Fact]
+        public void GetProject_KeepsChineseTextCutByAPacketEnd()
+        {
+            SeedProject();
+            Store("SYS.json", Sys.Replace("\"location\":\"\"", "\"location\":\"" + string.Concat(Enumerable.Repeat("温度", 200)) + "\""));
+            Store("sensor.csv", Chinese);
+            GetProject();
+            foreach (string name in new[] { "SYS.json", "sensor.csv" })
+                Assert.Equal(Stored(name), Form1.dic_GetFileMessage._dicFileInfo.Values.Single(x => x.name == name).message);
+        }
     }
 }
