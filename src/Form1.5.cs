@@ -537,9 +537,10 @@ namespace WindowsFormsApp2
         private void GetFile_SYS_CLT()
         {
             int i = 0;
-            try
+            // Each file has its own try, so a failed file is flagged and the rest are still asked for.
+            for (; i < 4; i++)
             {
-                for (; i < 4; i++)
+                try
                 {
                     dic_GetFileMessage._dicFileInfo[i].getsuccess = false;
                     dic_GetFileMessage._dicFileInfo[i].geterror = false;
@@ -578,10 +579,10 @@ namespace WindowsFormsApp2
                     AnalysisData_fixed(i, str, data);
                     Thread.Sleep(500);
                 }
-            }
-            catch (Exception e)
-            {
-                dic_GetFileMessage._dicFileInfo[i].geterror = true;
+                catch (Exception e)
+                {
+                    dic_GetFileMessage._dicFileInfo[i].geterror = true;
+                }
             }
         }
 
