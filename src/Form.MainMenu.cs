@@ -474,16 +474,17 @@ namespace WindowsFormsApp2
                     varListItem.custom = _DicTransTotal._DicTransTotal[projectname][str3].varList[i].custom;
 
                     // Write_port turns portId into the key used in _Gateway_port_list, and the
-                    // device is then looked up by devId.ToString(). A missing port or device
-                    // throws KeyNotFoundException.
+                    // device is then looked up by devId.ToString().
                     string str4 = _DeviceParaAnalysis.Write_port(varListItem.portId);
                     
 
                     // The count is compared with the device's own selected list, not its template.
                     // A channel that forwards as many ids as the device selects is written as
-                    // ["ParaAll"]; a device selecting the single marker "ParaAll" has no count to
-                    // compare, so the channel's ids are written as chosen.
-                    if (_DicTransTotal._DicTransTotal[projectname][str3].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Count || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Contains("ParaAll"))
+                    // ["ParaAll"]; a device selecting the single marker "ParaAll", or a port or
+                    // device no longer in the gateway, has no count to compare, so the channel's
+                    // ids are written as chosen.
+                    if (!_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list.ContainsKey(str4) || !_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device.ContainsKey(varListItem.devId.ToString())
+                        || _DicTransTotal._DicTransTotal[projectname][str3].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Count || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Contains("ParaAll"))
                     {
                         varListItem.dataId = _DicTransTotal._DicTransTotal[projectname][str3].varList[i].dataId;
                     }

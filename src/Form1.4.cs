@@ -661,15 +661,16 @@ namespace WindowsFormsApp2
                         retrans_single_var.custom = _DicTransTotal._DicTransTotal[projectname][tmp].varList[i].custom;
 
                         // The result of Write_port is used as a key into _Gateway_port_list, and
-                        // devId.ToString() as a device key. If either is absent,
-                        // KeyNotFoundException aborts the whole build. The referenced port does
-                        // not have to be enabled.
+                        // devId.ToString() as a device key. The referenced port does not have to
+                        // be enabled.
                         string portid = _DeviceParaAnalysis.Write_port(retrans_single_var.portId);
                         // Chooses "ParaAll" when the retransmission selects as many ids as the
                         // device exposes. Example: the device lists 8 ids, so 8 selected gives
                         // ["ParaAll"] and 3 selected gives those 3. A device listing the single
-                        // marker "ParaAll" has no count to compare, so its ids are written as chosen.
-                        if (_DicTransTotal._DicTransTotal[projectname][tmp].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portid]._Gateway_port_list_device[retrans_single_var.devId.ToString()].dataListId.Count || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portid]._Gateway_port_list_device[retrans_single_var.devId.ToString()].dataListId.Contains("ParaAll"))
+                        // marker "ParaAll", or a port or device no longer in the gateway, has no
+                        // count to compare, so its ids are written as chosen.
+                        if (!_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list.ContainsKey(portid) || !_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portid]._Gateway_port_list_device.ContainsKey(retrans_single_var.devId.ToString())
+                            || _DicTransTotal._DicTransTotal[projectname][tmp].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portid]._Gateway_port_list_device[retrans_single_var.devId.ToString()].dataListId.Count || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portid]._Gateway_port_list_device[retrans_single_var.devId.ToString()].dataListId.Contains("ParaAll"))
                         {
                             retrans_single_var.dataId = _DicTransTotal._DicTransTotal[projectname][tmp].varList[i].dataId;
                         }

@@ -255,10 +255,15 @@ namespace WindowsFormsApp2.Tests
                 h.Click("toolStripMenuItem2");
                 ClickNode(tree, Node(tree, "GW", "rs485_2"));
                 h.Click("toolStripMenuItem2");
+                string id = h.Get<Project_Gateway>("_Project_Gateway")._dic_GatewayInfo["GW"]._Gateway_port_list["rs485_1"]._Gateway_port_list_device.Keys.Single();
+                h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> {
+                    new VarListItem { portId = 1, devId = int.Parse(id), custom = "", dataId = new List<string> { "ParaAll" } } } });
                 ClickNode(tree, Node(tree, "GW"));
                 RightClick(ports, 0);
                 h.Click("删除通道ToolStripMenuItem");
                 Assert.Equal(new[] { "rs485_2", "rs485_3" }, Names(Node(tree, "GW").Nodes));
+                // a scheme that forwarded a device of the deleted port is still saved
+                Assert.Equal(new[] { L.Successfully_saved }, Run(() => h.Click("tool_save")));
                 ClickNode(tree, Node(tree, "GW", "rs485_2"));
                 ClickNode(tree, Node(tree, "GW"));
                 RightClick(ports, 0);
