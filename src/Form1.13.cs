@@ -251,7 +251,7 @@ namespace WindowsFormsApp2
                 sign.ReadInfo = true;
                 sign.ReadHeart = false;
                 timer1.Enabled = false;
-                _freshdata.Clear();
+                lock (_freshdata) _freshdata.Clear(); // the reader is joined only below
                 Draw_freshtable(37);
                 timer1.Enabled = true;
 
@@ -488,7 +488,8 @@ namespace WindowsFormsApp2
 
                 int _count = 0;
                 // These are the same dictionaries, not copies. Keys are listed first so that rows
-                // are filled from a fixed snapshot of names.
+                // are filled from a fixed snapshot of names; the reader thread writes _fresh under
+                // its lock, so each value is taken under it too.
                 Dictionary<string, Dictionary<float, string>> _fresh = _freshdata;
                 Dictionary<string, DataCapture> _testpoint = _dicDataCapture;
                 Dictionary<string, ForwardingScheme> _fresh_tran = _dictranstatue;
@@ -508,7 +509,8 @@ namespace WindowsFormsApp2
 
                 foreach (string m in freshpointkey)
                 {
-                    Dictionary<float, string> _m = _fresh[m];
+                    Dictionary<float, string> _m;
+                    lock (_fresh) _m = _fresh[m];
                     foreach (KeyValuePair<float, string> n in _m)  //刷新用实时值
                     {
                         dataGridViewX9.Rows[_count].Cells[0].Value = m;
@@ -1001,7 +1003,7 @@ namespace WindowsFormsApp2
                 else
                 {
                     byte[] _timedata = new byte[136];
-                    Array.Copy(GetMessage_time, 4, _timedata, 0, 136);
+                    Array.Copy(GetMessage_time, 4, _timedata, 0, Math.Min(136, GetMessage_time.Length - 4));
                     return GetMessage_time;
                 }
             }

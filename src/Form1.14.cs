@@ -111,6 +111,7 @@ namespace WindowsFormsApp2
                                 //删除增加界面修改
                                 VarListItem temp = _DicTransTotal._DicTransTotal[Project_name][mqttlist[m]].varList[n];
                                 _DicTransTotal._DicTransTotal[Project_name][mqttlist[m]].varList.Remove(temp);
+                                n--; // the next entry has moved into slot n
 
                                 foreach (TreeNode topnode in treeView2.Nodes)
                                 {
@@ -226,9 +227,12 @@ namespace WindowsFormsApp2
             {
                 _modbus.Read(_send, 1000, ref receBytes);
             }
+            // The heartbeat starts again before the result is shown, so the link is not taken
+            // as lost while the message box is open.
+            ThreadCheckHeartInfo();
 
-            // A reply under 10 bytes is treated as no reply at all.
-            if (receBytes.Length < 10)
+            // A reply too short to hold byte 14 is treated as no reply at all.
+            if (receBytes.Length < 15)
             {
                 MessageBox.Show(L.No_message_received);
                 return;
@@ -260,9 +264,9 @@ namespace WindowsFormsApp2
                 // follow every 2 s plus the time each request takes.
                 Thread.Sleep(3000);
                 byte[] t_send_1 = new byte[1] { 0 };
-                // From here on, a click on the test tab returns at its guard instead of starting
-                // another reader.
-                signstartReadTestPoint = true;
+                // The click set the flag; a tab left during the pause has cleared it, and then
+                // nothing is sent.
+                if (!signstartReadTestPoint) return;
                 byte[] _send = BuildMessage(0, 0, 23, 1, t_send_1);
                 byte[] receBytes = new byte[0];
                 if (!sign.signCommStyle)
@@ -309,7 +313,6 @@ namespace WindowsFormsApp2
                     testpoint.changeValue(id, name, value, d_id, g_id, time, true);
                 }
 
-                signstartReadTestPoint = true;
                 Thread.Sleep(2000);
                 // The loop ends when the flag is cleared by tabItem5_Click, a short reply or the
                 // catch. It notices only at the top of a pass, after the current request and the 2
@@ -377,8 +380,8 @@ namespace WindowsFormsApp2
         /// </summary>
         private void tabItem6_Click(object sender, EventArgs e)
         {
-            // This returns while a reader has marked itself running, so only one polling thread is
-            // started from here.
+            // This returns while a reader is running (the flag is set below, before the reader
+            // starts), so only one polling thread is started from here.
             if (signstartReadTestPoint)
             {
                 return;
@@ -395,7 +398,7 @@ namespace WindowsFormsApp2
             // testpoint.maxTestpoint exceeds the grid.
             Draw_testpoint(500);
 
-            signstartReadTestPoint = false;
+            signstartReadTestPoint = true;
             // The reader blocks on sleeps and requests, so it runs off the UI thread.
             Thread start = new Thread(new ThreadStart(() => ReadTestPoint()));
             start.Start();
@@ -772,6 +775,8 @@ namespace WindowsFormsApp2
                         // template is offered.
                         if (dataListId.Count == 1 && dataListId[0] == "ParaAll" || proto.Contains("_AUTO"))
                         {
+                            // A missing template yields an empty list rather than an exception.
+                            if (_Project_Gateway._dictionary_Device[Project_name].ContainsKey(dev_temp))
                             foreach (string k3 in _Project_Gateway._dictionary_Device[Project_name][dev_temp]._message
                                 .Keys)
                             {
@@ -921,6 +926,10 @@ namespace WindowsFormsApp2
                 dic_Ruledata.dic_ruledata[Project_name].rule[index] = rule;
                 dic_Ruledata.dic_ruledata[Project_name].rule_para[index] = rule_para;
                 dic_Ruledata.dic_ruledata[Project_name].rule_dev[index] = rule_dev;
+                // Entries a shorter rule_dev_new lacks are read by the editor as empty lists, and
+                // are added as such so the edited rule keeps its index.
+                while (dic_Ruledata.dic_ruledata[Project_name].rule_dev_new.Count <= index)
+                    dic_Ruledata.dic_ruledata[Project_name].rule_dev_new.Add(new List<string>());
                 dic_Ruledata.dic_ruledata[Project_name].rule_dev_new[index] = rule_dev_temp_str;
                 ShowRuleDev();
             }

@@ -267,5 +267,20 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal("rs485_3", ports.Rows[0].Cells[0].Value);
             }
         }
+
+        [Fact]
+        public void Clearing_the_port_devices_removes_each_of_their_entries_in_a_scheme()
+        {
+            using (Form1Harness h = new Form1Harness())
+            {
+                Project_Gateway pg = ProjectWithDevice(h);
+                int id = int.Parse(pg._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"]._Gateway_port_list_device.Keys.Single());
+                VarListItem Item() => new VarListItem { portId = 1, devId = id, custom = "", dataId = new List<string> { "Volt_3" } };
+                h.Call("frm_AddTrans", new Trans { port = "", proto = "", parlist = "", varList = new List<VarListItem> { Item(), Item() } });
+                h.Click("toolStripMenuItem14");
+                Assert.Empty(pg._dic_GatewayInfo["G"]._Gateway_port_list["rs485_1"]._Gateway_port_list_device);
+                Assert.Empty(h.Get<DicTransTotal>("_DicTransTotal")._DicTransTotal["G"]["trans1"].varList);
+            }
+        }
     }
 }

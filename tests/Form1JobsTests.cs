@@ -493,5 +493,34 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal(L.File, menu.Text);
             }
         }
+
+        /// <summary>
+        /// Job 6: the rule editor's callbacks save a rule whose index lies beyond a shorter rule_dev_new,
+        /// and offer the PID editor no parameters (rather than fail) for a device whose template is missing.
+        /// </summary>
+        [Fact]
+        public void Rule_editor_saves_a_rule_beyond_a_shorter_device_list_and_lists_nothing_for_a_missing_template()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h, true);
+                h.Get<TabControl>("tabControl3").SelectedTab = h.Get<TabPage>("tabPage5");
+                TreeView tree = h.Get<TreeView>("treeView5");
+                ClickNode(tree, Node(tree, "GW"));
+                h.Click("新增越限报警ToolStripMenuItem");
+                h.Click("新增防逆流报警ToolStripMenuItem");
+                var rules = h.Get<Dictory.Dic_ruledata>("dic_Ruledata").dic_ruledata["GW"];
+                rules.rule_dev_new.RemoveAt(1);
+                h.Call("frm_modfityrule_Dev", 1, "P;Pset", rules.rule_para[1], new List<int> { 1 });
+                Assert.Equal("P;Pset", rules.rule[1]);
+                Assert.Equal(new[] { "1_1" }, rules.rule_dev_new[1]);
+
+                // M3 sits on the self-probing port, which offers every parameter of its template.
+                var templates = h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dictionary_Device["GW"];
+                Assert.NotEmpty((List<string>)h.Call("frm_para_NormalListAll", 3));
+                templates.Remove("m.csv");
+                Assert.Empty((List<string>)h.Call("frm_para_NormalListAll", 3));
+            }
+        }
     }
 }

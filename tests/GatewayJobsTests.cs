@@ -361,8 +361,8 @@ namespace WindowsFormsApp2.Tests
             // ShowPage(8) hides the test-point tab, so its Click handler is called directly.
             h.Call("tabItem6_Click", null, EventArgs.Empty);
             DataGridView grid = h.Get<DataGridView>("dataGridViewX10");
-            // The reader sets the flag before and after its first request; once its second request has come
-            // it sleeps 2 s and then ends if the flag is clear (so no request fails on the closed link later).
+            // The click sets the flag; once the reader's second request has come it sleeps 2 s and then
+            // ends if the flag is clear (so no request fails on the closed link later).
             Assert.True(Pump(() => { lock (gw.Received) return gw.Received.Count(c => c == 0x17) >= 2; }));
             h.Call("tabItem5_Click", null, EventArgs.Empty);
             Assert.True(Pump(() => grid.Rows[0].Cells[1].Value != null));
@@ -436,6 +436,44 @@ namespace WindowsFormsApp2.Tests
             Assert.Equal(new byte[] { 0, 0, 0, 1 }, gw.Switches);
             Assert.Equal(new[] { "Successfully set" }, boxes);
             Assert.Equal("SN-NEW", gw.Serial);
+        }
+
+        int TestPointRequests() { lock (gw.Received) return gw.Received.Count(c => c == 0x17); }
+
+        /// <summary>Ends a running test-point reader: it stops at the end of its 2 s pause.</summary>
+        void LeaveTestPoints()
+        {
+            h.Call("tabItem5_Click", null, EventArgs.Empty);
+            Pump(() => false, 3);
+        }
+
+        [Fact]
+        public void TestPoints_ASecondClickWithinTheFirstThreeSecondsStartsNoSecondReader()
+        {
+            SeedProject();
+            Connect();
+            h.Call("tabItem6_Click", null, EventArgs.Empty);
+            h.Call("tabItem6_Click", null, EventArgs.Empty);
+            // A second reader would send its first request a moment after the first one; one reader's
+            // next request comes 2 s later.
+            Assert.True(Pump(() => TestPointRequests() >= 1));
+            Pump(() => false, 1);
+            int requests = TestPointRequests();
+            LeaveTestPoints();
+            Assert.Equal(1, requests);
+        }
+
+        [Fact]
+        public void TestPoints_LeftWithinTheFirstThreeSecondsSendNothing()
+        {
+            SeedProject();
+            Connect();
+            h.Call("tabItem6_Click", null, EventArgs.Empty);
+            h.Call("tabItem5_Click", null, EventArgs.Empty);
+            Pump(() => false, 4);
+            int requests = TestPointRequests();
+            LeaveTestPoints();
+            Assert.Equal(0, requests);
         }
     }
 }
