@@ -151,7 +151,7 @@ namespace WindowsFormsApp2
                 {
                     _Project_Gateway._dictionary_Device[str].Remove(FileName + ".csv");
                 }
-                MessageBox.Show("Import failed\r\nerror:" + input_line.ToString() + "\r\n" + ex.ToString());
+                MessageBox.Show("Import failed\r\nerror:" + input_line + "\r\n" + ex.ToString());
 
             }
         }

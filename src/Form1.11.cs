@@ -108,8 +108,8 @@ namespace WindowsFormsApp2
                             sendmess[11] = (byte)((Length + 5) >> 8);
                             sendmess[12] = (byte)(Length + 5);
                             sendmess[13] = 0x02;
-                            sendmess[14] = 0;
-                            sendmess[15] = 0x01;
+                            sendmess[14] = (byte)(dic_GetFileMessage._dicFileInfo[index].Tbag >> 8);
+                            sendmess[15] = (byte)(dic_GetFileMessage._dicFileInfo[index].Tbag);
                             sendmess[16] = (byte)(bag >> 8);
                             sendmess[17] = (byte)(bag);
 
@@ -168,6 +168,9 @@ namespace WindowsFormsApp2
                                 }
                                 if (receiveMess[index2 + 11] != 0x03 || receiveMess[index2 + 16] != 0x01)
                                 {
+                                    MessageBox.Show(L.Sending_file_failed);
+                                    dic_GetFileMessage._dicFileInfo[index].geterror = true;
+                                    continue;
                                 }
                             }
                             catch (Exception)
@@ -360,10 +363,10 @@ namespace WindowsFormsApp2
                     fileInfo4.name = Encoding.UTF8.GetString(name);
                     fileInfo4.geterror = false;
                     fileInfo4.message = "";
-                    // A name that is just ".csv" is not added, and the next name still takes key i
-                    // + 4.
+                    // A name that is just ".csv" is not added, and the next name takes the next
+                    // free key, so the keys stay 0 to Count - 1.
                     if (fileInfo4.name == ".csv") continue;
-                    dic_GetFileMessage._dicFileInfo.Add(i + 4, fileInfo4);
+                    dic_GetFileMessage._dicFileInfo.Add(dic_GetFileMessage._dicFileInfo.Count, fileInfo4);
                 }
             }
             catch (Exception)
@@ -573,8 +576,8 @@ namespace WindowsFormsApp2
                                     // contents before it is recreated.
                                     Directory.Delete(newLocation1, true);
                                 }
-                                Directory.CreateDirectory(newLocation1);
                             }
+                            Directory.CreateDirectory(newLocation1);
                         }
                     }
                     // The four fixed JSON files are written only when non-empty, except RULE.json,

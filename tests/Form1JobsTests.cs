@@ -493,5 +493,20 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal(L.File, menu.Text);
             }
         }
+    
+
+        [Fact]
+        public void Template_library_import_of_a_file_without_an_id_row_is_reported_failed()
+        {
+            using (var h = new Form1Harness())
+            {
+                string file = Path.Combine(h.Root, "empty.csv");
+                File.WriteAllText(file, "");
+                h.Click("toolStripMenuItem27");
+                List<string> boxes = Run(() => h.Click("toolStripMenuItem34"), FileDialog(file));
+                Assert.StartsWith("Import failed\r\nerror:\r\n", boxes.Single());
+                Assert.False(File.Exists(Path.Combine(h.Root, "Templates", "empty.csv")));
+            }
+        }
     }
 }

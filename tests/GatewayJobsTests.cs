@@ -437,5 +437,75 @@ namespace WindowsFormsApp2.Tests
             Assert.Equal(new[] { "Successfully set" }, boxes);
             Assert.Equal("SN-NEW", gw.Serial);
         }
+
+        /// <summary>Sends the project; drive handles the send dialog once SYS.json, CLT.json, RULE.json and meter.csv have each an outcome.</summary>
+        List<string> SendProject(Func<Form, DataGridViewRow, bool> drive) =>
+            Drive(() => h.Click("tool_sendproject"), t => t.Contains("restart") ? DialogResult.Cancel : DialogResult.OK, f =>
+            {
+                if (f is DebugInfoTime.SelectGateway)
+                {
+                    F<DataGridView>(f, "dataGridViewX1").Rows[0].Cells[1].Value = true;
+                    Press(f, "buttonX1");
+                    return true;
+                }
+                if (!(f is TemplateGetForm)) return false;
+                DataGridView grid = F<DataGridView>(f, "dataGridViewX1");
+                Pump(() => grid.Rows.Count == 4 && grid.Rows.Cast<DataGridViewRow>().All(r => !string.IsNullOrEmpty(r.Cells[2].Value as string)));
+                return drive(f, grid.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[0].Value).StartsWith("meter.csv")));
+            });
+
+        [Fact]
+        public void SendProject_AFileTheGatewayRefusesAtItsShortLastPacketIsReportedFailed_AlsoWhenSentAgain()
+        {
+            SeedProject();
+            Store("meter.csv", Meter + string.Concat(Enumerable.Range(3, 40).Select(i => i + ",U" + i + ",Meter,V,100,float,ABCD,1,1,3,0,0,\r\n")));
+            GetProject();
+            foreach (string file in Directory.GetFiles(gw.Store)) File.Delete(file);
+            gw.FileLimit = 1500;
+            Connect();
+            string first = null, again = null;
+            List<string> boxes = SendProject((f, row) =>
+            {
+                first = (string)row.Cells[2].Value;
+                MethodInfo click = f.GetType().GetMethod("dataGridViewX1_CellClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                Drive(() =>
+                {
+                    click.Invoke(f, new object[] { row.DataGridView, new DataGridViewCellEventArgs(3, row.Index) });
+                    Pump(() => again != null);
+                }, t => { again = t; return DialogResult.OK; });
+                return true;
+            });
+            Assert.Equal("Send failed", first);
+            Assert.Equal("Sending file failed", again);
+            Assert.DoesNotContain("File send: complete", boxes);
+            Assert.True(Form1.dic_GetFileMessage._dicFileInfo.Values.Single(x => x.name == "meter.csv").geterror);
+            Assert.False(File.Exists(Path.Combine(gw.Store, "meter.csv")));
+            Assert.True(File.Exists(Path.Combine(gw.Store, "CLT.json")));
+        }
+    
+
+        [Fact]
+        public void GetProject_ABareCsvNameInTheGatewaysFileListDoesNotStopTheFilesListedAfterIt()
+        {
+            SeedProject();
+            Store(".csv", "");
+            GetProject();
+            Assert.True(Form1.dic_GetFileMessage._dicFileInfo.Values.Single(x => x.name == "meter.csv").getsuccess);
+            TreeNode gateway = h.Get<TreeView>("treeView1").Nodes.Cast<TreeNode>().Single();
+            Assert.Equal(new[] { "M1", "M2" }, gateway.Nodes.Cast<TreeNode>().Single(n => n.Text == "rs485_1").Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.Equal(2, h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dictionary_Device["GW1"]["meter.csv"]._message.Count);
+        }
+    
+
+        [Fact]
+        public void GetProject_WithoutCltJson_SavesWhatArrivedIntoTheExistingProjectFolder()
+        {
+            SeedProject();
+            File.Delete(Path.Combine(gw.Store, "CLT.json"));
+            string project = Directory.CreateDirectory(Path.Combine(h.Get<string>("PathSaveUser"), "Project_Demo")).FullName;
+            GetProject();
+            Assert.Equal(Sys, File.ReadAllText(Path.Combine(project, "Gateway_GW1", "SYS.json")));
+            Assert.StartsWith(Meter.Replace("\r", ","), File.ReadAllText(Path.Combine(project, "Gateway_GW1", "meter.csv")));
+        }
     }
 }

@@ -53,6 +53,8 @@ namespace GatewayStandIn
         /// <summary>Switch outputs (1 = ON) set by 0x72, and the firmware version an 0x62 upgrade sets.</summary>
         public byte[] Switches = new byte[4];
         public string Firmware = "1.0";
+        /// <summary>Largest file the store takes: a data packet that would make a file larger is refused (03 … 00) and the file dropped.</summary>
+        public int FileLimit = int.MaxValue;
         /// <summary>Commands received, in order (AA BB 55 command numbers; AA BB 66 ones as 0x6600 + cmd).</summary>
         public readonly List<int> Received = new List<int>();
 
@@ -413,10 +415,12 @@ namespace GatewayStandIn
                     int total = f[14] << 8 | f[15], n = f[16] << 8 | f[17];
                     if (declaredTotal < 0) declaredTotal = total;
                     byte[] part = f.Skip(18).Take(f.Length - 19).ToArray();
+                    bool refused = content.Count + part.Length > FileLimit;
                     content.AddRange(part);
                     byte[] ack = new byte[19];
-                    new byte[] { 0xAA, 0xBB, 0x55, 0, 1, 0, 0, 0, 0, 0, 0x50, 0, 5, 0x03, (byte)(total >> 8), (byte)total, (byte)(n >> 8), (byte)n, 0x01 }.CopyTo(ack, 0);
+                    new byte[] { 0xAA, 0xBB, 0x55, 0, 1, 0, 0, 0, 0, 0, 0x50, 0, 5, 0x03, (byte)(total >> 8), (byte)total, (byte)(n >> 8), (byte)n, (byte)(refused ? 0 : 1) }.CopyTo(ack, 0);
                     Send(stream, ack);
+                    if (refused) return;
                     if (n >= declaredTotal || part.Length < 1024 || content.Count >= size) break;
                 }
             }
