@@ -473,6 +473,8 @@ namespace WindowsFormsApp2.Tests
                     click.Invoke(f, new object[] { row.DataGridView, new DataGridViewCellEventArgs(3, row.Index) });
                     Pump(() => again != null);
                 }, t => { again = t; return DialogResult.OK; });
+                // Closing does not stop the dialog's timer; stopped so that it does not answer a later send.
+                F<System.Windows.Forms.Timer>(f, "timer1").Enabled = false;
                 return true;
             });
             Assert.Equal("Send failed", first);
