@@ -953,11 +953,13 @@ namespace WindowsFormsApp2
                                         return;
                                     }
                                     MessageBox.Show(L.Sending_file_failed);
+                                    break;
                                 }
                                 else if (receive[HeaderIndex + 11] == 0x03 && receive[HeaderIndex + 16] == 0x01)
                                 {
                                     // Only an acknowledged full packet lowers the remaining count,
-                                    // which is what sizes the final short packet.
+                                    // which is what sizes the final short packet. So a packet not
+                                    // acknowledged ends this file, as SYS.json ends the send.
                                     Length_message_FD04 -= 1024;
                                 }
                                 else
@@ -968,7 +970,7 @@ namespace WindowsFormsApp2
                                         return;
                                     }
                                     MessageBox.Show(L.Sending_file_failed);
-                                    continue;
+                                    break;
                                 }
                             }
                             catch (Exception ex)

@@ -19,7 +19,8 @@ namespace WindowsFormsApp2
         /// <summary>
         /// Resends one downloaded file to the gateway as a 0x50 header packet followed by the body
         /// in numbered chunks. Each failure sets geterror on the entry and shows a message box,
-        /// then the loop moves on to the next chunk.
+        /// then the loop moves on to the next chunk; a full chunk the gateway does not acknowledge
+        /// ends the file.
         /// </summary>
         private void SetMessageAgain(int index)
         {
@@ -239,12 +240,12 @@ namespace WindowsFormsApp2
                                 {
                                     MessageBox.Show(L.Return0 + receiveMess.Length.ToString());
                                     dic_GetFileMessage._dicFileInfo[index].geterror = true;
-                                    continue;
+                                    break;
                                 }
                                 // A full chunk counts as delivered only when the reply has 0x03
                                 // eleven bytes after its 0x55 and 0x01 sixteen bytes after it.
-                                // Only then does Length drop by 1024, so a rejected chunk leaves
-                                // Length unchanged.
+                                // Only then does Length drop by 1024, so a rejected chunk, which
+                                // would leave the later chunks sized wrongly, ends the file.
                                 if (receiveMess[index2 + 11] == 0x03 && receiveMess[index2 + 16] == 0x01)
                                 {
                                     Length = Length - 1024;
@@ -253,7 +254,7 @@ namespace WindowsFormsApp2
                                 {
                                     MessageBox.Show(L.Sending_file_failed);
                                     dic_GetFileMessage._dicFileInfo[index].geterror = true;
-                                    continue;
+                                    break;
                                 }
                             }
                             catch (Exception)
@@ -386,6 +387,8 @@ namespace WindowsFormsApp2
             // Returns projectName and confName from SYS.json. The project folder is "Project_"
             // plus the first, and the gateway folder is "Gateway_" plus the second.
             string[] rel = ExportJson_ProjectName(dic_GetFileMessage._dicFileInfo[0].message);
+            // Without both names there is no project or gateway to import into or save under.
+            if (rel[0] == null || rel[1] == null) return;
             string newLocation = System.IO.Path.Combine(PathSaveUser, "Project_" + rel[0]);
             TotalProject = rel[0];
             string newLocation1 = System.IO.Path.Combine(newLocation, "Gateway_" + rel[1]);
