@@ -523,8 +523,6 @@ namespace WindowsFormsApp2.Tests
                     click.Invoke(f, new object[] { row.DataGridView, new DataGridViewCellEventArgs(3, row.Index) });
                     Pump(() => again != null);
                 }, t => { again = t; return DialogResult.OK; });
-                // Closing does not stop the dialog's timer; stopped so that it does not answer a later send.
-                F<System.Windows.Forms.Timer>(f, "timer1").Enabled = false;
                 return true;
             });
             Assert.Equal("Send failed", first);
@@ -533,6 +531,18 @@ namespace WindowsFormsApp2.Tests
             Assert.True(Form1.dic_GetFileMessage._dicFileInfo.Values.Single(x => x.name == "meter.csv").geterror);
             Assert.False(File.Exists(Path.Combine(gw.Store, "meter.csv")));
             Assert.True(File.Exists(Path.Combine(gw.Store, "CLT.json")));
+
+            // The closed dialog answers no later send: the next one ends with a single message.
+            gw.FileLimit = int.MaxValue;
+            Connect();
+            List<string> next = Drive(() => h.Click("tool_sendproject"), t => t.Contains("restart") ? DialogResult.Cancel : DialogResult.OK, f =>
+            {
+                if (!(f is DebugInfoTime.SelectGateway)) return false;
+                F<DataGridView>(f, "dataGridViewX1").Rows[0].Cells[1].Value = true;
+                Press(f, "buttonX1");
+                return true;
+            });
+            Assert.Single(next, "File send: complete");
         }
     
 

@@ -81,6 +81,14 @@ namespace WindowsFormsApp2.Tcp
 
         }
 
+        // The dialog is closed, not disposed, so its timer stops here; else it would go on polling
+        // the shared file entries and answer the next transfer's end with a message of its own.
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            timer1.Enabled = false;
+            base.OnFormClosed(e);
+        }
+
         private void timer1_Tick(object sender, EventArgs e)
         {
             ShowProcessbar();
