@@ -25,6 +25,7 @@ namespace WindowsFormsApp2
         {
             // The link is dropped before the project is reset, and the dictionaries are cleared
             // before the levels are redrawn, so the redraw finds no leftover data.
+            dataGridViewX2.EndEdit(); // an open device cell is written while its project still exists
             frm_BreakLinkIP();
             frm_createproject("");
             新建项目ToolStripMenuItem.Visible = false;

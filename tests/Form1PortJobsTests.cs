@@ -194,6 +194,7 @@ namespace WindowsFormsApp2.Tests
                 Assert.Equal(new[] { L.Successfully_saved }, Run(() => h.Click("tool_save")));
                 var saved = JObject.Parse(File.ReadAllText(Path.Combine(h.Root, "User", "Project_P", "Gateway_GW", "CLT.json")))["rs485_1"]["devList"];
                 Assert.Equal(new[] { "Pump:1", "Fan:2" }, saved.Select(d => d["devName"] + ":" + d["addr"]));
+                devs.BeginEdit(true); // the grid edits on enter: a cell's editor is open while the grid has focus
                 Run(() => h.Click("关闭项目ToolStripMenuItem"));
                 // the devices have no template: the offer to take one from the library is declined
                 Run(() => h.Click("tool_open"), DialogResult.Cancel, ("SelectProject", f =>
