@@ -206,13 +206,7 @@ namespace WindowsFormsApp2.Tests
             GetProject();
             foreach (string file in Directory.GetFiles(gw.Store)) File.Delete(file);
             Connect();
-            List<string> boxes = Drive(() => h.Click("tool_sendproject"), t => t.Contains("restart") ? DialogResult.Cancel : DialogResult.OK, f =>
-            {
-                if (!(f is DebugInfoTime.SelectGateway)) return false;
-                F<DataGridView>(f, "dataGridViewX1").Rows[0].Cells[1].Value = true;
-                Press(f, "buttonX1");
-                return true;
-            });
+            List<string> boxes = SendProject();
             Assert.Contains("File send: complete", boxes);
             string saved = Path.Combine(h.Get<string>("PathSaveUser"), "Project_Demo", "Gateway_GW1");
             string[] names = Directory.GetFiles(saved).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
@@ -488,8 +482,11 @@ namespace WindowsFormsApp2.Tests
             Assert.Equal(0, requests);
         }
 
-        /// <summary>Sends the project; drive handles the send dialog once SYS.json, CLT.json, RULE.json and meter.csv have each an outcome.</summary>
-        List<string> SendProject(Func<Form, DataGridViewRow, bool> drive) =>
+        /// <summary>
+        /// Sends the project; drive handles the send dialog once SYS.json, CLT.json, RULE.json and meter.csv have each an outcome.
+        /// Without drive the dialog is left to end the send itself.
+        /// </summary>
+        List<string> SendProject(Func<Form, DataGridViewRow, bool> drive = null) =>
             Drive(() => h.Click("tool_sendproject"), t => t.Contains("restart") ? DialogResult.Cancel : DialogResult.OK, f =>
             {
                 if (f is DebugInfoTime.SelectGateway)
@@ -498,7 +495,7 @@ namespace WindowsFormsApp2.Tests
                     Press(f, "buttonX1");
                     return true;
                 }
-                if (!(f is TemplateGetForm)) return false;
+                if (!(f is TemplateGetForm) || drive == null) return false;
                 DataGridView grid = F<DataGridView>(f, "dataGridViewX1");
                 Pump(() => grid.Rows.Count == 4 && grid.Rows.Cast<DataGridViewRow>().All(r => !string.IsNullOrEmpty(r.Cells[2].Value as string)));
                 return drive(f, grid.Rows.Cast<DataGridViewRow>().Single(r => ((string)r.Cells[0].Value).StartsWith("meter.csv")));
@@ -535,14 +532,7 @@ namespace WindowsFormsApp2.Tests
             // The closed dialog answers no later send: the next one ends with a single message.
             gw.FileLimit = int.MaxValue;
             Connect();
-            List<string> next = Drive(() => h.Click("tool_sendproject"), t => t.Contains("restart") ? DialogResult.Cancel : DialogResult.OK, f =>
-            {
-                if (!(f is DebugInfoTime.SelectGateway)) return false;
-                F<DataGridView>(f, "dataGridViewX1").Rows[0].Cells[1].Value = true;
-                Press(f, "buttonX1");
-                return true;
-            });
-            Assert.Single(next, "File send: complete");
+            Assert.Single(SendProject(), "File send: complete");
         }
     
 
