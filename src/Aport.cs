@@ -24,7 +24,7 @@ namespace WindowsFormsApp2
         public event Action _Aport_RestartDelay;
         public event Action _Aport_FirewareUpdate;
 
-        WindowsFormsApp2.language.language_Aport L = new language.language_Aport();
+        language.language_Aport L = new language.language_Aport();
         bool linked;
         byte[] block = new byte[136];
 

@@ -21,7 +21,7 @@ namespace WindowsFormsApp2.DebugInfoTime
     {
         public event Action _BreakDebugLink;
 
-        WindowsFormsApp2.language.language_DevInfo L = new language.language_DevInfo();
+        language.language_DevInfo L = new language.language_DevInfo();
         int mode;
         TcpClientLink link;
         modbus serial;
@@ -155,7 +155,7 @@ namespace WindowsFormsApp2.DebugInfoTime
         /// <summary>Sends cmd and returns the reply, or null (after telling the user) when none came.</summary>
         private byte[] Send(int cmd, params byte[] data)
         {
-            byte[] f = Tcp.TcpClientLink.BuildMessage(cmd, data), r = null;
+            byte[] f = TcpClientLink.BuildMessage(cmd, data), r = null;
             try
             {
                 if (link != null) r = link.SendReceive(f, cmd);

@@ -19,7 +19,7 @@ namespace WindowsFormsApp2.DebugInfoTime
         public int row = 0;  
 
 
-        WindowsFormsApp2.language.language_SelectGateway L = new language.language_SelectGateway();
+        language.language_SelectGateway L = new language.language_SelectGateway();
         /// <summary>
         /// Load resets this to false and only the confirm button sets it true, so callers read it
         /// after the dialog closes.
