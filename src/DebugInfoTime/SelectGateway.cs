@@ -44,7 +44,7 @@ namespace WindowsFormsApp2.DebugInfoTime
             // Confirm compares by text, accepting "true" or "True".
             if (e.ColumnIndex == 1)
             {
-                for (int i = dataGridViewX1.Rows.Count, j = 0; j < i; j++)
+                for (int count = dataGridViewX1.Rows.Count, j = 0; j < count; j++)
                 {
                     dataGridViewX1.Rows[j].Cells[1].Value = "false"; 
                 }
@@ -53,7 +53,7 @@ namespace WindowsFormsApp2.DebugInfoTime
 
         private void buttonX1_Click(object sender, EventArgs e)
         {
-            for (int i = dataGridViewX1.Rows.Count, j = 0; j < i; j++)
+            for (int count = dataGridViewX1.Rows.Count, j = 0; j < count; j++)
             {
                 if (dataGridViewX1.Rows[j].Cells[1].Value?.ToString() == "true" || dataGridViewX1.Rows[j].Cells[1].Value?.ToString() == "True")
                 {
