@@ -229,10 +229,10 @@ namespace WindowsFormsApp2.DALVEREX100
         /// Labels must match exactly, character for character. Unrecognised text returns 2, the
         /// same as "未选择".
         /// </summary>
-        public int CopyDevStyle(String i)
+        public int CopyDevStyle(String label)
         {
             int a=2;
-            switch (i)
+            switch (label)
             {
                 case "数据区":
                     a = 0;
@@ -254,10 +254,10 @@ namespace WindowsFormsApp2.DALVEREX100
         /// Sixteen labels map to 0..15, case-sensitive, so "AscII" must be spelled exactly so.
         /// Unknown text yields 0, which cannot be told apart from "1Bit".
         /// </summary>
-        public int TempDataStyle(String i)
+        public int TempDataStyle(String label)
         {
             int a;
-            switch (i)
+            switch (label)
             {
                 case "1Bit":
                     a = 0;
@@ -382,9 +382,9 @@ namespace WindowsFormsApp2.DALVEREX100
         /// <summary>
         /// Unknown text yields 0, the same as "H1H2".
         /// </summary>
-        public int TempData_ED(String i) {
+        public int TempData_ED(String label) {
             int a=0;
-            switch (i)
+            switch (label)
             {
                 case "H1H2":
                     a = 0;
@@ -420,10 +420,10 @@ namespace WindowsFormsApp2.DALVEREX100
         /// The code equals the number of decimal places, e.g. "3位小数" gives 3. Unknown text yields
         /// 0.
         /// </summary>
-        public int TempData_dcm(String i)
+        public int TempData_dcm(String label)
         {
             int a= 0;
-            switch (i)
+            switch (label)
             {
                 case "无小数位":
                     a = 0;
@@ -519,10 +519,10 @@ namespace WindowsFormsApp2.DALVEREX100
         /// characters falls to the default 0, which means "&gt;". The six symbols round-trip with
         /// the int version.
         /// </summary>
-        public int alarm_factor(String i)
+        public int alarm_factor(String label)
         {
             int a = 0;
-            switch (i)
+            switch (label)
             {
                 case ">":
                     a = 0;
