@@ -14,7 +14,7 @@ namespace WindowsFormsApp2.Modbus485
     /// </summary>
     public class modbus
     {
-        public System.IO.Ports.SerialPort sp = new System.IO.Ports.SerialPort();
+        public SerialPort sp = new SerialPort();
         public string SpStatus;
         public bool SignSuccess = false;
         /// <summary>
@@ -140,17 +140,17 @@ namespace WindowsFormsApp2.Modbus485
         /// </summary>
         private void GetCRC(ref byte[] CRC, byte[] sendDate)
         {
-            byte temp;
+            byte lowBit;
             UInt16 wCrc = 0xFFFF;
 
             for (int i = 0; i < sendDate.Length - 2; i++)
             {
-                wCrc ^= (UInt16)(sendDate[i]);
+                wCrc ^= sendDate[i];
                 for (int j = 0; j < 8; j++)
                 {
-                    temp = (byte)(wCrc & 0x01);
+                    lowBit = (byte)(wCrc & 0x01);
                     wCrc >>= 1;
-                    if (temp == 1)
+                    if (lowBit == 1)
                         wCrc ^= 0xA001;
 
                 }
@@ -167,30 +167,28 @@ namespace WindowsFormsApp2.Modbus485
          private Byte[] BuildSendDate(String message)
         {
             Char[] c = message.ToCharArray();
-            Byte[] test = new Byte[message.Length];
+            Byte[] bytes = new Byte[message.Length];
             for (int i = 0; i < message.Length; i++)
             {
-                test[i] = (byte)(c[i]);
+                bytes[i] = (byte)(c[i]);
             }
-            return test;
+            return bytes;
         }
-         private String GetReceivedDate(Int32 receivedDate)
+         private String GetReceivedDate(Int32 count)
          {
-             Byte[] t = new Byte[receivedDate];
-             String test;
+             Byte[] t = new Byte[count];
              for(int i=0;i<t.Length;i++)
                  t[i] =(Byte)sp.ReadByte();
              // ASCII decoding turns any byte above 0x7F into '?'.
-             test = Encoding.ASCII.GetString(t);
-             return test;
+             return Encoding.ASCII.GetString(t);
          }
          /// <summary>
          /// Reads exactly the given count, one byte at a time, and each ReadByte can block up to
          /// ReadTimeout. A count of 0 yields an empty array.
          /// </summary>
-         private Byte[] GetReceivedDatebyte(Int32 receivedDate)
+         private Byte[] GetReceivedDatebyte(Int32 count)
          {
-             Byte[] t = new Byte[receivedDate];
+             Byte[] t = new Byte[count];
              for (int i = 0; i < t.Length; i++)
                  t[i] = (Byte)sp.ReadByte();
              return t;
@@ -210,12 +208,10 @@ namespace WindowsFormsApp2.Modbus485
                  // flag is cleared before sending so an earlier signal does not end the wait.
                  sp.DiscardInBuffer();
                  sp.DiscardOutBuffer();
-                 Byte[] SendDate = message;
-
                  try
                  {
                      Isreceived = false;
-                     sp.Write(SendDate, 0, SendDate.Length);
+                     sp.Write(message, 0, message.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(5000);
                      while (!Isreceived)
                      {
@@ -257,11 +253,10 @@ namespace WindowsFormsApp2.Modbus485
              {
                  sp.DiscardInBuffer();
                  sp.DiscardOutBuffer();
-                 Byte[] SendDate = message;
                  try
                  {
                      Isreceived = false;
-                     sp.Write(SendDate, 0, SendDate.Length);
+                     sp.Write(message, 0, message.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(2000);
                      while (!Isreceived)
                      {
@@ -316,12 +311,10 @@ namespace WindowsFormsApp2.Modbus485
              {
                  sp.DiscardInBuffer();
                  sp.DiscardOutBuffer();
-                 Byte[] SendDate = message;
-
                  try
                  {
                      Isreceived = false;
-                     sp.Write(SendDate, 0, SendDate.Length);
+                     sp.Write(message, 0, message.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(4000);
                      while (!Isreceived)
                      {
@@ -356,19 +349,16 @@ namespace WindowsFormsApp2.Modbus485
          /// </summary>
          public Boolean Read(byte[] message, int sleeptime, ref byte[] getmessage)
          {
-             Byte[] test = new Byte[message.Length];
-             sp.ReceivedBytesThreshold = test.Length;
+             sp.ReceivedBytesThreshold = message.Length;
 
              if (sp.IsOpen)
              {
                  sp.DiscardInBuffer();
                  sp.DiscardOutBuffer();
-                 Byte[] SendDate = message;
-
                  try
                  {
                      Isreceived = false;
-                     sp.Write(SendDate, 0, SendDate.Length);
+                     sp.Write(message, 0, message.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(3000);
                      while (!Isreceived)
                      {
@@ -417,20 +407,17 @@ namespace WindowsFormsApp2.Modbus485
          /// </summary>
          public Boolean SendToRead(byte[] message, int sleeptime, ref byte[] getmessage)
          {
-             Byte[] test = new Byte[message.Length];
-             sp.ReceivedBytesThreshold = test.Length;
+             sp.ReceivedBytesThreshold = message.Length;
 
              if (sp.IsOpen)
              {
                  sp.DiscardInBuffer();
                  sp.DiscardOutBuffer();
                  Thread.Sleep(10);
-                 Byte[] SendDate = message;
-
                  try
                  {
                      Isreceived = false;
-                     sp.Write(SendDate, 0, SendDate.Length);
+                     sp.Write(message, 0, message.Length);
                      DateTime WriteTime = DateTime.Now.AddMilliseconds(3000);
                      while (!Isreceived)
                      {
@@ -476,10 +463,9 @@ namespace WindowsFormsApp2.Modbus485
                  sp.DiscardInBuffer();
                  sp.DiscardOutBuffer();
                  Thread.Sleep(10);
-                 Byte[] SendDate = message;
                  try
                  {
-                     sp.Write(SendDate, 0, SendDate.Length);
+                     sp.Write(message, 0, message.Length);
                      // Clears the shared flag so a following GetMess waits for new data instead of
                      // an earlier signal.
                      Isreceived = false;
@@ -536,13 +522,13 @@ namespace WindowsFormsApp2.Modbus485
                              Isreceived = true;
                          }
                      }
-                     Byte[] test = new byte[sp.BytesToRead];
+                     Byte[] received = new byte[sp.BytesToRead];
 
-                     for (int i = 0; i < test.Length; i++)
+                     for (int i = 0; i < received.Length; i++)
                      {
-                         test[i] = (Byte)sp.ReadByte();
+                         received[i] = (Byte)sp.ReadByte();
                      }
-                     byteread = test;
+                     byteread = received;
                      Isreceived = false;
                      return byteread;
                  }
@@ -577,13 +563,13 @@ namespace WindowsFormsApp2.Modbus485
                              return byteread;
                          }
                      }
-                     Byte[] test = new byte[sp.BytesToRead];
+                     Byte[] received = new byte[sp.BytesToRead];
 
-                     for (int i = 0; i < test.Length; i++)
+                     for (int i = 0; i < received.Length; i++)
                      {
-                         test[i] = (Byte)sp.ReadByte();
+                         received[i] = (Byte)sp.ReadByte();
                      }
-                     byteread = test;
+                     byteread = received;
                      Isreceived = false;
                      sp.DiscardInBuffer();
                      sp.DiscardOutBuffer();
@@ -634,8 +620,7 @@ namespace WindowsFormsApp2.Modbus485
                      Isreceived = false;
 
                      Thread.Sleep(sleeptime);
-                     String ReceivedDate = GetReceivedDate(sp.BytesToRead);
-                     return ReceivedDate;
+                     return GetReceivedDate(sp.BytesToRead);
                  }
                  catch (Exception ex)
                  {
@@ -652,7 +637,7 @@ namespace WindowsFormsApp2.Modbus485
          }
         #endregion
         #region 写入函数
-         public String Write(String meaage, int sleeptime)
+         public String Write(String message, int sleeptime)
          {
              if (sp.IsOpen)
              {
@@ -664,7 +649,7 @@ namespace WindowsFormsApp2.Modbus485
                  // other methods, this is set only when the port is open.
                  sp.ReceivedBytesThreshold = data.Length;
 
-                 SendDate = BuildSendDate(meaage);
+                 SendDate = BuildSendDate(message);
 
                  try
                  {
@@ -682,8 +667,7 @@ namespace WindowsFormsApp2.Modbus485
                      Isreceived = false;
 
                      Thread.Sleep(sleeptime);
-                     String ReceivedDate = GetReceivedDate(sp.BytesToRead);
-                     return ReceivedDate;
+                     return GetReceivedDate(sp.BytesToRead);
                  }
                  catch (Exception ex)
                  {
@@ -820,8 +804,7 @@ namespace WindowsFormsApp2.Modbus485
                      Byte[] CombinedArray = new byte[info.Length + _temp485.info.Length];
                      Array.Copy(info, 0, CombinedArray, 0, info.Length);
                      Array.Copy(_temp485.info, 0, CombinedArray, info.Length, _temp485.info.Length);
-                     Byte[] receive = CheckTime(_temp485.DataTime, CombinedArray);
-                     return receive;
+                     return CheckTime(_temp485.DataTime, CombinedArray);
                  }
                  else
                  {
