@@ -366,50 +366,50 @@ namespace WindowsFormsApp2.Dictory
         {
             // This conversion runs before the try. A non-numeric num, or one outside 0..65535,
             // throws to the caller. A null num converts to 0.
-            int num1 = Convert.ToUInt16(num);
-            string num2 = string.Empty;
+            int index = Convert.ToUInt16(num);
+            string label = string.Empty;
             // An exception from the lookup, such as an index past the end of the list, leaves the
             // empty result. An unknown style also returns empty.
             try {
                 switch (style)
                 {
-                    case "16_1Bit": num2 = bitList.list_1Bit[num1];
+                    case "16_1Bit": label = bitList.list_1Bit[index];
                         break;
-                    case "16_2Bit": num2 = bitList.list_2Bit[num1];
+                    case "16_2Bit": label = bitList.list_2Bit[index];
                         break;
-                    case "16_4Bit":num2 = bitList.list_4Bit[num1];
+                    case "16_4Bit":label = bitList.list_4Bit[index];
                         break;
-                    case "32_1Bit":num2 = bitList.list_1Bit_32[num1];
+                    case "32_1Bit":label = bitList.list_1Bit_32[index];
                         break;
-                    case "32_2Bit":num2 = bitList.list_2Bit_32[num1];
+                    case "32_2Bit":label = bitList.list_2Bit_32[index];
                         break;
-                    case "32_4Bit":num2 = bitList.list_4Bit_32[num1];
+                    case "32_4Bit":label = bitList.list_4Bit_32[index];
                         break;
-                    case "Uint8":num2 = bitList.list_Uint8[num1];
+                    case "Uint8":label = bitList.list_Uint8[index];
                         break;
-                    case "Int8":num2 = bitList.list_Int8[num1];
+                    case "Int8":label = bitList.list_Int8[index];
                         break;
-                    case "Uint16":num2 = bitList.list_Uint16[num1];
+                    case "Uint16":label = bitList.list_Uint16[index];
                         break;
-                    case "Int16":num2 = bitList.list_Int16[num1];
+                    case "Int16":label = bitList.list_Int16[index];
                         break;
-                    case "Uint32":num2 = bitList.list_Uint32[num1];
+                    case "Uint32":label = bitList.list_Uint32[index];
                         break;
-                    case "Int32":num2 = bitList.list_Int32[num1];
+                    case "Int32":label = bitList.list_Int32[index];
                         break;
-                    case "Uint64":num2 = bitList.list_Uint64[num1];
+                    case "Uint64":label = bitList.list_Uint64[index];
                         break;
-                    case "Int64":num2 = bitList.list_Int64[num1];
+                    case "Int64":label = bitList.list_Int64[index];
                         break;
-                    case "Float":num2 = bitList.list_Float[num1];
+                    case "Float":label = bitList.list_Float[index];
                         break;
-                    case "AscII":num2 = bitList.list_AscII[num1];
+                    case "AscII":label = bitList.list_AscII[index];
                         break;
-                    case "BCD8":num2 = bitList.list_BCD8[num1];
+                    case "BCD8":label = bitList.list_BCD8[index];
                         break;
-                    case "BCD16":num2 = bitList.list_BCD16[num1];
+                    case "BCD16":label = bitList.list_BCD16[index];
                         break;
-                    case "BCD32":num2 = bitList.list_BCD32[num1];
+                    case "BCD32":label = bitList.list_BCD32[index];
                         break;
                 }
             }
@@ -417,7 +417,7 @@ namespace WindowsFormsApp2.Dictory
             {
               
             }
-            return num2;
+            return label;
         }
         /// <summary>
         /// Reverse lookup of ReadEndian. Returns the index of mess as text, "-1" when mess is not
@@ -425,50 +425,50 @@ namespace WindowsFormsApp2.Dictory
         /// </summary>
         public string WriteEndian(string style, string mess)
         {           
-            string num2 = string.Empty;
+            string index = string.Empty;
             switch (style)
             {
-                case "16_1Bit": num2 = bitList.list_1Bit.IndexOf(mess).ToString();
+                case "16_1Bit": index = bitList.list_1Bit.IndexOf(mess).ToString();
                     break;
-                case "16_2Bit": num2 = bitList.list_2Bit.IndexOf(mess).ToString();
+                case "16_2Bit": index = bitList.list_2Bit.IndexOf(mess).ToString();
                     break;
-                case "16_4Bit": num2 = bitList.list_4Bit.IndexOf(mess).ToString();
+                case "16_4Bit": index = bitList.list_4Bit.IndexOf(mess).ToString();
                     break;
-                case "32_1Bit": num2 = bitList.list_1Bit_32.IndexOf(mess).ToString();
+                case "32_1Bit": index = bitList.list_1Bit_32.IndexOf(mess).ToString();
                     break;
-                case "32_2Bit": num2 = bitList.list_2Bit_32.IndexOf(mess).ToString();
+                case "32_2Bit": index = bitList.list_2Bit_32.IndexOf(mess).ToString();
                     break;
-                case "32_4Bit": num2 = bitList.list_4Bit_32.IndexOf(mess).ToString();
+                case "32_4Bit": index = bitList.list_4Bit_32.IndexOf(mess).ToString();
                     break;
-                case "Uint8": num2 = bitList.list_Uint8.IndexOf(mess).ToString();
+                case "Uint8": index = bitList.list_Uint8.IndexOf(mess).ToString();
                     break;
-                case "Int8": num2 = bitList.list_Int8.IndexOf(mess).ToString();
+                case "Int8": index = bitList.list_Int8.IndexOf(mess).ToString();
                     break;
-                case "Uint16": num2 = bitList.list_Uint16.IndexOf(mess).ToString();
+                case "Uint16": index = bitList.list_Uint16.IndexOf(mess).ToString();
                     break;
-                case "Int16": num2 = bitList.list_Int16.IndexOf(mess).ToString();
+                case "Int16": index = bitList.list_Int16.IndexOf(mess).ToString();
                     break;
-                case "Uint32": num2 = bitList.list_Uint32.IndexOf(mess).ToString();
+                case "Uint32": index = bitList.list_Uint32.IndexOf(mess).ToString();
                     break;
-                case "Int32": num2 = bitList.list_Int32.IndexOf(mess).ToString();
+                case "Int32": index = bitList.list_Int32.IndexOf(mess).ToString();
                     break;
-                case "Uint64": num2 = bitList.list_Uint64.IndexOf(mess).ToString();
+                case "Uint64": index = bitList.list_Uint64.IndexOf(mess).ToString();
                     break;
-                case "Int64": num2 = bitList.list_Int64.IndexOf(mess).ToString();
+                case "Int64": index = bitList.list_Int64.IndexOf(mess).ToString();
                     break;
-                case "Float": num2 = bitList.list_Float.IndexOf(mess).ToString();
+                case "Float": index = bitList.list_Float.IndexOf(mess).ToString();
                     break;
-                case "AscII": num2 = bitList.list_AscII.IndexOf(mess).ToString();
+                case "AscII": index = bitList.list_AscII.IndexOf(mess).ToString();
                     break;
-                case "BCD8": num2 = bitList.list_BCD8.IndexOf(mess).ToString();
+                case "BCD8": index = bitList.list_BCD8.IndexOf(mess).ToString();
                     break;
-                case "BCD16": num2 = bitList.list_BCD16.IndexOf(mess).ToString();
+                case "BCD16": index = bitList.list_BCD16.IndexOf(mess).ToString();
                     break;
-                case "BCD32": num2 = bitList.list_BCD32.IndexOf(mess).ToString();
+                case "BCD32": index = bitList.list_BCD32.IndexOf(mess).ToString();
                     break;
 
             }
-            return num2;
+            return index;
         }
         /// <summary>
         /// Codes "0".."5" map to the Chinese labels. Gives the same result as Read_dcm(num, false).
@@ -847,8 +847,8 @@ namespace WindowsFormsApp2.Dictory
         public int Port_StringToNum(string name)
         {
             int num = 0;
-            string Port = name.Split(':')[0].ToString();
-            switch (Port)
+            string port = name.Split(':')[0];
+            switch (port)
             {
                 case "virtual":num = 0;
                     break;
@@ -910,8 +910,8 @@ namespace WindowsFormsApp2.Dictory
             // trip through both methods.
             if (num>9 && num<32)
             {
-                int num1 = num - 9;
-                name = "eth1"+":"+num1.ToString();
+                int channel = num - 9;
+                name = "eth1"+":"+channel.ToString();
             }
             return name;
         }
@@ -928,8 +928,7 @@ namespace WindowsFormsApp2.Dictory
             bytes[1] = data2;
             bytes[2] = data3;
             bytes[3] = data4;
-            float result = System.BitConverter.ToSingle(bytes, 0);
-            return result;
+            return BitConverter.ToSingle(bytes, 0);
         }
         
     }
