@@ -13,7 +13,7 @@ namespace WindowsFormsApp2.Tcp
         static public bool sign_getfile_finish;
         static public bool sign_getfile_cancel;
         public event checklink _checklink;
-        private Dictionary<int, FileInfo> _dicFile = new Dictionary<int, WindowsFormsApp2.Dictory.FileInfo>();
+        private Dictionary<int, FileInfo> _dicFile = new Dictionary<int, FileInfo>();
         private language_TemplateGetForm L = new language_TemplateGetForm();
         private bool signsel = false;
         public TemplateGetForm(Dictionary<int, FileInfo> _dic, bool sign,bool style)
@@ -64,13 +64,13 @@ namespace WindowsFormsApp2.Tcp
             {
                 // The transfer runs on its own thread while the timer polls progress. A handler
                 // must be subscribed before Load, or Invoke throws.
-                Thread trande = new Thread(new ThreadStart(() => _TranGetFileMessage.Invoke()));
-                trande.Start();
+                Thread transfer = new Thread(new ThreadStart(() => _TranGetFileMessage.Invoke()));
+                transfer.Start();
             }
             else
             {
-                Thread trande = new Thread(new ThreadStart(() => _TranSetFileMessage.Invoke()));
-                trande.Start();
+                Thread transfer = new Thread(new ThreadStart(() => _TranSetFileMessage.Invoke()));
+                transfer.Start();
             }
             timer1.Enabled = true;
             if (signsel)
@@ -141,27 +141,27 @@ namespace WindowsFormsApp2.Tcp
             {
                 // Progress is read from Form1.dic_GetFileMessage by the same index as _dicFile, so
                 // both must hold keys 0 to Count-1 in the same order.
-                float precent = Form1.dic_GetFileMessage._dicFileInfo[i].Tbag;
+                float total = Form1.dic_GetFileMessage._dicFileInfo[i].Tbag;
                 float bag = Form1.dic_GetFileMessage._dicFileInfo[i].bag;
                 this.dataGridViewX1.Rows[i].Cells[0].Value = _dicFile[i].name + "(" + _dicFile[i].Tbag.ToString() + "KB)";
                 // When either value is zero there is no progress yet, so no division happens and
                 // the status cell is cleared.
-                if (precent != 0 && bag != 0)
+                if (total != 0 && bag != 0)
                 {
                     // Tbag is the total size and bag the amount done so far, giving a percentage.
                     // For example, Tbag 40 and bag 10 give 100/40*10 = 25. The cast to uint drops
                     // the fraction.
-                    float value = (float)(100.0 / precent) * bag;
+                    float value = (float)(100.0 / total) * bag;
 
                     this.dataGridViewX1.Rows[i].Cells[1].Value = (uint)value;
                     
                     // The file is finished only when bag reaches Tbag. An empty message then means
                     // no content came back, which is reported as a missing file, except for
                     // AUTOPROBE.json, which counts as success even when empty.
-                    if (precent == bag)
+                    if (total == bag)
                     {
-                        int gstr = Form1.dic_GetFileMessage._dicFileInfo[i].message.Length;
-                        if (gstr != 0)
+                        int messageLength = Form1.dic_GetFileMessage._dicFileInfo[i].message.Length;
+                        if (messageLength != 0)
                         {
                             if (signsel)
                                 this.dataGridViewX1.Rows[i].Cells[2].Value = L.Acquisition_completed;
@@ -211,8 +211,8 @@ namespace WindowsFormsApp2.Tcp
                             Form1.dic_GetFileMessage._dicFileInfo[0].bag = 0;
                             this.dataGridViewX1.Rows[0].Cells[2].Value = "";
                             this.dataGridViewX1.Rows[0].Cells[1].Value = 0;
-                            Thread trande = new Thread(new ThreadStart(() => _TranSetFileMessageAgain.Invoke(0)));
-                            trande.Start();
+                            Thread transfer = new Thread(new ThreadStart(() => _TranSetFileMessageAgain.Invoke(0)));
+                            transfer.Start();
                             timer1.Enabled = true;
                             return;
                         }
@@ -244,13 +244,13 @@ namespace WindowsFormsApp2.Tcp
                     {
                         // The name passed is the cell text, which includes the "(nKB)" suffix
                         // added in Draw.
-                        Thread trande = new Thread(new ThreadStart(() => _TranGetFileMessageAgain.Invoke(e.RowIndex, this.dataGridViewX1.Rows[e.RowIndex].Cells[0].Value.ToString())));
-                        trande.Start();
+                        Thread transfer = new Thread(new ThreadStart(() => _TranGetFileMessageAgain.Invoke(e.RowIndex, this.dataGridViewX1.Rows[e.RowIndex].Cells[0].Value.ToString())));
+                        transfer.Start();
                     }
                     else
                     {
-                        Thread trande = new Thread(new ThreadStart(() => _TranSetFileMessageAgain.Invoke(e.RowIndex)));
-                        trande.Start();
+                        Thread transfer = new Thread(new ThreadStart(() => _TranSetFileMessageAgain.Invoke(e.RowIndex)));
+                        transfer.Start();
                     }
                 }
             }

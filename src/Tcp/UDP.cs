@@ -10,7 +10,7 @@ namespace WindowsFormsApp2.Tcp
     {
         
         public Socket sock;
-        Thread threadG;                        //接受命令线程
+        Thread receiveThread;                  //接受命令线程
         public UdpScan_message _UdpScan_message;//回调搜索仪器界面
 
         private EndPoint epoint;
@@ -73,8 +73,8 @@ namespace WindowsFormsApp2.Tcp
         public void threadstart_RunReceive()
         {
             Read_Finish = true;//读取线程
-            threadG = new Thread(new ThreadStart(this.RunReceive));//启动一个线程来侦听
-            threadG.Start();
+            receiveThread = new Thread(new ThreadStart(this.RunReceive));//启动一个线程来侦听
+            receiveThread.Start();
         }
         /// <summary>
         /// 接收字节数组数据
@@ -103,7 +103,7 @@ namespace WindowsFormsApp2.Tcp
                     // about 100 ms.
                     if (sock.Available == 0)
                     {
-                        System.Threading.Thread.Sleep(1);
+                        Thread.Sleep(1);
                         continue;
                     }
                     byte[] buffer = new byte[1024];
@@ -113,10 +113,9 @@ namespace WindowsFormsApp2.Tcp
                     rece_buffer = buffer;
                     if (length > 33)
                     {
-                        string[] mac_number_sn = new string[3];
-                        mac_number_sn = Analysis_buffer(buffer);
+                        string[] reply = Analysis_buffer(buffer);
                         // udp_count is a byte, so after 255 it wraps to 0.
-                        _UdpScan_message.Save_Udp_Message(udp_count++, mac_number_sn[0]);
+                        _UdpScan_message.Save_Udp_Message(udp_count++, reply[0]);
 
                     }
                 }
