@@ -22,13 +22,13 @@ namespace WindowsFormsApp2.Dictory
             {
                 _dicDevTotal.Remove(projectname);
             }
-            Dictionary<int, DevListInit> tempDic = new Dictionary<int, DevListInit>();
+            Dictionary<int, DevListInit> slots = new Dictionary<int, DevListInit>();
             for (int i = 0; i < 240; i++)
             {
                 DevListInit devListInit = new DevListInit();
-                tempDic.Add(i + 1, devListInit);
+                slots.Add(i + 1, devListInit);
             }
-            _dicDevTotal.Add(projectname, tempDic);
+            _dicDevTotal.Add(projectname, slots);
         }
 
         public void ReName(string oldName,string newName)

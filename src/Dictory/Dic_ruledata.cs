@@ -67,8 +67,7 @@ namespace WindowsFormsApp2.Dictory
 
         public int SelectPara(string gateway, string rule)
         {
-            int i = dic_ruledata[gateway].rule.IndexOf(rule);
-            return i;
+            return dic_ruledata[gateway].rule.IndexOf(rule);
         }
     }
 }

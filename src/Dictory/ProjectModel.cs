@@ -173,8 +173,7 @@ namespace WindowsFormsApp2
 
                         // A key that is not in the file gives a null token, so ToString throws
                         // NullReferenceException; the key must exist.
-                        string str = root[key].ToString();
-                        return str;
+                        return root[key].ToString();
                     }
                 }
             }
@@ -386,7 +385,6 @@ namespace WindowsFormsApp2
             /// </summary>
             public TreeNode FindNode(TreeNode node, string name)
             {
-                TreeNode tn = null;
                 foreach (TreeNode tnChild in node.Nodes)
                 {
                     if (string.Equals(tnChild.Text, name))
@@ -394,7 +392,7 @@ namespace WindowsFormsApp2
                         return tnChild;
                     }
                 }
-                return tn;
+                return null;
             }
         }
         public class Project_Gateway_Info
