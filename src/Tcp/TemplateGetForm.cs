@@ -15,14 +15,14 @@ namespace WindowsFormsApp2.Tcp
         public event checklink _checklink;
         private Dictionary<int, FileInfo> _dicFile = new Dictionary<int, FileInfo>();
         private language_TemplateGetForm L = new language_TemplateGetForm();
-        private bool signsel = false;
-        public TemplateGetForm(Dictionary<int, FileInfo> _dic, bool sign,bool style)
+        private bool download = false;
+        public TemplateGetForm(Dictionary<int, FileInfo> _dic, bool sign,bool download)
         {
             InitializeComponent();
             _dicFile.Clear();
             this._dicFile = _dic;
             this.L.sign = sign;
-            this.signsel = style;
+            this.download = download;
             Draw();
         }
 
@@ -49,7 +49,7 @@ namespace WindowsFormsApp2.Tcp
             {
                 this.dataGridViewX1.Rows[i].HeaderCell.Value = (i + 1).ToString();
                 this.dataGridViewX1.Rows[i].Cells[0].Value = _dicFile[i].name+ "(" + _dicFile[i].Tbag.ToString() + "KB)";
-                if (signsel)
+                if (download)
                     this.dataGridViewX1.Rows[i].Cells[3].Value = L.Retrieve;
                 else
                     this.dataGridViewX1.Rows[i].Cells[3].Value = L.Reissue;
@@ -60,7 +60,7 @@ namespace WindowsFormsApp2.Tcp
             // These flags are static and shared by every instance, so each load resets them.
             sign_getfile_finish = false;
             sign_getfile_cancel = false;
-            if (signsel)
+            if (download)
             {
                 // The transfer runs on its own thread while the timer polls progress. A handler
                 // must be subscribed before Load, or Invoke throws.
@@ -73,7 +73,7 @@ namespace WindowsFormsApp2.Tcp
                 transfer.Start();
             }
             timer1.Enabled = true;
-            if (signsel)
+            if (download)
                 this.Text = L.File_Download;
             else
                 this.Text = L.File_Send;
@@ -94,7 +94,7 @@ namespace WindowsFormsApp2.Tcp
             ShowProcessbar();
             if (!sign_getfile_finish)
             {
-                if (signsel)
+                if (download)
                     this.Text = L.In_progress;
                 else
                     this.Text = L.In_progress_send;
@@ -110,7 +110,7 @@ namespace WindowsFormsApp2.Tcp
                     return;
                 }
             }
-            if (signsel)
+            if (download)
             {
                 this.Text = L.complete;
             }
@@ -163,7 +163,7 @@ namespace WindowsFormsApp2.Tcp
                         int messageLength = Form1.dic_GetFileMessage._dicFileInfo[i].message.Length;
                         if (messageLength != 0)
                         {
-                            if (signsel)
+                            if (download)
                                 this.dataGridViewX1.Rows[i].Cells[2].Value = L.Acquisition_completed;
                             else
                                 this.dataGridViewX1.Rows[i].Cells[2].Value = L.Acquisition_completed_send;
@@ -189,7 +189,7 @@ namespace WindowsFormsApp2.Tcp
                 }
                 if (Form1.dic_GetFileMessage._dicFileInfo[i].geterror)
                 {
-                    if (signsel)
+                    if (download)
                     {
                         this.dataGridViewX1.Rows[i].Cells[2].Value = L.Acquisition_failed;
                     }
@@ -240,7 +240,7 @@ namespace WindowsFormsApp2.Tcp
                     Form1.dic_GetFileMessage._dicFileInfo[e.RowIndex].bag = 0;
                     this.dataGridViewX1.Rows[e.RowIndex].Cells[2].Value = "";
                     this.dataGridViewX1.Rows[e.RowIndex].Cells[1].Value = 0;
-                    if (signsel)
+                    if (download)
                     {
                         // The name passed is the cell text, which includes the "(nKB)" suffix
                         // added in Draw.
