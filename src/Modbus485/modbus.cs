@@ -716,16 +716,16 @@ namespace WindowsFormsApp2.Modbus485
                      Isreceived = false;
                      if (receivesuccess)
                      {
-                         debuginfo485 _temp485 = new debuginfo485();
+                         debuginfo485 burst = new debuginfo485();
                          // The 200 ms pause lets the rest of a burst arrive so it is read as one
                          // block.
                          Thread.Sleep(200);
                          byte[] getmessage = GetReceivedDatebyte(sp.BytesToRead);
                          // The timestamp is taken after reading, and AnalysisDebugInfo merges
                          // bursts by it.
-                         _temp485.DataTime = DateTime.Now;
-                         _temp485.info = getmessage;
-                         debuginfo.Enqueue(_temp485);
+                         burst.DataTime = DateTime.Now;
+                         burst.info = getmessage;
+                         debuginfo.Enqueue(burst);
                      }
                  }
                  catch (Exception ex)
@@ -755,9 +755,9 @@ namespace WindowsFormsApp2.Modbus485
                          //拷贝一个time出来，然后拷贝第二个进来，如果两个时间靠近，则合并。
                          if (debuginfo.Count > 1)
                          {
-                             debuginfo485 _temp485 = (debuginfo485)debuginfo.Dequeue();
+                             debuginfo485 burst = (debuginfo485)debuginfo.Dequeue();
 
-                             Byte[] receive = CheckTime(_temp485.DataTime, _temp485.info);
+                             Byte[] receive = CheckTime(burst.DataTime, burst.info);
                              String str = receive == null ? "" : Encoding.UTF8.GetString(receive);
                              // Normalising to LF first keeps existing CRLF pairs from becoming CR
                              // CR LF. For example "a\r\nb\nc" becomes "a\r\nb\r\nc".
@@ -766,9 +766,9 @@ namespace WindowsFormsApp2.Modbus485
                          }
                          else if (debuginfo.Count == 1)
                          {
-                             debuginfo485 _temp485 = (debuginfo485)debuginfo.Dequeue();
+                             debuginfo485 burst = (debuginfo485)debuginfo.Dequeue();
 
-                             Byte[] receive = _temp485.info;
+                             Byte[] receive = burst.info;
                              String str = receive == null ? "" : Encoding.UTF8.GetString(receive);
                              str = str.Replace("\r\n", "\n").Replace("\n", "\r\n");
                              lock (_DicDebug) _DicDebug.Add(_DicDebug.Count, str);
@@ -797,14 +797,14 @@ namespace WindowsFormsApp2.Modbus485
          {
              if (debuginfo.Count > 1)
              {
-                 debuginfo485 _temp485 = (debuginfo485)debuginfo.Peek();
-                 if ((_temp485.DataTime - time).TotalMilliseconds < 1000)
+                 debuginfo485 burst = (debuginfo485)debuginfo.Peek();
+                 if ((burst.DataTime - time).TotalMilliseconds < 1000)
                  {
                      debuginfo.Dequeue();
-                     Byte[] CombinedArray = new byte[info.Length + _temp485.info.Length];
+                     Byte[] CombinedArray = new byte[info.Length + burst.info.Length];
                      Array.Copy(info, 0, CombinedArray, 0, info.Length);
-                     Array.Copy(_temp485.info, 0, CombinedArray, info.Length, _temp485.info.Length);
-                     return CheckTime(_temp485.DataTime, CombinedArray);
+                     Array.Copy(burst.info, 0, CombinedArray, info.Length, burst.info.Length);
+                     return CheckTime(burst.DataTime, CombinedArray);
                  }
                  else
                  {
