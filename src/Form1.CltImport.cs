@@ -116,7 +116,7 @@ namespace WindowsFormsApp2
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_rs485.template;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_rs485.maxreg; ;
                         // A missing customize value is stored as an empty string.
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_rs485.customize == null ? "" : clt_rs485.customize).ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_rs485.customize ?? "";
                         // Only the rs485 passes copy CPMData_Source. The Ethernet and LoRa passes
                         // leave it unchanged.
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].CPMData_Source = clt_rs485.CPMData_Source;
@@ -228,7 +228,7 @@ namespace WindowsFormsApp2
                                     {
                                         if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                         {
-                                            System.Windows.Forms.TreeNode gatewayTop = treeView1.Nodes[tvtn];
+                                            TreeNode gatewayTop = treeView1.Nodes[tvtn];
                                             _Project_Gateway.FindNode(gatewayTop, clt_port).Nodes.Add(dev_treenodeTop);
                                         }
                                     }
@@ -257,7 +257,7 @@ namespace WindowsFormsApp2
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_rs485_gsm.saveGap.ToString();
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_rs485_gsm.template;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_rs485_gsm.maxreg; ;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_rs485_gsm.customize == null ? "" : clt_rs485_gsm.customize).ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_rs485_gsm.customize ?? "";
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].CPMData_Source = clt_rs485_gsm.CPMData_Source;
                         if (!clt_rs485_gsm.proto.Contains("_AUTO"))///////////////////////////以上是port设备导入
                         {
@@ -302,7 +302,7 @@ namespace WindowsFormsApp2
                                     {
                                         if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                         {
-                                            System.Windows.Forms.TreeNode node = treeView1.Nodes[tvtn];
+                                            TreeNode node = treeView1.Nodes[tvtn];
                                             _Project_Gateway.FindNode(node, clt_port).Nodes.Add(dev_treenode);
                                         }
                                     }
@@ -339,7 +339,7 @@ namespace WindowsFormsApp2
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_re485.customize == null ? "" : clt_re485.customize).ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
@@ -417,7 +417,7 @@ namespace WindowsFormsApp2
                                     {
                                         if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                         {
-                                            System.Windows.Forms.TreeNode gatewayTop = treeView1.Nodes[tvtn];
+                                            TreeNode gatewayTop = treeView1.Nodes[tvtn];
                                             _Project_Gateway.FindNode(gatewayTop, clt_port).Nodes.Add(dev_treenodeTop);
                                         }
                                     }
@@ -449,7 +449,7 @@ namespace WindowsFormsApp2
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_re485.customize == null ? "" : clt_re485.customize).ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
@@ -494,7 +494,7 @@ namespace WindowsFormsApp2
                                     {
                                         if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                         {
-                                            System.Windows.Forms.TreeNode node = treeView1.Nodes[tvtn];
+                                            TreeNode node = treeView1.Nodes[tvtn];
                                             _Project_Gateway.FindNode(node, clt_port).Nodes.Add(dev_treenodeTop);
                                         }
                                     }
@@ -535,7 +535,7 @@ namespace WindowsFormsApp2
                             // The new port's tree node goes under the root named after the
                             // project, while its devices are attached below through the
                             // gateway-named root.
-                            foreach (System.Windows.Forms.TreeNode sot in treeView1.Nodes)
+                            foreach (TreeNode sot in treeView1.Nodes)
                             {
                                 if (sot.Text.ToString() == Project_name) sot.Nodes.Add(new___treenode_1);
                             }
@@ -588,7 +588,7 @@ namespace WindowsFormsApp2
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_re485.customize == null ? "" : clt_re485.customize).ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
@@ -662,7 +662,7 @@ namespace WindowsFormsApp2
                                         {
                                             if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                             {
-                                                System.Windows.Forms.TreeNode node = treeView1.Nodes[tvtn];
+                                                TreeNode node = treeView1.Nodes[tvtn];
                                                 _Project_Gateway.FindNode(node, clt_port).Nodes.Add(dev_treenodeTop);
                                             }
                                         }
@@ -689,7 +689,7 @@ namespace WindowsFormsApp2
                             new___treenode_1.ImageIndex = 2;
                             new___treenode_1.SelectedImageIndex = 3;
 
-                            foreach (System.Windows.Forms.TreeNode sot in treeView1.Nodes)
+                            foreach (TreeNode sot in treeView1.Nodes)
                             {
                                 if (sot.Text.ToString() == Project_name) sot.Nodes.Add(new___treenode_1);
                             }
@@ -731,7 +731,7 @@ namespace WindowsFormsApp2
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_re485.customize == null ? "" : clt_re485.customize).ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
@@ -774,7 +774,7 @@ namespace WindowsFormsApp2
                                         {
                                             if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                             {
-                                                System.Windows.Forms.TreeNode node = treeView1.Nodes[tvtn];
+                                                TreeNode node = treeView1.Nodes[tvtn];
                                                 _Project_Gateway.FindNode(node, clt_port).Nodes.Add(dev_treenodeTop);
                                             }
                                         }
@@ -809,7 +809,7 @@ namespace WindowsFormsApp2
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_lora.template;
                     // LoRa ports copy neither IP, Port nor CPMData_Source.
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_lora.maxreg; ;
-                    _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_lora.customize == null ? "" : clt_lora.customize).ToString();
+                    _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_lora.customize ?? "";
                     if (!clt_lora.proto.Contains("_AUTO"))///////////////////////////以上是port设备导入
                     {
                         if (clt_lora.devList == null) { }
@@ -880,7 +880,7 @@ namespace WindowsFormsApp2
                                 {
                                     if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                     {
-                                        System.Windows.Forms.TreeNode gatewayTop = treeView1.Nodes[tvtn];
+                                        TreeNode gatewayTop = treeView1.Nodes[tvtn];
                                         _Project_Gateway.FindNode(gatewayTop, clt_port).Nodes.Add(dev_treenodeTop);
                                     }
                                 }
@@ -911,7 +911,7 @@ namespace WindowsFormsApp2
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_hplc.saveGap.ToString();
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_hplc.template;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_hplc.maxreg; ;
-                    _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_hplc.customize == null ? "" : clt_hplc.customize).ToString();
+                    _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_hplc.customize ?? "";
                     if (!clt_hplc.proto.Contains("_AUTO"))///////////////////////////以上是port设备导入
                     {
                         if (clt_hplc.devList == null) { }
@@ -980,7 +980,7 @@ namespace WindowsFormsApp2
                                 {
                                     if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                     {
-                                        System.Windows.Forms.TreeNode gatewayTop = treeView1.Nodes[tvtn];
+                                        TreeNode gatewayTop = treeView1.Nodes[tvtn];
                                         _Project_Gateway.FindNode(gatewayTop, clt_port).Nodes.Add(dev_treenodeTop);
                                     }
                                 }

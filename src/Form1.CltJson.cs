@@ -39,9 +39,9 @@ namespace WindowsFormsApp2
 
 
                 //计算每个规约对应的CLT表
-                string path = System.IO.Path.Combine(PathSaveUserProject, "Gateway_" + projectname);
+                string path = Path.Combine(PathSaveUserProject, "Gateway_" + projectname);
                 string title = string.Empty;
-                HeadInfo tmpheadinfo = new Dictory.HeadInfo();
+                HeadInfo tmpheadinfo = new HeadInfo();
                 tmpheadinfo.confName = _Project_Gateway._dic_GatewayInfo[projectname]._headinfo.confName;
                 tmpheadinfo.confVer = _Project_Gateway._dic_GatewayInfo[projectname]._headinfo.confVer;
                 tmpheadinfo.confCreate = _Project_Gateway._dic_GatewayInfo[projectname]._headinfo.confCreate;
@@ -137,7 +137,7 @@ namespace WindowsFormsApp2
                                     rs485_msg.template = "";
                                 }
 
-                                string rs485path = System.IO.Path.Combine(path, rs485_msg.template);
+                                string rs485path = Path.Combine(path, rs485_msg.template);
                                 Project_name = projectname;
                                 CsvTemplateInfo(rs485_msg.template, rs485path);
 
@@ -165,7 +165,7 @@ namespace WindowsFormsApp2
                                         }
                                         else
                                         {
-                                            string devpath = System.IO.Path.Combine(path, devlist_info.dev_template);
+                                            string devpath = Path.Combine(path, devlist_info.dev_template);
                                             CsvTemplateInfo(devlist_info.dev_template, devpath);
 
                                             // Only the RS485 branch does this. When the port has
@@ -262,7 +262,7 @@ namespace WindowsFormsApp2
                                         {
                                             tmpdevlist.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template;
 
-                                            string selfpath = System.IO.Path.Combine(path, tmpdevlist.template);
+                                            string selfpath = Path.Combine(path, tmpdevlist.template);
                                             CsvTemplateInfo(tmpdevlist.template, selfpath);
                                         }
                                         
@@ -337,7 +337,7 @@ namespace WindowsFormsApp2
                                     Net_msg.template = "";
                                 }
 
-                                string ethpath = System.IO.Path.Combine(path, Net_msg.template);
+                                string ethpath = Path.Combine(path, Net_msg.template);
                                 Project_name = projectname;
                                 CsvTemplateInfo(Net_msg.template, ethpath);
 
@@ -359,7 +359,7 @@ namespace WindowsFormsApp2
                                         }
                                         else
                                         {
-                                            string devpath = System.IO.Path.Combine(path, devlist_info.dev_template);
+                                            string devpath = Path.Combine(path, devlist_info.dev_template);
                                             CsvTemplateInfo(devlist_info.dev_template, devpath);
                                         }
                                         if (_Project_Gateway._dictionary_Device[projectname].ContainsKey(devlist_info.dev_template) == true)
@@ -471,7 +471,7 @@ namespace WindowsFormsApp2
                                 }
 
 
-                                string lorapath = System.IO.Path.Combine(path, lora_msg.template);
+                                string lorapath = Path.Combine(path, lora_msg.template);
                                 Project_name = projectname;
                                 CsvTemplateInfo(lora_msg.template, lorapath);
                                 foreach (string port in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
@@ -491,7 +491,7 @@ namespace WindowsFormsApp2
                                     else
                                     {
 
-                                        string devpath = System.IO.Path.Combine(path, devlist_info.dev_template);
+                                        string devpath = Path.Combine(path, devlist_info.dev_template);
                                         CsvTemplateInfo(devlist_info.dev_template, devpath);
                                     }
                                     if (_Project_Gateway._dictionary_Device[projectname].ContainsKey(devlist_info.dev_template) == true)
@@ -567,7 +567,7 @@ namespace WindowsFormsApp2
                                 {
                                     hplc_msg.template = "";
                                 }
-                                string hplcpath = System.IO.Path.Combine(path, hplc_msg.template);
+                                string hplcpath = Path.Combine(path, hplc_msg.template);
                                 Project_name = projectname;
                                 CsvTemplateInfo(hplc_msg.template, hplcpath);
 
@@ -587,7 +587,7 @@ namespace WindowsFormsApp2
                                     }
                                     else
                                     {
-                                        string devpath = System.IO.Path.Combine(path, devlist_info.dev_template);
+                                        string devpath = Path.Combine(path, devlist_info.dev_template);
                                         CsvTemplateInfo(devlist_info.dev_template, devpath);
                                     }
                                     if (_Project_Gateway._dictionary_Device[projectname].ContainsKey(devlist_info.dev_template) == true)

@@ -127,7 +127,7 @@ namespace WindowsFormsApp2
                 // A missing folder is skipped silently, with no import and no sort.
                 string dbpath = PathSaveIotTemplate;
                 // 读取文件夹下面文件，并存放到字典里面
-                if (System.IO.Directory.Exists(dbpath))
+                if (Directory.Exists(dbpath))
                 {
                     DirectoryInfo theFolder = new DirectoryInfo(dbpath);
                     Dictionary<string, string> Dic_para = new Dictionary<string, string>();
@@ -193,7 +193,7 @@ namespace WindowsFormsApp2
             SortedList<int, string> v_ResourceNames = new SortedList<int, string>();
             // Generated resource classes expose their entries as internal static properties, hence
             // Static | NonPublic.
-            System.Reflection.PropertyInfo[] v_PropertyInfos = p_ResourcesType.GetProperties(BindingFlags.Static | BindingFlags.NonPublic);
+            PropertyInfo[] v_PropertyInfos = p_ResourcesType.GetProperties(BindingFlags.Static | BindingFlags.NonPublic);
             for (int i = 0; i < v_PropertyInfos.Length; i++)
             {
                 // Culture and ResourceManager are the class's own helpers, not entries.
@@ -215,14 +215,14 @@ namespace WindowsFormsApp2
         private void Draw_level_0()
         {
             dataGridViewX1.Rows.Clear();
-            dataGridViewX1.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            dataGridViewX1.EditMode = DataGridViewEditMode.EditOnEnter;
             // Always 40 rows, whatever the project's port count; Initialization_port and
             // Modeify_Show_Port write into them by index.
             dataGridViewX1.Rows.Add(40);
 
             for (int i = 0; i < dataGridViewX1.Columns.Count; i++)
             {
-                dataGridViewX1.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;//禁止点击标题
+                dataGridViewX1.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;//禁止点击标题
             }
 
             for (int i = 0; i < dataGridViewX1.RowCount; ++i)
@@ -238,13 +238,13 @@ namespace WindowsFormsApp2
         private void Draw_level_1(int count)
         {
             dataGridViewX2.Rows.Clear();
-            dataGridViewX2.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            dataGridViewX2.EditMode = DataGridViewEditMode.EditOnEnter;
             // Rows.Add(int) throws for a count below 1, so zero devices leaves the grid empty.
             if (count != 0)
                 dataGridViewX2.Rows.Add(count);
             for (int i = 0; i < dataGridViewX2.Columns.Count; i++)
             {
-                dataGridViewX2.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;//禁止点击标题
+                dataGridViewX2.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;//禁止点击标题
             }
 
             for (int i = 0; i < dataGridViewX2.RowCount; ++i)
@@ -260,7 +260,7 @@ namespace WindowsFormsApp2
         private void Draw_level_2(int count)
         {
             dataGridViewX4.Rows.Clear();
-            dataGridViewX4.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            dataGridViewX4.EditMode = DataGridViewEditMode.EditOnEnter;
            
             // L.sign selects the _e lists for the three combo columns; otherwise the _c lists are
             // used.
@@ -284,7 +284,7 @@ namespace WindowsFormsApp2
                 dataGridViewX4.Rows.Add(count);
             for (int i = 0; i < dataGridViewX4.Columns.Count; i++)
             {
-                dataGridViewX4.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;//禁止点击标题
+                dataGridViewX4.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;//禁止点击标题
             }
 
             for (int i = 0; i < dataGridViewX4.RowCount; ++i)
@@ -300,12 +300,12 @@ namespace WindowsFormsApp2
         private void Draw_level_ReadAllInfo()
         {
             dataGridViewX11.Rows.Clear();
-            dataGridViewX11.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            dataGridViewX11.EditMode = DataGridViewEditMode.EditOnEnter;
             dataGridViewX11.Rows.Add(37);
 
             for (int i = 0; i < dataGridViewX11.Columns.Count; i++)
             {
-                dataGridViewX11.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;//禁止点击标题
+                dataGridViewX11.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;//禁止点击标题
             }
 
             for (int i = 0; i < dataGridViewX11.RowCount; ++i)
