@@ -60,15 +60,12 @@ namespace WindowsFormsApp2
                 Messagerule = title;
 
 
-                string linkstr = string.Empty;
                 //读取CLT数据
                 CltEth Net_msg = new CltEth();
                 CltRs485 rs485_msg = new CltRs485();
                 CltLora lora_msg = new CltLora();
                 CltHplc hplc_msg = new CltHplc();
-                //gsm
                 int tmpindex = 0;
-                GSM gsm_msg = new GSM();
                 //以编号方式进行数据处理
 
                 SortedList<int, string> sort_port_list = new SortedList<int, string>();

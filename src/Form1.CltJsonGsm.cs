@@ -38,14 +38,12 @@ namespace WindowsFormsApp2
             // leading comma.
             MessageSelf = str;
             Messagerule= str;
-            string strModel = string.Empty;
             CltEth_GSM CltEth1 = new CltEth_GSM();
             CltRs485_GSM CltRs = new CltRs485_GSM();
             CltLora CltLor = new CltLora();
             CltHplc CltHpl = new CltHplc();
 
             int iList = 0;
-            GSM rrr = new GSM();
             
             // sl maps 0..n-1 to port keys in the enumeration order of _Gateway_port_list.Keys, and
             // that order is the order of the ports in CLT.json.
@@ -60,12 +58,12 @@ namespace WindowsFormsApp2
 
             for (int i = 0; i < sl.Count; i++)
             {
-                string ggg = sl[i];
-                char[] AA = ggg.ToCharArray();
+                string portKey = sl[i];
+                char[] portChars = portKey.ToCharArray();
                 // The first letter of the port key picks the kind: r serial, e Ethernet, l LoRa, h
                 // power-line. Keys with any other prefix are skipped, and an empty key throws
                 // IndexOutOfRangeException.
-                switch (AA[0].ToString())
+                switch (portChars[0].ToString())
                 {
                     case "r":
                         // Disabled ports are left out of both files. This break leaves only the
@@ -104,7 +102,6 @@ namespace WindowsFormsApp2
                         {
                             foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                             {
-                                strModel = _Project_Gateway._dic_GatewayInfo[projectname]._basic.product;
                                 DevListItem_GSM devListItem = new DevListItem_GSM();
                                 devListItem.d = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devId);//device id
                                 devListItem.s = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].serial;
@@ -135,7 +132,7 @@ namespace WindowsFormsApp2
                         else //自研的
                         {
                             Sign_Self = true;
-                            SelfModbus tt = new SelfModbus();
+                            SelfModbus selfModbus = new SelfModbus();
                             foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                             {
                                 SelfModbusdev devListItem_GSM = new SelfModbusdev();
@@ -155,14 +152,14 @@ namespace WindowsFormsApp2
                                     CsvTemplateInfo(devListItem_GSM.template, _pathtemp);
                                 }
 
-                                if (tt.devList == null) tt.devList = new List<SelfModbusdev>();
-                                tt.devList.Add(devListItem_GSM);
+                                if (selfModbus.devList == null) selfModbus.devList = new List<SelfModbusdev>();
+                                selfModbus.devList.Add(devListItem_GSM);
                             }
                             // devNum is 0 when the port has no devices, because devList then stays
                             // null.
-                            if (tt.devList == null) tt.devNum = 0;
-                            else tt.devNum = tt.devList.Count;
-                            str3 = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(tt));
+                            if (selfModbus.devList == null) selfModbus.devNum = 0;
+                            else selfModbus.devNum = selfModbus.devList.Count;
+                            str3 = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(selfModbus));
                             // The leading comma is needed because this fragment follows the header
                             // or a previous self-probing port in MessageSelf.
                             str3 = ",\"" + sl[i].ToString() + "\":" + str3;
@@ -211,7 +208,6 @@ namespace WindowsFormsApp2
                         {
                             foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                             {
-                                strModel = _Project_Gateway._dic_GatewayInfo[projectname]._basic.product;
                                 DevListItem_GSM devListItem = new DevListItem_GSM();
                                 devListItem.d = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devId);//device id
                                 devListItem.s = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].serial;
@@ -240,7 +236,7 @@ namespace WindowsFormsApp2
                         else//自研的
                         {
                             Sign_Self = true;
-                            SelfModbus tt = new SelfModbus();
+                            SelfModbus selfModbus = new SelfModbus();
                             foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                             {
                                 SelfModbusdev devListItem_GSM = new SelfModbusdev();
@@ -258,12 +254,12 @@ namespace WindowsFormsApp2
                                     devListItem_GSM.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template;
                                 }
 
-                                if (tt.devList == null) tt.devList = new List<SelfModbusdev>();
-                                tt.devList.Add(devListItem_GSM);
+                                if (selfModbus.devList == null) selfModbus.devList = new List<SelfModbusdev>();
+                                selfModbus.devList.Add(devListItem_GSM);
                             }
-                            if (tt.devList == null) tt.devNum = 0;
-                            else tt.devNum = tt.devList.Count;
-                            str3 = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(tt));
+                            if (selfModbus.devList == null) selfModbus.devNum = 0;
+                            else selfModbus.devNum = selfModbus.devList.Count;
+                            str3 = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(selfModbus));
                             str3 = ",\"" + sl[i].ToString() + "\":" + str3;
                             MessageSelf += str3;
                         }
@@ -475,7 +471,7 @@ namespace WindowsFormsApp2
 
                     // Write_port turns portId into the key used in _Gateway_port_list, and the
                     // device is then looked up by devId.ToString().
-                    string str4 = _DeviceParaAnalysis.Write_port(varListItem.portId);
+                    string portName = _DeviceParaAnalysis.Write_port(varListItem.portId);
                     
 
                     // The count is compared with the device's own selected list, not its template.
@@ -483,8 +479,8 @@ namespace WindowsFormsApp2
                     // ["ParaAll"]; a device selecting the single marker "ParaAll", or a port or
                     // device no longer in the gateway, has no count to compare, so the channel's
                     // ids are written as chosen.
-                    if (!_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list.ContainsKey(str4) || !_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device.ContainsKey(varListItem.devId.ToString())
-                        || _DicTransTotal._DicTransTotal[projectname][str3].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Count || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str4]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Contains("ParaAll"))
+                    if (!_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list.ContainsKey(portName) || !_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portName]._Gateway_port_list_device.ContainsKey(varListItem.devId.ToString())
+                        || _DicTransTotal._DicTransTotal[projectname][str3].varList[i].dataId.Count != _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portName]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Count || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[portName]._Gateway_port_list_device[varListItem.devId.ToString()].dataListId.Contains("ParaAll"))
                     {
                         varListItem.dataId = _DicTransTotal._DicTransTotal[projectname][str3].varList[i].dataId;
                     }
@@ -496,10 +492,10 @@ namespace WindowsFormsApp2
                     if (trans.varList == null) trans.varList = new List<VarListItem>();
                     trans.varList.Add(varListItem);
                 }
-                string modelgug = _Project_Gateway._dic_GatewayInfo[projectname]._basic.product;
+                string product = _Project_Gateway._dic_GatewayInfo[projectname]._basic.product;
                 // For products whose model contains "GSM500", every forwarding channel is written
                 // with an empty varList, whatever was configured.
-                if (modelgug.Contains("GSM500")) { trans.varList = new List<VarListItem>(); }
+                if (product.Contains("GSM500")) { trans.varList = new List<VarListItem>(); }
                 str5 = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(trans));
                 str5 = "\"" + str3 + "\":" + str5;
                 SendList.Add(iList++, str5);

@@ -301,12 +301,12 @@ namespace WindowsFormsApp2
             }
             for (int n4 = 0; n4 < list.Count; n4++)
             {
-                var tmp = list[n4];
-                char[] tmp2 = tmp.ToCharArray();
+                var portKey = list[n4];
+                char[] portChars = portKey.ToCharArray();
 
                 // Ports are told apart by their first character: 'e' Ethernet, 'r' RS-485, 'l'
                 // LoRa. Any other port adds no rows, and an empty key would throw.
-                switch (tmp2[0].ToString())
+                switch (portChars[0].ToString())
                 {
                     case "e":
                         // Disabled ports contribute no rows.
@@ -385,19 +385,18 @@ namespace WindowsFormsApp2
             CsvPointDevTemp(listcsv);
 
         }
-        private string[] PointDevTemp(string devName, string name)
+        private string[] PointDevTemp(string devName, string template)
         {
-            string ModelJSon = name;
             // Throws KeyNotFoundException if the template is not loaded into the current project's
             // device dictionary.
-            int number = _Project_Gateway._dictionary_Device[Project_name][ModelJSon]._message.Count;
+            int number = _Project_Gateway._dictionary_Device[Project_name][template]._message.Count;
             string[] getInfo = new string[number];
             for (int n6 = 0; n6 < number; n6++)
             {
                 getInfo[n6] += devName + ",";
                 // Message keys are read as "1" to "number", so _message must be keyed by
                 // consecutive numbers from 1. A gap throws KeyNotFoundException.
-                string[] parts = _Project_Gateway._dictionary_Device[Project_name][ModelJSon]._message[(n6 + 1).ToString()].data_name.Split('_');
+                string[] parts = _Project_Gateway._dictionary_Device[Project_name][template]._message[(n6 + 1).ToString()].data_name.Split('_');
                 // Drops the last "_" segment of the name, so "temp_out_3" becomes "temp_out". A
                 // name with no underscore becomes an empty string.
                 string result = string.Join("_", parts.Take(parts.Length - 1));

@@ -21,17 +21,17 @@ namespace WindowsFormsApp2
             {
                 bool noFileFlage = true;
                 string fileFulleName = string.Empty;
-                OpenFileDialog Path = new OpenFileDialog();
-                Path.Filter = @"Excel 文件(*.csv)|*.csv";
+                OpenFileDialog dialog = new OpenFileDialog();
+                dialog.Filter = @"Excel 文件(*.csv)|*.csv";
                 string Listfilename = "1";
                 Boolean First = false;
-                if (Path.ShowDialog() == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     // This keeps the file name up to its first dot: "meter.v2.csv" becomes
                     // "meter".
-                    var ff = Path.FileName.Split(System.IO.Path.DirectorySeparatorChar);
-                    Listfilename = ff[ff.Length - 1].Split('.')[0];
-                    fileFulleName = System.IO.Path.GetFullPath(Path.FileName);
+                    var pathParts = dialog.FileName.Split(Path.DirectorySeparatorChar);
+                    Listfilename = pathParts[pathParts.Length - 1].Split('.')[0];
+                    fileFulleName = Path.GetFullPath(dialog.FileName);
                 }
                 else { return; }
                 // noFileFlage stays true only when no existing key equals this file name plus
@@ -113,9 +113,9 @@ namespace WindowsFormsApp2
                             // the group, so "Phase_A_Voltage_3" gives index "3" and name
                             // "Phase_A_Voltage". A name without '_' gives an empty name, and the
                             // whole text becomes the index.
-                            string[] haha = _DeviceParaAnalysis.Read_CleanEmpty(_Project_Gateway._dictionary_Device[Project_name][template]._message[s].data_name).Split('_');
-                            string strdataname = string.Join("_", haha.Take(haha.Length - 1));
-                            string strindex = haha.Last(); ;
+                            string[] indexName = _DeviceParaAnalysis.Read_CleanEmpty(_Project_Gateway._dictionary_Device[Project_name][template]._message[s].data_name).Split('_');
+                            string strdataname = string.Join("_", indexName.Take(indexName.Length - 1));
+                            string strindex = indexName.Last();
                             dataGridViewX4.Rows[j].Cells[numpu++].Value = strindex;
                             dataGridViewX4.Rows[j].Cells[numpu++].Value = strdataname;
                             dataGridViewX4.Rows[j].Cells[numpu++].Value = _Project_Gateway._dictionary_Device[Project_name][template]._message[s].unit;
@@ -380,7 +380,7 @@ namespace WindowsFormsApp2
                         outString[ii] += ii.ToString() + ",";
                         var indexName = _Project_Gateway._dictionary_Device[Project_name][templates]._message[ii.ToString()].data_name.Split('_');
                         string strdataname = string.Join("_", indexName.Take(indexName.Length - 1));
-                        string strindex = indexName.Last(); ;
+                        string strindex = indexName.Last();
                         outString[ii] += strindex + ",";
                         outString[ii] += strdataname + ",";
                         outString[ii] += _Project_Gateway._dictionary_Device[Project_name][templates]._message[ii.ToString()].unit + ",";

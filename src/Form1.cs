@@ -402,22 +402,22 @@ namespace WindowsFormsApp2
                         }
 
 
-                        string mudebusAddFile = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name].template;
-                        string mudebusAddFile_dev = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]._Gateway_port_list_device[Project_Port_device_id].dev_template;
+                        string template = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name].template;
+                        string devTemplate = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]._Gateway_port_list_device[Project_Port_device_id].dev_template;
 
                         // A device-level template overrides the port's template. Empty, null and
                         // the literal string "NULL" all count as unset.
-                        if ((mudebusAddFile_dev != "" && mudebusAddFile_dev != null) && (mudebusAddFile_dev != "NULL"))
+                        if ((devTemplate != "" && devTemplate != null) && (devTemplate != "NULL"))
                         {
-                            mudebusAddFile = mudebusAddFile_dev;
+                            template = devTemplate;
                         }
-                        string mudebusProto = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name].proto;
+                        string proto = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name].proto;
 
 
                         // The parameter grid is cleared before the early return and the not-found
                         // break, so a device without a usable template shows an empty table.
                         dataGridViewX4.Rows.Clear();
-                        if ((mudebusAddFile == "" || mudebusAddFile == null) || (mudebusAddFile == "NULL"))
+                        if ((template == "" || template == null) || (template == "NULL"))
                         {
                             return;
                         }
@@ -427,7 +427,7 @@ namespace WindowsFormsApp2
                         // new project.
                         foreach (string temp in _Project_Gateway._dictionary_Device[Project_name].Keys)
                         {
-                            if (temp == mudebusAddFile)
+                            if (temp == template)
                             {
                                 templateFound = true;
                                 break;
@@ -435,7 +435,7 @@ namespace WindowsFormsApp2
                         }
                         if (!templateFound)
                         {
-                            MessageBox.Show(L.Template_not_found + mudebusAddFile + L.select_Import_template);
+                            MessageBox.Show(L.Template_not_found + template + L.select_Import_template);
                             break;
                         }
                         /*自动创建点位*/
@@ -444,15 +444,15 @@ namespace WindowsFormsApp2
                         List<int> dataListD = new List<int>();
                         /*****************/
                         /*优先加载可见项目*/
-                        if ((dataListId.Count == 1 && dataListId[0] == "ParaAll") || mudebusProto.Contains("_AUTO"))
+                        if ((dataListId.Count == 1 && dataListId[0] == "ParaAll") || proto.Contains("_AUTO"))
                         {
-                            foreach (string temp in _Project_Gateway._dictionary_Device[Project_name][mudebusAddFile]._message.Keys)
+                            foreach (string temp in _Project_Gateway._dictionary_Device[Project_name][template]._message.Keys)
                             {
                                 // Template keys are parsed as UInt16, so each must be a decimal
                                 // string from 0 to 65535. Anything else throws FormatException or
                                 // OverflowException, and this handler does not catch either.
                                 dataListD.Add(Convert.ToUInt16(temp));
-                                dataListName.Add(_Project_Gateway._dictionary_Device[Project_name][mudebusAddFile]._message[temp].data_name);
+                                dataListName.Add(_Project_Gateway._dictionary_Device[Project_name][template]._message[temp].data_name);
                                 // The device's dataListId is replaced by the list being filled
                                 // here. After the loop it holds every point name of the template
                                 // and no longer equals the single "ParaAll" entry, so later visits
@@ -469,9 +469,9 @@ namespace WindowsFormsApp2
                             // dataListD [0, 1].
                             for (int i = 0; i < dataListId.Count; i++)
                             {
-                                foreach (string temp in _Project_Gateway._dictionary_Device[Project_name][mudebusAddFile]._message.Keys)
+                                foreach (string temp in _Project_Gateway._dictionary_Device[Project_name][template]._message.Keys)
                                 {
-                                    if (_Project_Gateway._dictionary_Device[Project_name][mudebusAddFile]._message[temp].data_name == dataListId[i].ToString())
+                                    if (_Project_Gateway._dictionary_Device[Project_name][template]._message[temp].data_name == dataListId[i].ToString())
                                     {
                                         dataListD.Add(Convert.ToUInt16(temp));
                                     }
@@ -480,7 +480,7 @@ namespace WindowsFormsApp2
                         }
                         /*****************/
                         Draw_level_2(dataListD.Count);
-                        ShowParaList(dataListD, mudebusAddFile);
+                        ShowParaList(dataListD, template);
                         break;
                 }
             }
@@ -873,13 +873,13 @@ namespace WindowsFormsApp2
             // fixed names "wifi" and "gsm".
             int j = 0;
             Dictionary<string, Gateway_port_list_device> Dictionary_Device;
-            int temp_k = 0;
-            // Picks the last top-level node whose text equals name. If none matches, temp_k stays
+            int projectIndex = 0;
+            // Picks the last top-level node whose text equals name. If none matches, projectIndex stays
             // 0 and the first project's children are read.
             for (int i = 0; i < treeView1.Nodes.Count; i++)
             {
                 if (treeView1.Nodes[i].Text == name)
-                    temp_k = i;
+                    projectIndex = i;
             }
             for (int k = 0; k < port; k++, j++)
             {
@@ -888,7 +888,7 @@ namespace WindowsFormsApp2
                 Initialization_basic_port(0);
                 // The port name comes from the tree child at the same offset used when the node
                 // was built, so both places must list ports in the same order.
-                Gateway_port_basic_message[0] = treeView1.Nodes[temp_k].Nodes[k].Text;
+                Gateway_port_basic_message[0] = treeView1.Nodes[projectIndex].Nodes[k].Text;
                 dataGridViewX1.Rows[j].Cells[0].Value = Gateway_port_basic_message[0];
                 dataGridViewX1.Rows[j].Cells[2].Value = Gateway_port_basic_message[8];
                 dataGridViewX1.Rows[j].Cells[4].Value = L.Port_statue_disable;
@@ -898,7 +898,7 @@ namespace WindowsFormsApp2
             {
                 Dictionary_Device = new Dictionary<string, Gateway_port_list_device>();
                 Initialization_basic_port(1);
-                Gateway_port_basic_message[0] = treeView1.Nodes[temp_k].Nodes[k + port].Text;
+                Gateway_port_basic_message[0] = treeView1.Nodes[projectIndex].Nodes[k + port].Text;
                 dataGridViewX1.Rows[j].Cells[0].Value = Gateway_port_basic_message[0];
                 dataGridViewX1.Rows[j].Cells[2].Value = Gateway_port_basic_message[8];
                 dataGridViewX1.Rows[j].Cells[4].Value = L.Port_statue_disable;
@@ -909,7 +909,7 @@ namespace WindowsFormsApp2
             {
                 Dictionary_Device = new Dictionary<string, Gateway_port_list_device>();
                 Initialization_basic_port(2);
-                Gateway_port_basic_message[0] = treeView1.Nodes[temp_k].Nodes[k + port + eth].Text;
+                Gateway_port_basic_message[0] = treeView1.Nodes[projectIndex].Nodes[k + port + eth].Text;
                 dataGridViewX1.Rows[j].Cells[0].Value = Gateway_port_basic_message[0];
                 dataGridViewX1.Rows[j].Cells[2].Value = Gateway_port_basic_message[8];
                 dataGridViewX1.Rows[j].Cells[4].Value = L.Port_statue_disable;
@@ -919,7 +919,7 @@ namespace WindowsFormsApp2
             {
                 Dictionary_Device = new Dictionary<string, Gateway_port_list_device>();
                 Initialization_basic_port(5);
-                Gateway_port_basic_message[0] = treeView1.Nodes[temp_k].Nodes[k + port + eth + lora].Text;
+                Gateway_port_basic_message[0] = treeView1.Nodes[projectIndex].Nodes[k + port + eth + lora].Text;
                 dataGridViewX1.Rows[j].Cells[0].Value = Gateway_port_basic_message[0];
                 dataGridViewX1.Rows[j].Cells[2].Value = Gateway_port_basic_message[8];
                 dataGridViewX1.Rows[j].Cells[4].Value = L.Port_statue_disable;
@@ -946,22 +946,22 @@ namespace WindowsFormsApp2
         void Modeify_Show_Port()
         {
             //显示列表
-            int num = 0;
+            int row = 0;
             // Writes one row per port in the port list's enumeration order, skipping "gsm" and
             // "wifi". Rows are never cleared here, so callers redraw the grid first, and the grid
             // must have a row for every remaining port.
             if (_Project_Gateway._dic_GatewayInfo.ContainsKey(Project_name))
-                foreach (string temp in _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list.Keys)
+                foreach (string port in _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list.Keys)
                 {
-                    int interval = 0;
-                    if (temp == "gsm" || temp == "wifi") continue;
-                    dataGridViewX1.Rows[num].Cells[interval++].Value = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[temp].name;
-                    dataGridViewX1.Rows[num].Cells[interval++].Value = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[temp].customize;
-                    dataGridViewX1.Rows[num].Cells[interval++].Value = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[temp].proto;
-                    string addr = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[temp].template;
+                    int column = 0;
+                    if (port == "gsm" || port == "wifi") continue;
+                    dataGridViewX1.Rows[row].Cells[column++].Value = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[port].name;
+                    dataGridViewX1.Rows[row].Cells[column++].Value = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[port].customize;
+                    dataGridViewX1.Rows[row].Cells[column++].Value = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[port].proto;
+                    string template = _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[port].template;
                     // A template stored as the string "NULL" is shown as blank.
-                    dataGridViewX1.Rows[num].Cells[interval++].Value = addr == "NULL" ? "" : addr;
-                    dataGridViewX1.Rows[num++].Cells[interval++].Value = !_Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[temp].on_off ? L.Port_statue_disable : L.Port_statue_enable;
+                    dataGridViewX1.Rows[row].Cells[column++].Value = template == "NULL" ? "" : template;
+                    dataGridViewX1.Rows[row++].Cells[column++].Value = !_Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[port].on_off ? L.Port_statue_disable : L.Port_statue_enable;
                 }
         }
         #endregion
