@@ -96,8 +96,8 @@ namespace WindowsFormsApp2
                         // dic values come from JavaScriptSerializer as plain dictionaries and
                         // lists. Serializing them back to JSON text lets Newtonsoft map each entry
                         // onto the typed CltRs485 class.
-                        string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_rs485 = (CltRs485)JsonConvert.DeserializeObject(tt, typeof(CltRs485));
+                        string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                        clt_rs485 = (CltRs485)JsonConvert.DeserializeObject(portJson, typeof(CltRs485));
                         // Comparing the text form accepts both a boolean and the strings "true"
                         // and "True". Any other value, such as 1 or "yes", becomes false.
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_rs485.on_off.ToString() == "True" || clt_rs485.on_off.ToString() == "true") ? true : false;
@@ -242,8 +242,8 @@ namespace WindowsFormsApp2
                         // which map onto the same Device_basic_message slots as devId, serial,
                         // addr, loops and dev_template.
                         CltRs485_GSM clt_rs485_gsm;
-                        string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_rs485_gsm = (CltRs485_GSM)JsonConvert.DeserializeObject(tt, typeof(CltRs485_GSM));
+                        string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                        clt_rs485_gsm = (CltRs485_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltRs485_GSM));
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_rs485_gsm.on_off.ToString() == "True" || clt_rs485_gsm.on_off.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_rs485_gsm.proto;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_rs485_gsm.protoConfFile;
@@ -325,8 +325,8 @@ namespace WindowsFormsApp2
                     if (clt_port == "eth1:1" || clt_port == "eth2:1")
                     {
                         CltEth clt_re485;
-                        string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_re485 = (CltEth)JsonConvert.DeserializeObject(tt, typeof(CltEth));
+                        string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                        clt_re485 = (CltEth)JsonConvert.DeserializeObject(portJson, typeof(CltEth));
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
@@ -435,8 +435,8 @@ namespace WindowsFormsApp2
                     if (clt_port.Contains("eth1:1") || clt_port.Contains("eth2:1"))
                     {
                         CltEth_GSM clt_re485;
-                        string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(tt, typeof(CltEth_GSM));
+                        string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                        clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltEth_GSM));
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
@@ -574,8 +574,8 @@ namespace WindowsFormsApp2
                             // The values copied from sub-port 1 are only a base. The port's own
                             // CLT entry then overwrites on_off and the remaining settings.
                             CltEth clt_re485;
-                            string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                            clt_re485 = (CltEth)JsonConvert.DeserializeObject(tt, typeof(CltEth));
+                            string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                            clt_re485 = (CltEth)JsonConvert.DeserializeObject(portJson, typeof(CltEth));
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
@@ -717,8 +717,8 @@ namespace WindowsFormsApp2
                             _Project_Gateway.Add_Gateway_Serial_port(Project_name, clt_port, Gateway_port_basic_message, _Gateway_port_list_device1);
 
                             CltEth_GSM clt_re485;
-                            string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                            clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(tt, typeof(CltEth_GSM));
+                            string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                            clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltEth_GSM));
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
@@ -793,8 +793,8 @@ namespace WindowsFormsApp2
                 if (clt_port.Contains("lora"))
                 {
                     CltLora clt_lora;
-                    string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                    clt_lora = (CltLora)JsonConvert.DeserializeObject(tt, typeof(CltLora));
+                    string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                    clt_lora = (CltLora)JsonConvert.DeserializeObject(portJson, typeof(CltLora));
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_lora.on_off.ToString() == "True" || clt_lora.on_off.ToString() == "true") ? true : false;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_lora.proto;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_lora.protoConfFile;
@@ -896,8 +896,8 @@ namespace WindowsFormsApp2
                 if (clt_port.Contains("屏蔽hplc"))
                 {
                     CltHplc clt_hplc;
-                    string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                    clt_hplc = (CltHplc)JsonConvert.DeserializeObject(tt, typeof(CltHplc));
+                    string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                    clt_hplc = (CltHplc)JsonConvert.DeserializeObject(portJson, typeof(CltHplc));
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_hplc.on_off.ToString() == "True" || clt_hplc.on_off.ToString() == "true") ? true : false;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_hplc.proto;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_hplc.protoConfFile;
@@ -1082,9 +1082,9 @@ namespace WindowsFormsApp2
                     treeView2.Nodes[testNumber].Nodes.Add(tree_node);
                     //---------------------------------------------
                     //添加端口和设备的树节点
-                    string tt = JsonConvert.SerializeObject(dic[key]);
+                    string portJson = JsonConvert.SerializeObject(dic[key]);
                     // Same text round trip as the port passes, here into the Trans model.
-                    Trans trans_modle = (Trans)JsonConvert.DeserializeObject(tt, typeof(Trans));
+                    Trans trans_modle = (Trans)JsonConvert.DeserializeObject(portJson, typeof(Trans));
                     int varListCount = 0;
                     // A scheme without varList keeps no variables but is still stored.
                     if (trans_modle.varList == null) varListCount = 0;

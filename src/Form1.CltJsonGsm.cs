@@ -51,9 +51,9 @@ namespace WindowsFormsApp2
             SortedList<int, string> SendList = new SortedList<int, string>();
 
             int ii = 0;
-            foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list.Keys)//默认顺序
+            foreach (String port in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list.Keys)//默认顺序
             {
-                sl.Add(ii++, str1);
+                sl.Add(ii++, port);
             }
 
             for (int i = 0; i < sl.Count; i++)
@@ -100,14 +100,14 @@ namespace WindowsFormsApp2
                         //规约模板，当规约为标准规约时，RS485表，默认会生成设备列表;
                         if (CltRs.proto.Contains("_AUTO") == false) //带有auto的表示
                         {
-                            foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
+                            foreach (String devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                             {
                                 DevListItem_GSM devListItem = new DevListItem_GSM();
-                                devListItem.d = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devId);//device id
-                                devListItem.s = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].serial;
-                                devListItem.a = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].addr);
-                                devListItem.l = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].loops);
-                                devListItem.t = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template;
+                                devListItem.d = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devId);//device id
+                                devListItem.s = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].serial;
+                                devListItem.a = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].addr);
+                                devListItem.l = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].loops);
+                                devListItem.t = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template;
                                 if (devListItem.t == null || devListItem.t == "")
                                 {
                                     devListItem.t = CltRs.template;
@@ -133,21 +133,21 @@ namespace WindowsFormsApp2
                         {
                             Sign_Self = true;
                             SelfModbus selfModbus = new SelfModbus();
-                            foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
+                            foreach (String devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                             {
                                 SelfModbusdev devListItem_GSM = new SelfModbusdev();
-                                devListItem_GSM.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].addr);
-                                devListItem_GSM.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devName;
-                                devListItem_GSM.Serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].serial;
-                                devListItem_GSM.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].loops);
-                                devListItem_GSM.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devId);
-                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template == null || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template == "")
+                                devListItem_GSM.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].addr);
+                                devListItem_GSM.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devName;
+                                devListItem_GSM.Serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].serial;
+                                devListItem_GSM.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].loops);
+                                devListItem_GSM.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devId);
+                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template == null || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template == "")
                                 {
                                     devListItem_GSM.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].template;
                                 }
                                 else
                                 {
-                                    devListItem_GSM.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template;
+                                    devListItem_GSM.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template;
                                     string _pathtemp = Path.Combine(new_pathSaveUserProject, devListItem_GSM.template);
                                     CsvTemplateInfo(devListItem_GSM.template, _pathtemp);
                                 }
@@ -206,14 +206,14 @@ namespace WindowsFormsApp2
                         //规约模板，当规约为标准规约时，eth表，默认会生成设备列表
                         if (CltEth1.proto.Contains("_AUTO") == false) //带有auto的表示
                         {
-                            foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
+                            foreach (String devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                             {
                                 DevListItem_GSM devListItem = new DevListItem_GSM();
-                                devListItem.d = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devId);//device id
-                                devListItem.s = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].serial;
-                                devListItem.a = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].addr);
-                                devListItem.l = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].loops);
-                                devListItem.t = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template;
+                                devListItem.d = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devId);//device id
+                                devListItem.s = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].serial;
+                                devListItem.a = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].addr);
+                                devListItem.l = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].loops);
+                                devListItem.t = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template;
 
                                 if (devListItem.t == null || devListItem.t == "")
                                 {
@@ -237,21 +237,21 @@ namespace WindowsFormsApp2
                         {
                             Sign_Self = true;
                             SelfModbus selfModbus = new SelfModbus();
-                            foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
+                            foreach (String devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                             {
                                 SelfModbusdev devListItem_GSM = new SelfModbusdev();
-                                devListItem_GSM.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].addr);
-                                devListItem_GSM.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devName;
-                                devListItem_GSM.Serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].serial;
-                                devListItem_GSM.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].loops);
-                                devListItem_GSM.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devId);
-                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template == null || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template == "")
+                                devListItem_GSM.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].addr);
+                                devListItem_GSM.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devName;
+                                devListItem_GSM.Serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].serial;
+                                devListItem_GSM.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].loops);
+                                devListItem_GSM.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devId);
+                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template == null || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template == "")
                                 {
                                     devListItem_GSM.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]].template;
                                 }
                                 else
                                 {
-                                    devListItem_GSM.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template;
+                                    devListItem_GSM.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template;
                                 }
 
                                 if (selfModbus.devList == null) selfModbus.devList = new List<SelfModbusdev>();
@@ -295,15 +295,15 @@ namespace WindowsFormsApp2
                         CsvTemplateInfo(CltLor.template, pathtemp2);
                         // LoRa ports have no self-probing branch. Every device goes into devList,
                         // together with its devName and data id selection.
-                        foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
+                        foreach (String devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                         {
                             DevListItem devListItem = new DevListItem();
-                            devListItem.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devId);
-                            devListItem.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devName;
-                            devListItem.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].serial;
-                            devListItem.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].addr);
-                            devListItem.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].loops);
-                            devListItem.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template;
+                            devListItem.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devId);
+                            devListItem.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devName;
+                            devListItem.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].serial;
+                            devListItem.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].addr);
+                            devListItem.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].loops);
+                            devListItem.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template;
                             if (devListItem.dev_template == null || devListItem.dev_template == "")
                             {
                                 devListItem.dev_template = CltLor.template;
@@ -322,9 +322,9 @@ namespace WindowsFormsApp2
                                 // ["ParaAll"]. For example, a template with 12 messages and 12
                                 // selected ids gives ["ParaAll"], while 5 selected ids are written
                                 // as they are. A null dataListId throws here.
-                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devListItem.dev_template]._message.Count)
+                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devListItem.dev_template]._message.Count)
                                 {
-                                    devListItem.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId;
+                                    devListItem.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId;
                                 }
                                 else
                                 {
@@ -339,8 +339,8 @@ namespace WindowsFormsApp2
                                 // When the template is not found in _dictionary_Device, the
                                 // device's selection is written as it is, and a lone "ParaAll" is
                                 // rebuilt as a new one-element list.
-                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId.Count == 1 &&
-                                    _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId[0] == "ParaAll")
+                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId.Count == 1 &&
+                                    _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId[0] == "ParaAll")
                                 {
                                     List<string> dataListStr = new List<string>();
                                     dataListStr.Add("ParaAll");
@@ -348,7 +348,7 @@ namespace WindowsFormsApp2
                                 }
                                 else
                                 {
-                                    devListItem.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId;
+                                    devListItem.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId;
                                 }
                                 if (CltLor.devList == null) CltLor.devList = new List<DevListItem>();
                                 CltLor.devList.Add(devListItem);
@@ -356,9 +356,9 @@ namespace WindowsFormsApp2
                             
 
                         }
-                        string str8 = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(CltLor));
-                        str8 = "\"" + sl[i].ToString() + "\":" + str8;
-                        SendList.Add(iList++, str8);
+                        string loraJson = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(CltLor));
+                        loraJson = "\"" + sl[i].ToString() + "\":" + loraJson;
+                        SendList.Add(iList++, loraJson);
 
                         // Cleared after serialization because CltLor is shared by all LoRa ports.
                         if (CltLor.devList == null) CltLor.devList = new List<DevListItem>();
@@ -386,15 +386,15 @@ namespace WindowsFormsApp2
                         CsvTemplateInfo(CltHpl.template, pathtemp3);
                         // Power-line ports have no self-probing branch either. Every device goes
                         // into devList with its data id selection.
-                        foreach (String str1 in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
+                        foreach (String devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device.Keys)
                         {
                             DevListItem devListItem = new DevListItem();
-                            devListItem.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devId);
-                            devListItem.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].devName;
-                            devListItem.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].serial;
-                            devListItem.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].addr);
-                            devListItem.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].loops);
-                            devListItem.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dev_template;
+                            devListItem.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devId);
+                            devListItem.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].devName;
+                            devListItem.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].serial;
+                            devListItem.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].addr);
+                            devListItem.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].loops);
+                            devListItem.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dev_template;
                             if (devListItem.dev_template == null || devListItem.dev_template == "")
                             {
                                 devListItem.dev_template = CltHpl.template;
@@ -408,9 +408,9 @@ namespace WindowsFormsApp2
                             {
                                 // Same rule as the LoRa case: a selection as large as the
                                 // template's message list is written as ["ParaAll"].
-                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devListItem.dev_template]._message.Count)
+                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devListItem.dev_template]._message.Count)
                                 {
-                                    devListItem.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId;
+                                    devListItem.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId;
                                 }
                                 else
                                 {
@@ -422,24 +422,24 @@ namespace WindowsFormsApp2
                             }
                             else
                             {
-                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId.Count == 1 &&
-                                    _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId[0] == "ParaAll")
+                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId.Count == 1 &&
+                                    _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId[0] == "ParaAll")
                                 {
                                     List<string> dataListStr = new List<string> { "ParaAll", };
                                     devListItem.dataListId = dataListStr;
                                 }
                                 else
                                 {
-                                    devListItem.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[str1].dataListId;
+                                    devListItem.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sl[i]]._Gateway_port_list_device[devKey].dataListId;
                                 }
                                 if (CltHpl.devList == null) CltHpl.devList = new List<DevListItem>();
                                 CltHpl.devList.Add(devListItem);
                             }
 
                         }
-                        string str9 = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(CltHpl));
-                        str9 = "\"" + sl[i].ToString() + "\":" + str9;
-                        SendList.Add(iList++, str9);
+                        string hplcJson = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(CltHpl));
+                        hplcJson = "\"" + sl[i].ToString() + "\":" + hplcJson;
+                        SendList.Add(iList++, hplcJson);
 
                         if (CltHpl.devList == null) CltHpl.devList = new List<DevListItem>();
                         // Cleared after serialization because CltHpl is shared by all power-line
@@ -453,7 +453,7 @@ namespace WindowsFormsApp2
 
             //转发部份
             Trans trans = new Trans();
-            string str5 = string.Empty;
+            string transJson = string.Empty;
             foreach (string str3 in _DicTransTotal._DicTransTotal[projectname].Keys)
             {
                 // Forwarding channels are written whether on or off. Here on_off is only copied,
@@ -496,9 +496,9 @@ namespace WindowsFormsApp2
                 // For products whose model contains "GSM500", every forwarding channel is written
                 // with an empty varList, whatever was configured.
                 if (product.Contains("GSM500")) { trans.varList = new List<VarListItem>(); }
-                str5 = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(trans));
-                str5 = "\"" + str3 + "\":" + str5;
-                SendList.Add(iList++, str5);
+                transJson = ConvertStringToJson(Newtonsoft.Json.JsonConvert.SerializeObject(trans));
+                transJson = "\"" + str3 + "\":" + transJson;
+                SendList.Add(iList++, transJson);
                 // One Trans object serves all channels, so varList is emptied only when items were
                 // added. With no source items it is still null or already empty.
                 if (_DicTransTotal._DicTransTotal[projectname][str3].varList.Count != 0) trans.varList.Clear();
@@ -507,18 +507,18 @@ namespace WindowsFormsApp2
             // The file text is the header, then the enabled ports in key order, then the
             // forwarding channels, separated by commas. SendList keys run from 0 to Count-1, so
             // SendList[i] reads entries by position.
-            string str7 = "{" + str + ",";
+            string cltText = "{" + str + ",";
             for (int i = 0; i < SendList.Count; i++)
             {
                 if (i == SendList.Count - 1)
-                    str7 += SendList[i];
+                    cltText += SendList[i];
                 else
-                    str7 = str7 + SendList[i] + ",";
+                    cltText = cltText + SendList[i] + ",";
             }
-            str7 += "}";
-            str7 = ConvertStringToJson(str7);
+            cltText += "}";
+            cltText = ConvertStringToJson(cltText);
             string pathSaveFile = new_pathSaveUserProject + "\\CLT.json";
-            WriteJsonFile(pathSaveFile, str7);
+            WriteJsonFile(pathSaveFile, cltText);
             if(Sign_Self)
             {
                 // AUTOPROBE.json holds the header plus one entry per self-probing port, keyed by

@@ -184,7 +184,7 @@ namespace WindowsFormsApp2
         {
             Read_xls_side();
             Gateway_port_basic_message = _Project_Gateway.Get_Gateway_Serial_port(Project_name, sign.port_name);
-            List<string> str = new List<string>();
+            List<string> protocols = new List<string>();
             // style 0-3 selects the rs485, eth, lora or hplc protocol list. Any other value opens
             // the dialog with an empty list.
             switch(style)
@@ -192,34 +192,34 @@ namespace WindowsFormsApp2
                 case 0:
                     if (_dic_modify.ContainsKey("rs485"))
                     {
-                        str = _dic_modify["rs485"];
+                        protocols = _dic_modify["rs485"];
                     }
                     else { MessageBox.Show("Port_Protocol 文件内容缺失"); return; }
                     break;
                 case 1:
                     if (_dic_modify.ContainsKey("eth"))
                     {
-                        str = _dic_modify["eth"];
+                        protocols = _dic_modify["eth"];
                     }
                     else { MessageBox.Show("Port_Protocol 文件内容缺失"); return; }
                     break;
                 case 2:
                     if (_dic_modify.ContainsKey("lora"))
                     {
-                        str = _dic_modify["lora"];
+                        protocols = _dic_modify["lora"];
                     }
                     else { MessageBox.Show("Port_Protocol 文件内容缺失"); return; }
                     break;
                 case 3:
                     if (_dic_modify.ContainsKey("hplc"))
                     {
-                        str = _dic_modify["hplc"];
+                        protocols = _dic_modify["hplc"];
                     }
-                    else { MessageBox.Show("Port_Protocol 文件内容缺失"); return; ; }
+                    else { MessageBox.Show("Port_Protocol 文件内容缺失"); return; }
                     break;
 
             }
-            Form _frm = new Serial_port(Gateway_port_basic_message, true, style, Project_name,str,L.sign);
+            Form _frm = new Serial_port(Gateway_port_basic_message, true, style, Project_name,protocols,L.sign);
             _frm.StartPosition = FormStartPosition.CenterParent;
             _frm.ShowDialog();
 
@@ -406,7 +406,7 @@ namespace WindowsFormsApp2
         /// <summary>
         /// 添加设备到工程当中
         /// </summary>
-        private void AddDdevice()
+        private void AddDevice()
         {
             // The number comes from InitDev for the whole project and is registered with AddDevNum
             // before the device is stored. Deleting a device gives it back with DeleteDevNum.
@@ -481,7 +481,7 @@ namespace WindowsFormsApp2
         }
         private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
-            AddDdevice();
+            AddDevice();
         }
 
         private void toolStripMenuItem12_Click(object sender, EventArgs e)
@@ -489,7 +489,7 @@ namespace WindowsFormsApp2
             // Adds five devices, each with its own number.
             for(int i = 0;i < 5;i ++)
             {
-                AddDdevice();
+                AddDevice();
             }
         }
 

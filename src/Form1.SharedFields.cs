@@ -13,12 +13,12 @@ using WindowsFormsApp2.Dictory;
 
 namespace WindowsFormsApp2
 {
-    public partial class Form1 : System.Windows.Forms.Form
+    public partial class Form1 : Form
     {
         /// <summary>
         /// One lookup shared by every Form1 instance, created when the class is first initialized.
         /// </summary>
-        public static WindowsFormsApp2.Dictory.Dic_GetFileMessage dic_GetFileMessage = new WindowsFormsApp2.Dictory.Dic_GetFileMessage();
+        public static Dic_GetFileMessage dic_GetFileMessage = new Dic_GetFileMessage();
         /// <summary>
         /// These static counters start at zero and keep their values across form instances until
         /// reset.

@@ -41,10 +41,8 @@ namespace WindowsFormsApp2
                 Dictionary<string, Gateway_port_list> dic_portList = new Dictionary<string, Gateway_port_list>();
                 try
                 {
-                    HeadInfo head = new HeadInfo();
-                    head = roo.headInfo;
-                    Basic basic = new Basic();
-                    basic = roo.basic;
+                    HeadInfo head = roo.headInfo;
+                    Basic basic = roo.basic;
                     // ClearDic runs only when treenodecount is 0, so only that call resets the
                     // project-wide tables. Later gateways add to what is already loaded.
                     if (treenodecount == 0)
