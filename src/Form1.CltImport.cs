@@ -96,8 +96,8 @@ namespace WindowsFormsApp2
                         // dic values come from JavaScriptSerializer as plain dictionaries and
                         // lists. Serializing them back to JSON text lets Newtonsoft map each entry
                         // onto the typed CltRs485 class.
-                        string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_rs485 = (CltRs485)JsonConvert.DeserializeObject(tt, typeof(CltRs485));
+                        string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                        clt_rs485 = (CltRs485)JsonConvert.DeserializeObject(portJson, typeof(CltRs485));
                         // Comparing the text form accepts both a boolean and the strings "true"
                         // and "True". Any other value, such as 1 or "yes", becomes false.
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_rs485.on_off.ToString() == "True" || clt_rs485.on_off.ToString() == "true") ? true : false;
@@ -116,7 +116,7 @@ namespace WindowsFormsApp2
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_rs485.template;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_rs485.maxreg; ;
                         // A missing customize value is stored as an empty string.
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_rs485.customize == null ? "" : clt_rs485.customize).ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_rs485.customize ?? "";
                         // Only the rs485 passes copy CPMData_Source. The Ethernet and LoRa passes
                         // leave it unchanged.
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].CPMData_Source = clt_rs485.CPMData_Source;
@@ -228,7 +228,7 @@ namespace WindowsFormsApp2
                                     {
                                         if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                         {
-                                            System.Windows.Forms.TreeNode gatewayTop = treeView1.Nodes[tvtn];
+                                            TreeNode gatewayTop = treeView1.Nodes[tvtn];
                                             _Project_Gateway.FindNode(gatewayTop, clt_port).Nodes.Add(dev_treenodeTop);
                                         }
                                     }
@@ -242,8 +242,8 @@ namespace WindowsFormsApp2
                         // which map onto the same Device_basic_message slots as devId, serial,
                         // addr, loops and dev_template.
                         CltRs485_GSM clt_rs485_gsm;
-                        string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_rs485_gsm = (CltRs485_GSM)JsonConvert.DeserializeObject(tt, typeof(CltRs485_GSM));
+                        string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                        clt_rs485_gsm = (CltRs485_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltRs485_GSM));
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_rs485_gsm.on_off.ToString() == "True" || clt_rs485_gsm.on_off.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_rs485_gsm.proto;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_rs485_gsm.protoConfFile;
@@ -257,7 +257,7 @@ namespace WindowsFormsApp2
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_rs485_gsm.saveGap.ToString();
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_rs485_gsm.template;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_rs485_gsm.maxreg; ;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_rs485_gsm.customize == null ? "" : clt_rs485_gsm.customize).ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_rs485_gsm.customize ?? "";
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].CPMData_Source = clt_rs485_gsm.CPMData_Source;
                         if (!clt_rs485_gsm.proto.Contains("_AUTO"))///////////////////////////以上是port设备导入
                         {
@@ -302,7 +302,7 @@ namespace WindowsFormsApp2
                                     {
                                         if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                         {
-                                            System.Windows.Forms.TreeNode node = treeView1.Nodes[tvtn];
+                                            TreeNode node = treeView1.Nodes[tvtn];
                                             _Project_Gateway.FindNode(node, clt_port).Nodes.Add(dev_treenode);
                                         }
                                     }
@@ -325,8 +325,8 @@ namespace WindowsFormsApp2
                     if (clt_port == "eth1:1" || clt_port == "eth2:1")
                     {
                         CltEth clt_re485;
-                        string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_re485 = (CltEth)JsonConvert.DeserializeObject(tt, typeof(CltEth));
+                        string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                        clt_re485 = (CltEth)JsonConvert.DeserializeObject(portJson, typeof(CltEth));
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
@@ -339,7 +339,7 @@ namespace WindowsFormsApp2
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_re485.customize == null ? "" : clt_re485.customize).ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
@@ -417,7 +417,7 @@ namespace WindowsFormsApp2
                                     {
                                         if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                         {
-                                            System.Windows.Forms.TreeNode gatewayTop = treeView1.Nodes[tvtn];
+                                            TreeNode gatewayTop = treeView1.Nodes[tvtn];
                                             _Project_Gateway.FindNode(gatewayTop, clt_port).Nodes.Add(dev_treenodeTop);
                                         }
                                     }
@@ -435,8 +435,8 @@ namespace WindowsFormsApp2
                     if (clt_port.Contains("eth1:1") || clt_port.Contains("eth2:1"))
                     {
                         CltEth_GSM clt_re485;
-                        string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(tt, typeof(CltEth_GSM));
+                        string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                        clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltEth_GSM));
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
@@ -449,7 +449,7 @@ namespace WindowsFormsApp2
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_re485.customize == null ? "" : clt_re485.customize).ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
                         _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
@@ -494,7 +494,7 @@ namespace WindowsFormsApp2
                                     {
                                         if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                         {
-                                            System.Windows.Forms.TreeNode node = treeView1.Nodes[tvtn];
+                                            TreeNode node = treeView1.Nodes[tvtn];
                                             _Project_Gateway.FindNode(node, clt_port).Nodes.Add(dev_treenodeTop);
                                         }
                                     }
@@ -535,7 +535,7 @@ namespace WindowsFormsApp2
                             // The new port's tree node goes under the root named after the
                             // project, while its devices are attached below through the
                             // gateway-named root.
-                            foreach (System.Windows.Forms.TreeNode sot in treeView1.Nodes)
+                            foreach (TreeNode sot in treeView1.Nodes)
                             {
                                 if (sot.Text.ToString() == Project_name) sot.Nodes.Add(new___treenode_1);
                             }
@@ -574,8 +574,8 @@ namespace WindowsFormsApp2
                             // The values copied from sub-port 1 are only a base. The port's own
                             // CLT entry then overwrites on_off and the remaining settings.
                             CltEth clt_re485;
-                            string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                            clt_re485 = (CltEth)JsonConvert.DeserializeObject(tt, typeof(CltEth));
+                            string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                            clt_re485 = (CltEth)JsonConvert.DeserializeObject(portJson, typeof(CltEth));
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
@@ -588,7 +588,7 @@ namespace WindowsFormsApp2
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_re485.customize == null ? "" : clt_re485.customize).ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
@@ -662,7 +662,7 @@ namespace WindowsFormsApp2
                                         {
                                             if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                             {
-                                                System.Windows.Forms.TreeNode node = treeView1.Nodes[tvtn];
+                                                TreeNode node = treeView1.Nodes[tvtn];
                                                 _Project_Gateway.FindNode(node, clt_port).Nodes.Add(dev_treenodeTop);
                                             }
                                         }
@@ -689,7 +689,7 @@ namespace WindowsFormsApp2
                             new___treenode_1.ImageIndex = 2;
                             new___treenode_1.SelectedImageIndex = 3;
 
-                            foreach (System.Windows.Forms.TreeNode sot in treeView1.Nodes)
+                            foreach (TreeNode sot in treeView1.Nodes)
                             {
                                 if (sot.Text.ToString() == Project_name) sot.Nodes.Add(new___treenode_1);
                             }
@@ -717,8 +717,8 @@ namespace WindowsFormsApp2
                             _Project_Gateway.Add_Gateway_Serial_port(Project_name, clt_port, Gateway_port_basic_message, _Gateway_port_list_device1);
 
                             CltEth_GSM clt_re485;
-                            string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                            clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(tt, typeof(CltEth_GSM));
+                            string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                            clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltEth_GSM));
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
@@ -731,7 +731,7 @@ namespace WindowsFormsApp2
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_re485.customize == null ? "" : clt_re485.customize).ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
                             _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
@@ -774,7 +774,7 @@ namespace WindowsFormsApp2
                                         {
                                             if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                             {
-                                                System.Windows.Forms.TreeNode node = treeView1.Nodes[tvtn];
+                                                TreeNode node = treeView1.Nodes[tvtn];
                                                 _Project_Gateway.FindNode(node, clt_port).Nodes.Add(dev_treenodeTop);
                                             }
                                         }
@@ -793,8 +793,8 @@ namespace WindowsFormsApp2
                 if (clt_port.Contains("lora"))
                 {
                     CltLora clt_lora;
-                    string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                    clt_lora = (CltLora)JsonConvert.DeserializeObject(tt, typeof(CltLora));
+                    string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                    clt_lora = (CltLora)JsonConvert.DeserializeObject(portJson, typeof(CltLora));
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_lora.on_off.ToString() == "True" || clt_lora.on_off.ToString() == "true") ? true : false;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_lora.proto;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_lora.protoConfFile;
@@ -809,7 +809,7 @@ namespace WindowsFormsApp2
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_lora.template;
                     // LoRa ports copy neither IP, Port nor CPMData_Source.
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_lora.maxreg; ;
-                    _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_lora.customize == null ? "" : clt_lora.customize).ToString();
+                    _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_lora.customize ?? "";
                     if (!clt_lora.proto.Contains("_AUTO"))///////////////////////////以上是port设备导入
                     {
                         if (clt_lora.devList == null) { }
@@ -880,7 +880,7 @@ namespace WindowsFormsApp2
                                 {
                                     if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                     {
-                                        System.Windows.Forms.TreeNode gatewayTop = treeView1.Nodes[tvtn];
+                                        TreeNode gatewayTop = treeView1.Nodes[tvtn];
                                         _Project_Gateway.FindNode(gatewayTop, clt_port).Nodes.Add(dev_treenodeTop);
                                     }
                                 }
@@ -896,8 +896,8 @@ namespace WindowsFormsApp2
                 if (clt_port.Contains("屏蔽hplc"))
                 {
                     CltHplc clt_hplc;
-                    string tt = JsonConvert.SerializeObject(dic[clt_port]);
-                    clt_hplc = (CltHplc)JsonConvert.DeserializeObject(tt, typeof(CltHplc));
+                    string portJson = JsonConvert.SerializeObject(dic[clt_port]);
+                    clt_hplc = (CltHplc)JsonConvert.DeserializeObject(portJson, typeof(CltHplc));
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_hplc.on_off.ToString() == "True" || clt_hplc.on_off.ToString() == "true") ? true : false;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_hplc.proto;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_hplc.protoConfFile;
@@ -911,7 +911,7 @@ namespace WindowsFormsApp2
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_hplc.saveGap.ToString();
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_hplc.template;
                     _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_hplc.maxreg; ;
-                    _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = ((object)clt_hplc.customize == null ? "" : clt_hplc.customize).ToString();
+                    _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_hplc.customize ?? "";
                     if (!clt_hplc.proto.Contains("_AUTO"))///////////////////////////以上是port设备导入
                     {
                         if (clt_hplc.devList == null) { }
@@ -980,7 +980,7 @@ namespace WindowsFormsApp2
                                 {
                                     if (treeView1.Nodes[tvtn].Text == gatenameTop)
                                     {
-                                        System.Windows.Forms.TreeNode gatewayTop = treeView1.Nodes[tvtn];
+                                        TreeNode gatewayTop = treeView1.Nodes[tvtn];
                                         _Project_Gateway.FindNode(gatewayTop, clt_port).Nodes.Add(dev_treenodeTop);
                                     }
                                 }
@@ -1082,9 +1082,9 @@ namespace WindowsFormsApp2
                     treeView2.Nodes[testNumber].Nodes.Add(tree_node);
                     //---------------------------------------------
                     //添加端口和设备的树节点
-                    string tt = JsonConvert.SerializeObject(dic[key]);
+                    string portJson = JsonConvert.SerializeObject(dic[key]);
                     // Same text round trip as the port passes, here into the Trans model.
-                    Trans trans_modle = (Trans)JsonConvert.DeserializeObject(tt, typeof(Trans));
+                    Trans trans_modle = (Trans)JsonConvert.DeserializeObject(portJson, typeof(Trans));
                     int varListCount = 0;
                     // A scheme without varList keeps no variables but is still stored.
                     if (trans_modle.varList == null) varListCount = 0;
