@@ -923,7 +923,7 @@ namespace WindowsFormsApp2
             // The sum runs over the whole frame while the last byte is still 0, so it covers bytes
             // 0 to Length-2. A frame with a 9-byte payload is 23 bytes, and the checksum goes in
             // byte 22.
-            _message[_message.Length - 1] = TX_CheceSum(_message); //求和算法
+            _message[_message.Length - 1] = TX_CheckSum(_message); //求和算法
             return _message;
         }
 
@@ -932,7 +932,7 @@ namespace WindowsFormsApp2
         /// </summary>
         /// <param name="buffer"></param>
         /// <returns></returns>
-        private byte TX_CheceSum(byte[] buffer)
+        private byte TX_CheckSum(byte[] buffer)
         {
             // Byte addition wraps modulo 256, so only the low 8 bits of the total remain. For
             // example, 0xAA + 0xBB = 0x165 leaves 0x65.

@@ -369,7 +369,7 @@ namespace WindowsFormsApp2
         /// <summary>
         /// 断开ip连接
         /// </summary>
-        private void BreadLink()
+        private void BreakLink()
         {
             this.frm_BreakLinkIP();
         }
@@ -799,7 +799,7 @@ namespace WindowsFormsApp2
                                 Array.Copy(message_FD04, 1024 * (bag - 1), sendbuff, 18, Length_message_FD04);
                                 // The checksum is written only once header and data are in place,
                                 // so it must stay the last write before sending.
-                                sendbuff[sendbuff.Length - 1] = TX_CheceSum(sendbuff);
+                                sendbuff[sendbuff.Length - 1] = TX_CheckSum(sendbuff);
                                 if (!sign.signCommStyle)
                                 {
                                     tcpData.SendMess(sendbuff);
@@ -900,7 +900,7 @@ namespace WindowsFormsApp2
                                 byte[] sendbuff = new byte[18 + 1024 + 1];
                                 Array.Copy(buff, 0, sendbuff, 0, 18);
                                 Array.Copy(message_FD04, 1024 * (bag - 1), sendbuff, 18, 1024);
-                                sendbuff[sendbuff.Length - 1] = TX_CheceSum(sendbuff);
+                                sendbuff[sendbuff.Length - 1] = TX_CheckSum(sendbuff);
                                 if (!sign.signCommStyle)
                                 {
                                     tcpData.SendMess(sendbuff);

@@ -554,10 +554,10 @@ namespace WindowsFormsApp2
                         {
                             byte[] lastbye = new byte[19 + bodylenall];
                             // The 18 header bytes are followed by the body, and the checksum from
-                            // TX_CheceSum fills the last byte.
+                            // TX_CheckSum fills the last byte.
                             Array.Copy(sendmes, 0, lastbye, 0, 18);
                             Array.Copy(contentbyte, 1024 * (i2 - 1), lastbye, 18, bodylenall);
-                            lastbye[lastbye.Length - 1] = TX_CheceSum(lastbye);
+                            lastbye[lastbye.Length - 1] = TX_CheckSum(lastbye);
                             if (!sign.signCommStyle)
                             {
                                 tcpData.SendMess(lastbye);
@@ -616,7 +616,7 @@ namespace WindowsFormsApp2
                             byte[] lastbye = new byte[19 + 1024];
                             Array.Copy(sendmes, 0, lastbye, 0, 18);
                             Array.Copy(contentbyte, 1024 * (i2 - 1), lastbye, 18, 1024);
-                            lastbye[lastbye.Length - 1] = TX_CheceSum(lastbye);
+                            lastbye[lastbye.Length - 1] = TX_CheckSum(lastbye);
                             if (!sign.signCommStyle)
                             {
                                 tcpData.SendMess(lastbye);
@@ -1084,7 +1084,7 @@ namespace WindowsFormsApp2
                 {
                     try
                     {
-                        ImoprtAutoInfo(GetFromPath(files[x]), gateway);
+                        ImportAutoInfo(GetFromPath(files[x]), gateway);
                     }
                     catch (Exception)
                     {

@@ -677,7 +677,7 @@ namespace WindowsFormsApp2
 
         private void toolStripMenuItem13_Click(object sender, EventArgs e)
         {
-            Forwarding_scheme_ParaSel form_1 = new Forwarding_scheme_ParaSel(AnaysisSync(), L.sign);
+            Forwarding_scheme_ParaSel form_1 = new Forwarding_scheme_ParaSel(AnalysisSync(), L.sign);
             form_1.StartPosition = FormStartPosition.CenterParent;
             form_1.TransfDelegate_Sync += Tran_Forwarding_scheme_Sync;
             form_1.ShowDialog();
@@ -688,7 +688,7 @@ namespace WindowsFormsApp2
         /// "Meter1" with portId 3 and devId 17 gives "Meter1_3_17". If no device matches, the name
         /// part is empty, as in "_3_17".
         /// </summary>
-        private Dictionary<string, Dictionary<string, List<string>>> AnaysisSync()
+        private Dictionary<string, Dictionary<string, List<string>>> AnalysisSync()
         {
             Dictionary<string, Dictionary<string, List<string>>> dict = new Dictionary<string, Dictionary<string, List<string>>>();//方案，端口下参数
 

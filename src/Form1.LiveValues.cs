@@ -123,7 +123,7 @@ namespace WindowsFormsApp2
                         treedic_dev.Add(j, devinfo);
                     }
                     treeView4.Nodes.Add(deviceNode);
-                    // Outer and inner keys equal the tree node indexes. freshtraninmage and
+                    // Outer and inner keys equal the tree node indexes. freshtranimage and
                     // treeView4_AfterSelect index the tree and _dicfresh by the same numbers.
                     _dicfresh.Add(i, treedic_dev);
                 }
@@ -178,7 +178,7 @@ namespace WindowsFormsApp2
             {
                 if (fresh_alltimeread())
                 {
-                    freshtraninmage();
+                    freshtranimage();
                 }
                 else
                 {
@@ -274,14 +274,14 @@ namespace WindowsFormsApp2
                 if (!CheckLink()) return;
                 sign.ReadHeart = false;
                 sign.ReadInfo = false;
-                // Setting ReadInfo ends the running get() loop before the join. It is set back to
+                // Setting ReadInfo ends the running ReadDeviceLoop before the join. It is set back to
                 // false afterwards so the new reader started by freshtran keeps looping.
                 if (GetTopoInfo != null) sign.ReadInfo = true; //去暂停查询在线端口数据
                 if (GetTopoDevInfo != null) GetTopoDevInfo.Join();
 
                 _freshdata.Clear();
                 sign.ReadInfo = false;
-                // The reader starts only for devices whose icon was set by freshtraninmage (9
+                // The reader starts only for devices whose icon was set by freshtranimage (9
                 // online, 10 offline). Both states are handled the same way.
                 if (treeView4.SelectedNode.ImageIndex == 9)
                 {
@@ -296,7 +296,7 @@ namespace WindowsFormsApp2
             }
         }
 
-        private void freshtraninmage()
+        private void freshtranimage()
         {
             foreach (int port in _dicfresh.Keys)
             {
@@ -418,7 +418,7 @@ namespace WindowsFormsApp2
                 catch (Exception)
                 {
 
-                    // Returning false leaves get() on this step, so the whole read is retried on
+                    // Returning false leaves ReadDeviceLoop() on this step, so the whole read is retried on
                     // its next pass.
                     return false;
                 }
@@ -552,14 +552,14 @@ namespace WindowsFormsApp2
             if (!sign.ReadHeart)
             {
                 Thread.Sleep(200);
-                GetTopoDevInfo = new Thread(new ThreadStart(() => get()));
+                GetTopoDevInfo = new Thread(new ThreadStart(() => ReadDeviceLoop()));
 
                 GetTopoDevInfo.Start();
                 sign.ReadHeart = true;
             }
         }
 
-        private void get()
+        private void ReadDeviceLoop()
         {
             // This loop runs until ReadInfo becomes true. Callers set it and then Join this thread
             // to stop it.
@@ -755,7 +755,7 @@ namespace WindowsFormsApp2
             sign.GetMessageFailed = 0;
             sign.ReadHeart = false;
             if (getheartinfo != null) getheartinfo.Join();
-            // get() exits only when ReadInfo turns true, so flipping it from false ends that loop
+            // ReadDeviceLoop() exits only when ReadInfo turns true, so flipping it from false ends that loop
             // before the join. Otherwise GetTopoInfo is joined.
             if (sign.ReadInfo)
             {
@@ -873,7 +873,7 @@ namespace WindowsFormsApp2
         {
             // The frame is AA BB 66, the command, DataLength data bytes and a trailing checksum
             // byte. With DataLength 0, Data is ignored. The checksum byte is still 0 when send is
-            // passed to TX_CheceSum.
+            // passed to TX_CheckSum.
             byte[] send = new byte[5 + DataLength];
 
             send[0] = 0xaa;
@@ -885,7 +885,7 @@ namespace WindowsFormsApp2
             {
                 send[4 + i] = Data[i];
             }
-            send[send.Length - 1] = TX_CheceSum(send);
+            send[send.Length - 1] = TX_CheckSum(send);
 
             return send;
         }
@@ -1021,7 +1021,7 @@ namespace WindowsFormsApp2
 
         private void Aport_BreakIP()
         {
-            BreadLink();
+            BreakLink();
         }
 
         private void Aport_ScanDev()

@@ -124,7 +124,7 @@ namespace WindowsFormsApp2
                                 byte[] sendmess2 = new byte[19 + Length];
                                 Array.Copy(sendmess, 0, sendmess2, 0, 18);
                                 Array.Copy(bytes, 1024 * (bag - 1), sendmess2, 18, Length);
-                                sendmess2[sendmess2.Length - 1] = TX_CheceSum(sendmess2);
+                                sendmess2[sendmess2.Length - 1] = TX_CheckSum(sendmess2);
                                 if (!sign.signCommStyle)
                                 {
                                     tcpData.SendMess(sendmess2);
@@ -199,7 +199,7 @@ namespace WindowsFormsApp2
                                 byte[] sendmess2 = new byte[1024 + 19];
                                 Array.Copy(sendmess, 0, sendmess2, 0, 18);
                                 Array.Copy(bytes, 1024 * (bag - 1), sendmess2, 18, 1024);
-                                sendmess2[sendmess2.Length - 1] = TX_CheceSum(sendmess2);
+                                sendmess2[sendmess2.Length - 1] = TX_CheckSum(sendmess2);
                                 if (!sign.signCommStyle)
                                 {
                                     tcpData.SendMess(sendmess2);
@@ -497,7 +497,7 @@ namespace WindowsFormsApp2
 
                 try
                 {
-                    ImoprtAutoInfo(AUTOPROBEJSONMESSAGE, rel[1]);
+                    ImportAutoInfo(AUTOPROBEJSONMESSAGE, rel[1]);
                 }
                 catch (Exception)
                 {

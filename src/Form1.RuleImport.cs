@@ -192,7 +192,7 @@ namespace WindowsFormsApp2
                         {
                             if (AreStructPropertiesEqual(p1, para[relatindex[j]]))
                             {
-                                if (ComparaDevID(name, dev[i][0], dev[relatindex[j]][0]))
+                                if (CompareDevTemplate(name, dev[i][0], dev[relatindex[j]][0]))
                                 {
                                     if (!addindx.Contains(relatindex[j]))
                                         addindx.Add(relatindex[j]);
@@ -233,7 +233,7 @@ namespace WindowsFormsApp2
         /// same devId overrides an earlier one. Two ids that are both absent compare equal, since
         /// both templates stay empty. Convert.ToUInt16 throws for a devId outside 0 to 65535.
         /// </summary>
-        private bool ComparaDevID(string ProjectName, int ID1, int ID2)
+        private bool CompareDevTemplate(string ProjectName, int ID1, int ID2)
         {
             string str1 = "";
             string str2 = "";
@@ -257,7 +257,7 @@ namespace WindowsFormsApp2
             else
                 return false;
         }
-        private void ImoprtAutoInfo(string message, string gatename)
+        private void ImportAutoInfo(string message, string gatename)
         {
             if (message != "")
             {
@@ -388,7 +388,7 @@ namespace WindowsFormsApp2
         }
         /// <summary>
         /// Any read or parse failure, or a root that is not a JSON object, yields "".
-        /// ImportRuleInfo and ImoprtAutoInfo do nothing with an empty message.
+        /// ImportRuleInfo and ImportAutoInfo do nothing with an empty message.
         /// </summary>
         private string GetFromPath(string path)
         {

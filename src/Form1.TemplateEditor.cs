@@ -874,7 +874,7 @@ namespace WindowsFormsApp2
                     try
                     {
                         if (_dic_total_Dir[s].ContainsKey("AUTOPROBE.json"))
-                            ImoprtAutoInfo(GetFromPath(_dic_total_Dir[s]["AUTOPROBE.json"]), s);
+                            ImportAutoInfo(GetFromPath(_dic_total_Dir[s]["AUTOPROBE.json"]), s);
                     }
                     catch (Exception)
                     {
