@@ -491,7 +491,7 @@ namespace WindowsFormsApp2
                     //根据ICD文件里面写的内容过滤
                     Regex reg = new Regex("\\([^()]*\\)");
                     string str = reg.Replace(dic_GetFileMessage._dicFileInfo[i].name, "");
-                    byte[] fileNameChar = System.Text.Encoding.UTF8.GetBytes(str); //获取该文件名称
+                    byte[] fileNameChar = Encoding.UTF8.GetBytes(str); //获取该文件名称
                     int strLength = fileNameChar.Length;
 
                     // The request payload is a 0 byte, the name length in bytes (big-endian), then
@@ -601,7 +601,7 @@ namespace WindowsFormsApp2
             Regex reg = new Regex("\\([^()]*\\)");
             string str = reg.Replace(filename, "");
 
-            byte[] fileNameChar = System.Text.Encoding.UTF8.GetBytes(str); //获取该文件名称
+            byte[] fileNameChar = Encoding.UTF8.GetBytes(str); //获取该文件名称
             int strLength = fileNameChar.Length;
 
             byte[] message = new byte[fileNameChar.Length + 3];
@@ -642,7 +642,7 @@ namespace WindowsFormsApp2
         {
             // An empty message ends the loop without setting geterror. Only a message shorter than
             // 14 bytes, or shorter than 19 bytes from j, is flagged as an error.
-            Decoder utf8 = System.Text.Encoding.UTF8.GetDecoder();
+            Decoder utf8 = Encoding.UTF8.GetDecoder();
             while (message.Length != 0)
             {
                 Thread.Sleep(100);
@@ -778,7 +778,7 @@ namespace WindowsFormsApp2
         {
             // This follows the same packet rules as AnalysisData_fixed, but the serial path waits
             // 3000 ms per packet and j uses the stored file name length.
-            Decoder utf8 = System.Text.Encoding.UTF8.GetDecoder();
+            Decoder utf8 = Encoding.UTF8.GetDecoder();
             while (message.Length != 0)
             {
                 Thread.Sleep(200);
@@ -1114,7 +1114,7 @@ namespace WindowsFormsApp2
             TotalProject = projectname;
 
             // Project files go in a folder named after the project, under the user path.
-            PathSaveUserProject = System.IO.Path.Combine(PathSaveUser, projectname);
+            PathSaveUserProject = Path.Combine(PathSaveUser, projectname);
             label1.Text = L.Project_Name + projectname;
             label4.Text = L.Project_Name + projectname;
             label5.Text = L.Project_Name + projectname;

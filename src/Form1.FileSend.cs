@@ -379,7 +379,7 @@ namespace WindowsFormsApp2
         /// </summary>
         private void ScanDev()
         {
-            WindowsFormsApp2.Tcp.UDPScan _CunForm = new WindowsFormsApp2.Tcp.UDPScan(L.sign);
+            UDPScan _CunForm = new UDPScan(L.sign);
             _CunForm._LinkIP += new LinkIP(frm_LinkIP);
             _CunForm.ShowDialog();
             // The heartbeat starts only if the scan dialog left a live link.
@@ -442,13 +442,13 @@ namespace WindowsFormsApp2
                 DisConnectStatue();
             if (sign.signCommStyle)
             {
-                System.Threading.Thread.Sleep(1000);
+                Thread.Sleep(1000);
             }
 
             // Clearing ReadHeart ends the heartbeat loop within one 10 ms tick. The 200 ms wait
             // lets it stop before the transfer uses the link.
             sign.ReadHeart = false;
-            System.Threading.Thread.Sleep(200);
+            Thread.Sleep(200);
 
             // FastSend sets PathSaveUserProject here, and SendProject later uses it as it stands.
             PathSaveUserProject = Path.Combine(PathSaveUser, "Project_" + projectName);
@@ -565,7 +565,7 @@ namespace WindowsFormsApp2
             DisConnectStatue();
             if (sign.signCommStyle)
             {
-                System.Threading.Thread.Sleep(1000);
+                Thread.Sleep(1000);
             }
             List<string> GatewayName = new List<string>();
             foreach (string s in _Project_Gateway._dic_GatewayInfo.Keys)
@@ -586,7 +586,7 @@ namespace WindowsFormsApp2
             if (!_SelectGateway.sign_send) return;
 
             sign.ReadHeart = false;
-            System.Threading.Thread.Sleep(200);
+            Thread.Sleep(200);
 
             DicSendFile.Clear();
             DirectoryInfo direction_file = null;
@@ -830,7 +830,7 @@ namespace WindowsFormsApp2
                             {
                                 // On the serial line the 19-byte acknowledgement is read after a
                                 // fixed 2 s wait, so every packet costs at least 2 s there.
-                                System.Threading.Thread.Sleep(2000);
+                                Thread.Sleep(2000);
                                 receive = _modbus.GetMess(19);
                             }
                             if (receive.Length == 0)
@@ -928,7 +928,7 @@ namespace WindowsFormsApp2
                             }
                             else
                             {
-                                System.Threading.Thread.Sleep(2000);
+                                Thread.Sleep(2000);
                                 receive = _modbus.GetMess(19);
                             }
                             if (receive.Length == 0)

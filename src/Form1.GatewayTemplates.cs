@@ -413,7 +413,7 @@ namespace WindowsFormsApp2
         {
             TotalProject_old = oldName;
             TotalProject = newName;
-            PathSaveUserProject = System.IO.Path.Combine(PathSaveUser, newName);
+            PathSaveUserProject = Path.Combine(PathSaveUser, newName);
             label1.Text = L.Project_Name + newName;
             label4.Text = L.Project_Name + newName;
             label5.Text = L.Project_Name + newName;
@@ -451,7 +451,7 @@ namespace WindowsFormsApp2
             //读取文件成字符串
             string contentPromptBox = "";
             string tempname = temp;
-            using (System.IO.StreamReader reader = new System.IO.StreamReader(tempPath))
+            using (StreamReader reader = new StreamReader(tempPath))
             {
                 string line;
                 while ((line = reader.ReadLine()) != null)
@@ -1025,10 +1025,10 @@ namespace WindowsFormsApp2
             try
             {
                 //递归扫描目录及其所有子目录的文件
-                string[] scanfiles = dirProject.GetFiles(path, "*.*", System.IO.SearchOption.AllDirectories);
+                string[] scanfiles = dirProject.GetFiles(path, "*.*", SearchOption.AllDirectories);
                 foreach (string filePath in scanfiles)
                 {
-                    string fileName = System.IO.Path.GetFileName(filePath);
+                    string fileName = Path.GetFileName(filePath);
                     files[fileName] = filePath;
                 }
             }

@@ -511,7 +511,7 @@ namespace WindowsFormsApp2
                 // Cleared after every redraw, because editing a scheme sets it once.
                 transname = "";//在编辑转发方案界面的时候会有一次改变;
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
 
             }
@@ -538,7 +538,7 @@ namespace WindowsFormsApp2
 
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
 
             }
@@ -556,8 +556,8 @@ namespace WindowsFormsApp2
             #region //读取设置的4字节数据
 
             string path_user2 = System.Environment.CurrentDirectory;
-            path_user2 = System.IO.Path.Combine(path_user2, @"IOT-Software");
-            path_user2 = System.IO.Path.Combine(path_user2, "Agreement");
+            path_user2 = Path.Combine(path_user2, @"IOT-Software");
+            path_user2 = Path.Combine(path_user2, "Agreement");
             if (Directory.Exists(path_user2))
             {
                 DirectoryInfo direction = new DirectoryInfo(path_user2);

@@ -12,7 +12,6 @@ using WindowsFormsApp2.Dictory;
 using WindowsFormsApp2.DALVEREX100;
 using WindowsFormsApp2.Tcp;
 using WindowsFormsApp2.ReadAllTime;
-using System.Linq;
 
 namespace WindowsFormsApp2
 {
@@ -78,7 +77,7 @@ namespace WindowsFormsApp2
                     // The 20-byte fields keep their trailing NUL padding in the decoded text. Node
                     // texts, and the names later sent back in SyncReaddata, therefore carry those
                     // NULs.
-                    _list_ReadPortName.Add(System.Text.Encoding.UTF8.GetString(_readPortName));
+                    _list_ReadPortName.Add(Encoding.UTF8.GetString(_readPortName));
                 }
 
                 for (int j = 0; j < tal_dev; j++)
@@ -87,7 +86,7 @@ namespace WindowsFormsApp2
                     // Device names follow the port names and the 20-byte count block. With 2
                     // ports, device j starts at 62 + 20*j.
                     Array.Copy(Getmes, 2 + 20 * j + Getmes[1] * 20 + 20, _readDevName, 0, 20);
-                    _list_ReadDevName.Add(System.Text.Encoding.UTF8.GetString(_readDevName));
+                    _list_ReadDevName.Add(Encoding.UTF8.GetString(_readDevName));
                 }
                 // The tree and _dicfresh are cleared only after every name has been parsed, so a
                 // failed parse leaves the previous tree in place.
@@ -394,7 +393,7 @@ namespace WindowsFormsApp2
                         byte[] nonename = new byte[18];
                         Array.Copy(_data, 22 * j, _buf, 0, _buf.Length);
                         Array.Copy(_buf, 0, nonename, 0, nonename.Length);
-                        string message = System.Text.Encoding.UTF8.GetString(nonename);
+                        string message = Encoding.UTF8.GetString(nonename);
                         float _Btemp = _DeviceParaAnalysis.Fun_ByteToFloat(_buf[18], _buf[19], _buf[20], _buf[21]);
                         // Each point keeps exactly one value with the time it arrived, replacing
                         // the previous one.
@@ -693,7 +692,7 @@ namespace WindowsFormsApp2
                 if (!CheckLink()) return;
                 // Background reads are stopped so only the update dialog talks over tcpData.
                 DisConnectStatue();
-                WindowsFormsApp2.Tcp.FirewareUpdate form_fireware = new WindowsFormsApp2.Tcp.FirewareUpdate(tcpData, L.sign);
+                Tcp.FirewareUpdate form_fireware = new Tcp.FirewareUpdate(tcpData, L.sign);
                 form_fireware.ShowDialog();
 
                 // After a completed update the link is shown as down and the heartbeat is not
@@ -712,9 +711,9 @@ namespace WindowsFormsApp2
                 // The serial port is closed so the update dialog can open it with the same
                 // settings. It is reopened on a separate thread afterwards.
                 _modbus.Close();
-                WindowsFormsApp2.Tcp.FirewareUpdate form_fireware = new WindowsFormsApp2.Tcp.FirewareUpdate(protName, bauRate, Paritynum, databit, stopbit, L.sign);
+                Tcp.FirewareUpdate form_fireware = new Tcp.FirewareUpdate(protName, bauRate, Paritynum, databit, stopbit, L.sign);
                 form_fireware.ShowDialog();
-                System.Threading.Thread thread_CheckHeartInfo = new System.Threading.Thread(() => _modbus.Open(protName, bauRate, Paritynum, databit, stopbit));
+                Thread thread_CheckHeartInfo = new Thread(() => _modbus.Open(protName, bauRate, Paritynum, databit, stopbit));
                 thread_CheckHeartInfo.Start();
             }
         }
@@ -1048,7 +1047,7 @@ namespace WindowsFormsApp2
         #region 网关操作
         private void 恢复出厂设置ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show(L.restore_factory_issue, "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Cancel) return;
+            if (MessageBox.Show(L.restore_factory_issue, "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel) return;
             if (!CheckLink()) return;
             // Background reads are stopped before the reset request so they cannot interleave with
             // it.

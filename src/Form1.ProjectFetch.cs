@@ -287,7 +287,7 @@ namespace WindowsFormsApp2
             }
             // This is set on every path, including after an exception, so the download form sees
             // this run as finished.
-            WindowsFormsApp2.Tcp.TemplateGetForm.sign_getfile_finish = true;
+            Tcp.TemplateGetForm.sign_getfile_finish = true;
         }
         /// <summary>
         /// Fetches the gateway's file list and lets TemplateGetForm download each file. If SYS.json
@@ -389,9 +389,9 @@ namespace WindowsFormsApp2
             string[] rel = ExportJson_ProjectName(dic_GetFileMessage._dicFileInfo[0].message);
             // Without both names there is no project or gateway to import into or save under.
             if (rel[0] == null || rel[1] == null) return;
-            string newLocation = System.IO.Path.Combine(PathSaveUser, "Project_" + rel[0]);
+            string newLocation = Path.Combine(PathSaveUser, "Project_" + rel[0]);
             TotalProject = rel[0];
-            string newLocation1 = System.IO.Path.Combine(newLocation, "Gateway_" + rel[1]);
+            string newLocation1 = Path.Combine(newLocation, "Gateway_" + rel[1]);
             bool _sign2 = true;
             foreach (int key in dic_GetFileMessage._dicFileInfo.Keys)
             {
@@ -546,8 +546,8 @@ namespace WindowsFormsApp2
                             {
                                 newName += L.Copy;
                             } while (dirslist.Contains(newName));
-                            newLocation = System.IO.Path.Combine(PathSaveUser, newName);
-                            newLocation1 = System.IO.Path.Combine(newLocation, "Gateway_" + rel[1]);
+                            newLocation = Path.Combine(PathSaveUser, newName);
+                            newLocation1 = Path.Combine(newLocation, "Gateway_" + rel[1]);
                             Directory.CreateDirectory(newLocation);
                             Directory.CreateDirectory(newLocation1);
                         }
@@ -569,8 +569,8 @@ namespace WindowsFormsApp2
                                         newName += L.Copy;
                                     } while (dirslist.Contains(newName));
 
-                                    newLocation = System.IO.Path.Combine(PathSaveUser, newName);
-                                    newLocation1 = System.IO.Path.Combine(newLocation, "Gateway_" + rel[1]);
+                                    newLocation = Path.Combine(PathSaveUser, newName);
+                                    newLocation1 = Path.Combine(newLocation, "Gateway_" + rel[1]);
                                     Directory.CreateDirectory(newLocation);
                                 }
                                 else
@@ -589,7 +589,7 @@ namespace WindowsFormsApp2
                     {
                         if (dic_GetFileMessage._dicFileInfo[i].message.Length != 0 || dic_GetFileMessage._dicFileInfo[i].name == "RULE.json")
                         {
-                            string filename = System.IO.Path.Combine(newLocation1, dic_GetFileMessage._dicFileInfo[i].name);
+                            string filename = Path.Combine(newLocation1, dic_GetFileMessage._dicFileInfo[i].name);
                             if (!IsInsideFolder(newLocation1, filename)) continue;
                             WriteJsonFile(filename, dic_GetFileMessage._dicFileInfo[i].message);
                         }
@@ -610,7 +610,7 @@ namespace WindowsFormsApp2
                             string[] b = dic_GetFileMessage._dicFileInfo[i].message.Replace("\r", ",").Split('\n');
 
 
-                            string path = System.IO.Path.Combine(newLocation1, dic_GetFileMessage._dicFileInfo[i].name);
+                            string path = Path.Combine(newLocation1, dic_GetFileMessage._dicFileInfo[i].name);
                             if (!IsInsideFolder(newLocation1, path)) continue;
 
                             UTF8Encoding utf8WithoutBom = new UTF8Encoding(false);
@@ -900,7 +900,7 @@ namespace WindowsFormsApp2
                 }
                 return true;
             }
-            catch (System.Exception)
+            catch (Exception)
             {
                 return false;
             }

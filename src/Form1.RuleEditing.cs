@@ -304,7 +304,7 @@ namespace WindowsFormsApp2
                     j += 18;
                     // Unused bytes at the end of the 18-byte field stay in the string. UTF8
                     // decoding turns zero bytes into '\0' characters rather than trimming them.
-                    string name = System.Text.Encoding.UTF8.GetString(b_name);
+                    string name = Encoding.UTF8.GetString(b_name);
                     float value = _DeviceParaAnalysis.Fun_ByteToFloat(receBytes[j++], receBytes[j++], receBytes[j++],
                         receBytes[j++]);
                     int d_id = receBytes[j++] << 8 | receBytes[j++];
@@ -353,7 +353,7 @@ namespace WindowsFormsApp2
                         byte[] b_name = new byte[18];
                         Array.Copy(receBytes, j, b_name, 0, 18);
                         j += 18;
-                        string name = System.Text.Encoding.UTF8.GetString(b_name);
+                        string name = Encoding.UTF8.GetString(b_name);
                         float value = _DeviceParaAnalysis.Fun_ByteToFloat(receBytes[j++], receBytes[j++],
                             receBytes[j++], receBytes[j++]);
                         int d_id = receBytes[j++] << 8 | receBytes[j++];

@@ -395,7 +395,7 @@ namespace WindowsFormsApp2
             try
             {
                 JObject json;
-                using (StreamReader sr = System.IO.File.OpenText(path))
+                using (StreamReader sr = File.OpenText(path))
                 {
                     using (JsonTextReader reader = new JsonTextReader(sr))
                     {
@@ -662,7 +662,7 @@ namespace WindowsFormsApp2
                 }
                 else
                 {
-                    Dictionary<string, WindowsFormsApp2.Dictory.Device_message> diction = new Dictionary<string, WindowsFormsApp2.Dictory.Device_message>();
+                    Dictionary<string, Device_message> diction = new Dictionary<string, Device_message>();
                     _Project_Gateway.Create_projct_Device("templates", temName, diction, message);
                 }
             }

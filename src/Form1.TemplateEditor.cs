@@ -117,7 +117,7 @@ namespace WindowsFormsApp2
                 return;
             }
             // UTF-8 without a byte-order mark, so the file starts exactly with "id".
-            System.Text.UTF8Encoding uTF8Encoding = new System.Text.UTF8Encoding(false);
+            UTF8Encoding uTF8Encoding = new UTF8Encoding(false);
             StreamWriter sw = new StreamWriter(filename, true, uTF8Encoding);
             for (int i = 0; i < str2.Length; i++)
             {
@@ -128,7 +128,7 @@ namespace WindowsFormsApp2
             MessageBox.Show(L.Save_completed);
         }
         //单元格编辑完成事件
-        private void dataGridViewX5_CellEndEdit(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
+        private void dataGridViewX5_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             if(e.RowIndex>=0)
             {
@@ -190,7 +190,7 @@ namespace WindowsFormsApp2
             openFileDialog.RestoreDirectory = true;//设置文件对话框显示之前的目录
             if (openFileDialog.ShowDialog() == DialogResult.OK)//如果按了确定按钮
             {
-                System.Text.UTF8Encoding uTF8Encoding = new System.Text.UTF8Encoding(false);
+                UTF8Encoding uTF8Encoding = new UTF8Encoding(false);
                 // This overwrites instead of appending, so no delete is needed first.
                 StreamWriter sw = new StreamWriter(openFileDialog.FileName, false, uTF8Encoding);
                 string fileame = openFileDialog.FileName;
@@ -313,7 +313,7 @@ namespace WindowsFormsApp2
             // ParaCount-based indexing depends on.
             for (int i = 0; i < dataGridViewX5.Columns.Count; i++)
             {
-                this.dataGridViewX5.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+                this.dataGridViewX5.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
             }
             for (int i = 0; i < this.dataGridViewX5.RowCount; i++)
             {
@@ -350,7 +350,7 @@ namespace WindowsFormsApp2
             ParaCount = 0;
             for (int i = 0; i < dataGridViewX5.Columns.Count; i++)
             {
-                this.dataGridViewX5.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+                this.dataGridViewX5.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
             }
             for (int i = 0; i < this.dataGridViewX5.RowCount; i++)
             {
@@ -603,7 +603,7 @@ namespace WindowsFormsApp2
         private void toolStripMenuItem31_Click(object sender, EventArgs e)
         {
             Forwarding_scheme_Basic forwarding_Scheme_Basic = new Forwarding_scheme_Basic(true,this.L.sign);
-            forwarding_Scheme_Basic.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            forwarding_Scheme_Basic.StartPosition = FormStartPosition.CenterParent;
             forwarding_Scheme_Basic.ShowDialog();
             DrawShowTranNow();
         }
@@ -713,7 +713,7 @@ namespace WindowsFormsApp2
         }
 
         //导入
-        private void toolStripMenuItem17_Click(object sender, System.EventArgs e)
+        private void toolStripMenuItem17_Click(object sender, EventArgs e)
         {
             DirectoryInfo folder = new DirectoryInfo(PathSaveUser);
             //获取该目录下所有项目文件夹
@@ -724,7 +724,7 @@ namespace WindowsFormsApp2
             if (direction.Length != 0)
             {
                 SelectProject selectProject = new SelectProject(direction, this.L.sign);
-                selectProject.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+                selectProject.StartPosition = FormStartPosition.CenterParent;
                 selectProject.ShowDialog();
                 // Whenever the template page was showing, the gateway tabs come back and that page
                 // is removed, even if the dialog was cancelled.
@@ -765,7 +765,7 @@ namespace WindowsFormsApp2
                 string[] text = Directory.GetFiles(folder.FullName);
                 if (text.Length != 0)
                 {
-                    if (System.IO.File.Exists(Path.Combine(folder.FullName, "SYS.json")))
+                    if (File.Exists(Path.Combine(folder.FullName, "SYS.json")))
                     {
                         Root root = (Root)JsonConvert.DeserializeObject(GetFromPath(Path.Combine(folder.FullName, "SYS.json")), typeof(Root));
                         Gateway = root.headInfo.confName;
