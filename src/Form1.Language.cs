@@ -95,7 +95,7 @@ namespace WindowsFormsApp2
                 {
                     foreach (string ss in _Project_Gateway._dictionary_Device[Project_name][port_template]._message.Keys)
                     {
-                        dataList.Add((int)Convert.ToUInt16(ss));
+                        dataList.Add(Convert.ToUInt16(ss));
                         dataLists.Add(_Project_Gateway._dictionary_Device[Project_name][port_template]._message[ss].data_name);
                         _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]._Gateway_port_list_device[Project_Port_device_id].dataListId = dataLists;
                     }
@@ -111,7 +111,7 @@ namespace WindowsFormsApp2
                         {
                             if (_Project_Gateway._dictionary_Device[Project_name][port_template]._message[ss].data_name == dataListTmp[i].ToString())
                             {
-                                dataList.Add((int)Convert.ToUInt16(ss));
+                                dataList.Add(Convert.ToUInt16(ss));
                             }
                         }
                     }

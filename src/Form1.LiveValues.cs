@@ -43,7 +43,7 @@ namespace WindowsFormsApp2
                 // tree.
                 for (int i = 0; i < 20; i++)
                 {
-                    _Portdevcount.Add((int)GetMessage[16 + 20 * port + i]);
+                    _Portdevcount.Add(GetMessage[16 + 20 * port + i]);
                     tal_dev += GetMessage[16 + 20 * port + i];
                 }
             }
@@ -229,7 +229,7 @@ namespace WindowsFormsApp2
                         // byte means online, and its high nibble with the second byte forms a
                         // 12-bit value count (0–4095). The left index is evaluated first. Example:
                         // 0x13, 0x20 gives online and 1*256+32 = 288.
-                        _dicfresh[port][dev].datasum = (((int)data[datacount++]) >> 4) * 256 + ((int)data[datacount++]);
+                        _dicfresh[port][dev].datasum = (data[datacount++] >> 4) * 256 + data[datacount++];
                     }
                 }
                 return true;
@@ -514,7 +514,7 @@ namespace WindowsFormsApp2
                     {
                         dataGridViewX9.Rows[_count].Cells[0].Value = m;
                         dataGridViewX9.Rows[_count].Cells[1].Value = n.Key.ToString();
-                        dataGridViewX9.Rows[_count++].Cells[3].Value = n.Value.ToString();
+                        dataGridViewX9.Rows[_count++].Cells[3].Value = n.Value;
                     }
                 }
 

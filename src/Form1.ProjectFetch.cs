@@ -827,7 +827,7 @@ namespace WindowsFormsApp2
                     // record is a port ID, then the sent count and the received count as 4
                     // big-endian bytes each, so two records span bytes 16-33. A truncated reply or
                     // a repeated port ID throws, and the method returns false.
-                    int Num1 = (int)receiveMess[15];
+                    int Num1 = receiveMess[15];
                     byte[] b1 = new byte[Num1 * 9 + 1];
                     Array.Copy(receiveMess, 16, b1, 0, Num1 * 9);
                     // A new dictionary replaces the old one whole: timer1_Tick enumerates it on the UI thread.
@@ -837,7 +837,7 @@ namespace WindowsFormsApp2
                         byte[] c1 = new byte[9];
                         Array.Copy(b1, i * 9, c1, 0, 9);
                         ReadAllTime.DataCapture dataCapture = new ReadAllTime.DataCapture();
-                        string str1 = AnalysisPortName((int)c1[0]);
+                        string str1 = AnalysisPortName(c1[0]);
                         dataCapture.ID = str1;
                         dataCapture.sendpackage = (c1[1]) << 24 | (c1[2]) << 16 | (c1[3]) << 8 | c1[4];
                         dataCapture.receivepackage = (c1[5]) << 24 | (c1[6]) << 16 | (c1[7]) << 8 | c1[8];
@@ -880,7 +880,7 @@ namespace WindowsFormsApp2
                     // "trans1" and so on) and a link flag where 0 means not connected. Next come
                     // the sent and received counts as 4 big-endian bytes each, then five time
                     // bytes printed unpadded, such as "3/7 9:5:0".
-                    int Num1 = (int)receiveMess[15];
+                    int Num1 = receiveMess[15];
                     byte[] b1 = new byte[Num1 * 15 + 1];
                     Array.Copy(receiveMess, 16, b1, 0, Num1 * 15);
                     Dictionary<string, ReadAllTime.ForwardingScheme> trans = new Dictionary<string, ReadAllTime.ForwardingScheme>();

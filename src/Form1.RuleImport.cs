@@ -286,13 +286,13 @@ namespace WindowsFormsApp2
                         {
                             JavaScriptSerializer objjson = new JavaScriptSerializer();
                             Dictionary<string, object> dict = objjson.DeserializeObject(message) as Dictionary<string, object>;
-                            string data1 = ObjectToJson(dict[protname]).ToString();
-                            string data2 = ObjectToJson(dict["headInfo"]).ToString();
+                            string data1 = ObjectToJson(dict[protname]);
+                            string data2 = ObjectToJson(dict["headInfo"]);
                             Dictionary<string, object> dict_2 = objjson.DeserializeObject(data2) as Dictionary<string, object>;
                             Dictionary<string, object> dic = objjson.DeserializeObject(data1) as Dictionary<string, object>;
                             string devNum = dic["devNum"].ToString();
                             object devlist = dic["devList"];
-                            string devjson = ObjectToJson(devlist).ToString();
+                            string devjson = ObjectToJson(devlist);
                             if (devlist == null)
                                 continue;
                             JsonData jsons = LitJson.JsonMapper.ToObject(devjson);
@@ -618,27 +618,27 @@ namespace WindowsFormsApp2
                 projectname = sign.saveTempToGateway;
                 checkBox1.Visible = false;
                 temName = template_name;
-                _Project_Gateway._dictionary_Device[sign.saveTempToGateway][temName].DevicePara = textBox2.Text.ToString();
-                if (sign.TemplateName != (textBox1.Text.ToString() + ".csv"))//修改模板名称
+                _Project_Gateway._dictionary_Device[sign.saveTempToGateway][temName].DevicePara = textBox2.Text;
+                if (sign.TemplateName != (textBox1.Text + ".csv"))//修改模板名称
                 {
                     // The key is renamed to the new file name by rebuilding the dictionary, and
                     // ToDictionary throws if the new key already exists.
                     _Project_Gateway._dictionary_Device[sign.saveTempToGateway] =
                     _Project_Gateway._dictionary_Device[sign.saveTempToGateway]
-                    .ToDictionary(k => k.Key == sign.TemplateName ? textBox1.Text.ToString() + ".csv" : k.Key, k => k.Value);
+                    .ToDictionary(k => k.Key == sign.TemplateName ? textBox1.Text + ".csv" : k.Key, k => k.Value);
                     // Ports and devices that use the old template name are pointed at the renamed file.
                     foreach (string port in _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list.Keys)
                     {
                         foreach (string id in _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device.Keys)
                         {
                             if (_Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port].template == sign.TemplateName)
-                                _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port].template = textBox1.Text.ToString() + ".csv";
+                                _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port].template = textBox1.Text + ".csv";
                             if (_Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device[id].dev_template == sign.TemplateName)
-                                _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device[id].dev_template = textBox1.Text.ToString() + ".csv";
+                                _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device[id].dev_template = textBox1.Text + ".csv";
                         }
                     }
                     // This save and later ones write under the new name.
-                    temName = template_name = sign.TemplateName = textBox1.Text.ToString() + ".csv";
+                    temName = template_name = sign.TemplateName = textBox1.Text + ".csv";
                 }
             }
             else

@@ -52,7 +52,7 @@ namespace WindowsFormsApp2
             str2 = new string[num + 1];
             // The header holds twelve column names plus the device parameter text as a thirteenth
             // field. ImportCsv takes the last field of the "id" line as DevicePara.
-            str2[0] = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style," + this.textBox2.Text.ToString();
+            str2[0] = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style," + this.textBox2.Text;
             try
             {
                 // Parameters are looked up by the keys "1" to num, one per counted grid row. A key
@@ -152,7 +152,7 @@ namespace WindowsFormsApp2
         {
             SaveFileDialog openFileDialog = new SaveFileDialog();
             string[] str = new string[ParaCount+1];
-            str[0] = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,"+this.textBox2.Text.ToString();
+            str[0] = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,"+this.textBox2.Text;
             // Rows 0 to ParaCount-1 are exported, so every cell in them must hold a value. The row
             // header must parse as a number from 0 to 65535, and "007" is written as "7". An empty
             // cell throws before the dialog opens, so nothing is saved. Rows end without a
@@ -807,7 +807,7 @@ namespace WindowsFormsApp2
                     if (direction[i].Name.Contains("Gateway"))
                     {
                         //是网关
-                        Gateway = direction[i].Name.Replace("Gateway_", "").ToString();
+                        Gateway = direction[i].Name.Replace("Gateway_", "");
                         Dictionary<string, string> temp = new Dictionary<string, string>();
                         foreach (System.IO.FileInfo fileInfo in direction[i].GetFiles())
                         {
