@@ -235,7 +235,7 @@ namespace WindowsFormsApp2
             if (arr.Length > 3) devname = devicename.Replace("_" + arr[arr.Length - 2] + "_" + arr[arr.Length - 1], "");
 
             // The last field is compared with devId below.
-            int loop = Convert.ToUInt16(arr[arr.Length - 1]);
+            int devId = Convert.ToUInt16(arr[arr.Length - 1]);
             int port = Convert.ToUInt16(arr[arr.Length - 2]);
             List<string> _devparalist = new List<string>();
 
@@ -280,14 +280,14 @@ namespace WindowsFormsApp2
             for (int i = 0; i < _DicTransTotal._DicTransTotal[Project_name][transname].varList.Count; i++)
             {
                 if ((_DicTransTotal._DicTransTotal[Project_name][transname].varList[i].portId == port) &&
-                    (_DicTransTotal._DicTransTotal[Project_name][transname].varList[i].devId == loop))
+                    (_DicTransTotal._DicTransTotal[Project_name][transname].varList[i].devId == devId))
                 {
                     _devparalist_is = _DicTransTotal._DicTransTotal[Project_name][transname].varList[i].dataId;
                 }
             }
 
             Forwarding_scheme_ParaSel forwarding_Scheme_ParaSel = new Forwarding_scheme_ParaSel(_devparalist,
-                _devparalist_is, true, port, loop, L.sign);
+                _devparalist_is, true, port, devId, L.sign);
             forwarding_Scheme_ParaSel.StartPosition = FormStartPosition.CenterParent;
             forwarding_Scheme_ParaSel.TransfEvent += Tran_Forwarding_scheme_Para;
             forwarding_Scheme_ParaSel.ShowDialog();

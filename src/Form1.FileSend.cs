@@ -27,7 +27,7 @@ namespace WindowsFormsApp2
         {
             
             string FileName = string.Empty;
-            string str = sign.saveTempToGateway;
+            string groupName = sign.saveTempToGateway;
             
             
             string input_line = "";
@@ -39,20 +39,20 @@ namespace WindowsFormsApp2
                 // use the same group.
                 if (sign.saveTempToGateway == "")
                 {
-                    str = "templates";
+                    groupName = "templates";
                     sign.saveTempToGateway = "templates";
                 }
 
                 string filePath = string.Empty;
 
-                OpenFileDialog path = new OpenFileDialog();
-                path.Filter = "Excel 文件(*.csv)|*.csv";
-                if (path.ShowDialog() == DialogResult.OK)
+                OpenFileDialog dialog = new OpenFileDialog();
+                dialog.Filter = "Excel 文件(*.csv)|*.csv";
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
                     // The template name is the file name up to its first dot: "pump.v2.csv"
                     // becomes "pump".
-                    FileName = Path.GetFileName(path.FileName).Split('.')[0];
-                    filePath = Path.GetFullPath(path.FileName);
+                    FileName = Path.GetFileName(dialog.FileName).Split('.')[0];
+                    filePath = Path.GetFullPath(dialog.FileName);
                 }
                 else
                 {
@@ -60,11 +60,11 @@ namespace WindowsFormsApp2
                 }
                 FileName = FilterFileName(FileName);
                 // Cancel leaves the existing template untouched, while OK goes on to replace it.
-                foreach (string s in _Project_Gateway._dictionary_Device[str].Keys)
+                foreach (string s in _Project_Gateway._dictionary_Device[groupName].Keys)
                 {
                     if (s == FileName + ".csv" )
                     {
-                        if (MessageBox.Show(str+L.template_already_exists, "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
+                        if (MessageBox.Show(groupName+L.template_already_exists, "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel)
                         {
                             return;
                         }
@@ -72,9 +72,9 @@ namespace WindowsFormsApp2
                 }
                 // The old entry is dropped before parsing, so a failed import leaves no template
                 // of that name, not even the previous one.
-                if (_Project_Gateway._dictionary_Device[str].ContainsKey(FileName + ".csv"))
+                if (_Project_Gateway._dictionary_Device[groupName].ContainsKey(FileName + ".csv"))
                 {
-                    _Project_Gateway._dictionary_Device[str].Remove(FileName + ".csv");
+                    _Project_Gateway._dictionary_Device[groupName].Remove(FileName + ".csv");
                 }
                 Dictionary<string, Device_message> _dictionary_Device_temp = new Dictionary<string, Device_message>();
 
@@ -93,37 +93,37 @@ namespace WindowsFormsApp2
                             input_line_no++;
                             // All double quotes are removed first, and then the line is split on
                             // every comma.
-                            string[] equals = input_line.Replace("\"", "").Split(',');
-                            string a = equals[0];
+                            string[] fields = input_line.Replace("\"", "").Split(',');
+                            string id = fields[0];
 
                             // Every non-empty line needs at least three fields. A shorter line
                             // throws here, and the catch discards the template.
-                            string severity = equals[2] + "_" + equals[1];//这是modbus设备profile中的device name，用于区分同种设备不同型号的情况
+                            string dataName = fields[2] + "_" + fields[1];//这是modbus设备profile中的device name，用于区分同种设备不同型号的情况
 
-                            string serialNumber = string.Empty;
+                            string devicePara = string.Empty;
                             // An "id" row creates the template and takes the serial number from
                             // its last field.
-                            if (a == "id")
+                            if (id == "id")
                             {
-                                serialNumber = equals[equals.Length - 1];
-                                _Project_Gateway.Create_projct_Device(str, FileName + ".csv", _dictionary_Device_temp, serialNumber);
+                                devicePara = fields[fields.Length - 1];
+                                _Project_Gateway.Create_projct_Device(groupName, FileName + ".csv", _dictionary_Device_temp, devicePara);
                             }
 
                             // Rows with fewer than 12 fields are skipped. A numeric first field
                             // adds a parameter of ten values: the model key, then fields 3 to 11.
-                            if (equals.Length >= 12 && a != "id")
+                            if (fields.Length >= 12 && id != "id")
                             {
-                                if(int.TryParse(a,out int b))
+                                if(int.TryParse(id,out int b))
                                 {
-                                    _Project_Gateway.Add_Gateway_device_para(str, FileName + ".csv", a, new string[] { severity, equals[3], equals[4], equals[5], equals[6], equals[7], equals[8], equals[9], equals[10], equals[11] });
+                                    _Project_Gateway.Add_Gateway_device_para(groupName, FileName + ".csv", id, new string[] { dataName, fields[3], fields[4], fields[5], fields[6], fields[7], fields[8], fields[9], fields[10], fields[11] });
                                 }
                                 else
                                 {
                                     // A non-numeric first field in a data row aborts the import
                                     // and discards the partly built template.
-                                    if (_Project_Gateway._dictionary_Device[str].ContainsKey(FileName + ".csv"))
+                                    if (_Project_Gateway._dictionary_Device[groupName].ContainsKey(FileName + ".csv"))
                                     {
-                                        _Project_Gateway._dictionary_Device[str].Remove(FileName + ".csv");
+                                        _Project_Gateway._dictionary_Device[groupName].Remove(FileName + ".csv");
                                     }
                                     MessageBox.Show("Import template failed \r\n\r\nTemplate Name:" + FileName + ".csv" + "\r\n\r\n error line:" + input_line_no + "\r\n\r\n error message:" + input_line);
                                     return;
@@ -147,9 +147,9 @@ namespace WindowsFormsApp2
             catch (Exception ex)
             {
                 // Any exception discards the partly built template.
-                if (_Project_Gateway._dictionary_Device[str].ContainsKey(FileName + ".csv"))
+                if (_Project_Gateway._dictionary_Device[groupName].ContainsKey(FileName + ".csv"))
                 {
-                    _Project_Gateway._dictionary_Device[str].Remove(FileName + ".csv");
+                    _Project_Gateway._dictionary_Device[groupName].Remove(FileName + ".csv");
                 }
                 MessageBox.Show("Import failed\r\nerror:" + input_line + "\r\n" + ex.ToString());
 
@@ -771,8 +771,6 @@ namespace WindowsFormsApp2
                     //bag：当前包编号ID
                     for (int bag = 1; bag < dic_GetFileMessage._dicFileInfo[i].Tbag + 1; bag++)
                     {
-                        byte[] HeartInfo = new byte[19];
-                        Array.Copy(buff, 0, HeartInfo, 0, 11);
                         // Length_message_FD04 holds the bytes not yet sent, and it drops by 1024
                         // only after a full packet is acknowledged. Example: a 2500-byte file goes
                         // 2500, 1476, 452, so packets 1 and 2 are full and packet 3 carries 452
