@@ -565,7 +565,6 @@ namespace WindowsFormsApp2
                 {
                     if (file.Name == "Port_Protocol.json")
                     {
-                        Dictionary<string, string> _dictory_port_Conect_set = new Dictionary<string, string>();
                         string input_json = string.Empty;
                         using (StreamReader sr = new StreamReader(file.FullName))
                         {

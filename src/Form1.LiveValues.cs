@@ -713,8 +713,8 @@ namespace WindowsFormsApp2
                 _modbus.Close();
                 Tcp.FirewareUpdate form_fireware = new Tcp.FirewareUpdate(protName, bauRate, Paritynum, databit, stopbit, L.sign);
                 form_fireware.ShowDialog();
-                Thread thread_CheckHeartInfo = new Thread(() => _modbus.Open(protName, bauRate, Paritynum, databit, stopbit));
-                thread_CheckHeartInfo.Start();
+                Thread reopenPort = new Thread(() => _modbus.Open(protName, bauRate, Paritynum, databit, stopbit));
+                reopenPort.Start();
             }
         }
 

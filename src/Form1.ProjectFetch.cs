@@ -99,8 +99,6 @@ namespace WindowsFormsApp2
                     // chunk 3 carries the remaining 452.
                     for (int bag = 1; bag < dic_GetFileMessage._dicFileInfo[index].Tbag + 1; bag++)
                     {
-                        byte[] backup = new byte[19];
-                        Array.Copy(sendmess, 0, backup, 0, 11);
                         if (Length < 1024)
                         {
                             // A chunk shorter than 1024 bytes is the last one. Bytes 11-12 hold
@@ -392,20 +390,20 @@ namespace WindowsFormsApp2
             string newLocation = Path.Combine(PathSaveUser, "Project_" + rel[0]);
             TotalProject = rel[0];
             string newLocation1 = Path.Combine(newLocation, "Gateway_" + rel[1]);
-            bool _sign2 = true;
+            bool hasSysAndClt = true;
             foreach (int key in dic_GetFileMessage._dicFileInfo.Keys)
             {
                 if (dic_GetFileMessage._dicFileInfo[key].name == "SYS.json" || dic_GetFileMessage._dicFileInfo[key].name == "CLT.json")
                 {
                     if (dic_GetFileMessage._dicFileInfo[key].getsuccess == false)
                     {
-                        _sign2 = false;
+                        hasSysAndClt = false;
                     }
                 }
             }
             // Import needs both SYS.json and CLT.json. RULE.json, AUTOPROBE.json and the CSV files
             // may be empty.
-            if (_sign2)
+            if (hasSysAndClt)
             {
                 InitProject();
                 string SYSjsonMessage = string.Empty;
@@ -414,8 +412,8 @@ namespace WindowsFormsApp2
                 string AUTOPROBEJSONMESSAGE = string.Empty;
                 for (int i = 0; i < dic_GetFileMessage._dicFileInfo.Count; i++)
                 {
-                    string sss = dic_GetFileMessage._dicFileInfo[i].name;
-                    switch (sss)
+                    string fileName = dic_GetFileMessage._dicFileInfo[i].name;
+                    switch (fileName)
                     {
                         case "SYS.json":
                             SYSjsonMessage = dic_GetFileMessage._dicFileInfo[i].message;
@@ -595,14 +593,14 @@ namespace WindowsFormsApp2
                         }
                     }
 
-                    List<string> aa = new List<string>();
+                    List<string> writtenCsv = new List<string>();
                     for (int i = 4; i < dic_GetFileMessage._dicFileInfo.Count; i++)
                     {
                         // Each CSV name is written only once, even when the gateway lists it more
                         // than once.
-                        if (!aa.Contains(dic_GetFileMessage._dicFileInfo[i].name))
+                        if (!writtenCsv.Contains(dic_GetFileMessage._dicFileInfo[i].name))
                         {
-                            aa.Add(dic_GetFileMessage._dicFileInfo[i].name);
+                            writtenCsv.Add(dic_GetFileMessage._dicFileInfo[i].name);
                             Dictionary<string, Dictory.Device_message> DevNames = new Dictionary<string, Dictory.Device_message>();
 
                             // Every "\r" becomes "," before splitting on "\n". So the CRLF text

@@ -21,7 +21,6 @@ namespace WindowsFormsApp2
 {
     public partial class Form1 : Form
     {
-        #region mine
         #region  项目
 
         /// <summary>
@@ -90,27 +89,27 @@ namespace WindowsFormsApp2
                 //2.透传上送
                 if (_DicTransTotal._DicTransTotal.ContainsKey(Project_name))
                 {
-                    List<string> mqttlist = new List<string>();
+                    List<string> schemeNames = new List<string>();
                     foreach (string k in _DicTransTotal._DicTransTotal[Project_name].Keys)
                     {
-                        mqttlist.Add(k);
+                        schemeNames.Add(k);
                     }
 
-                    for (int m = 0; m < mqttlist.Count; m++)
+                    for (int m = 0; m < schemeNames.Count; m++)
                     {
-                        for (int n = 0; n < _DicTransTotal._DicTransTotal[Project_name][mqttlist[m]].varList.Count; n++)
+                        for (int n = 0; n < _DicTransTotal._DicTransTotal[Project_name][schemeNames[m]].varList.Count; n++)
                         {
                             // Forwarding entries store the port as a number, so the port name is
                             // converted before comparing. An entry matches only when both the
                             // device id and the port agree.
-                            if (_DicTransTotal._DicTransTotal[Project_name][mqttlist[m]].varList[n].devId.ToString() ==
+                            if (_DicTransTotal._DicTransTotal[Project_name][schemeNames[m]].varList[n].devId.ToString() ==
                                 Project_Port_device_id
-                                && _DicTransTotal._DicTransTotal[Project_name][mqttlist[m]].varList[n].portId ==
+                                && _DicTransTotal._DicTransTotal[Project_name][schemeNames[m]].varList[n].portId ==
                                 _DeviceParaAnalysis.Port_StringToNum(Project_Port_name))
                             {
                                 //删除增加界面修改
-                                VarListItem temp = _DicTransTotal._DicTransTotal[Project_name][mqttlist[m]].varList[n];
-                                _DicTransTotal._DicTransTotal[Project_name][mqttlist[m]].varList.Remove(temp);
+                                VarListItem temp = _DicTransTotal._DicTransTotal[Project_name][schemeNames[m]].varList[n];
+                                _DicTransTotal._DicTransTotal[Project_name][schemeNames[m]].varList.Remove(temp);
                                 n--; // the next entry has moved into slot n
 
                                 foreach (TreeNode topnode in treeView2.Nodes)
@@ -119,7 +118,7 @@ namespace WindowsFormsApp2
                                     {
                                         foreach (TreeNode typenode in treeView2.Nodes[topnode.Index].Nodes)
                                         {
-                                            if (typenode.Text == mqttlist[m])
+                                            if (typenode.Text == schemeNames[m])
                                             {
                                                 foreach (TreeNode node in treeView2.Nodes[topnode.Index].Nodes[typenode.Index]
                                                     .Nodes)
@@ -464,10 +463,7 @@ namespace WindowsFormsApp2
         }
 
         #endregion
-        #endregion
 
-        #region ctrl-p
-        #endregion
 
 
         #region 网口信息
@@ -500,7 +496,7 @@ namespace WindowsFormsApp2
                 Link.LinkStatue = false;
 
                 //在另一个线程内进行远程连接的操作属于用return带回返回值，具体见ThreadWithReturn函数
-                var fff = ThreadWithReturn(() =>
+                var opened = ThreadWithReturn(() =>
                 {
                     //方式2:485连接
                     bool b_linkstatue2 = _modbus.Open(protName1, bauRate1, Paritynum1, databit1, stopbit1);
@@ -524,8 +520,8 @@ namespace WindowsFormsApp2
                 databit = databit1;
                 stopbit = stopbit1;
                 sign.signCommStyle = true;
-                // Invoking fff returns the open result produced inside the lambda.
-                return fff();
+                // Invoking opened returns the open result produced inside the lambda.
+                return opened();
             }
             catch (Exception)
             {

@@ -702,13 +702,13 @@ namespace WindowsFormsApp2
                 // Matching is by substring: a data name is kept if it contains any saved key, so
                 // key "A_1" also keeps "A_10". Names that match no key belong to removed
                 // registers.
-                List<string> name_offline = TempCheckDataName.Where<string>(a => devlist1.Exists(t => a.Contains(t))).ToList();
-                List<string> name_online = TempCheckDataName.Where<string>(a => !devlist1.Exists(t => a.Contains(t))).ToList();
+                List<string> keptNames = TempCheckDataName.Where<string>(a => devlist1.Exists(t => a.Contains(t))).ToList();
+                List<string> removedNames = TempCheckDataName.Where<string>(a => !devlist1.Exists(t => a.Contains(t))).ToList();
                 // Cleanup runs only when at least one register was removed.
-                if (name_offline.Count != TempCheckDataName.Count)
+                if (keptNames.Count != TempCheckDataName.Count)
                 {
                     List<string> republish_portname = new List<string>();
-                    var river = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list;
+                    var ports = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list;
                     foreach (string str in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list.Keys)
                     {
                         foreach (string id_str in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str]._Gateway_port_list_device.Keys)
@@ -718,11 +718,11 @@ namespace WindowsFormsApp2
                                 // Port names are collected once per device, so a port can appear
                                 // several times.
                                 republish_portname.Add(str);
-                                for (int devname = 0; devname < name_online.Count; devname++)
+                                for (int n = 0; n < removedNames.Count; n++)
                                 {
-                                    if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str]._Gateway_port_list_device[id_str].dataListId.Contains(name_online[devname]))
+                                    if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str]._Gateway_port_list_device[id_str].dataListId.Contains(removedNames[n]))
                                     {
-                                        river[str]._Gateway_port_list_device[id_str].dataListId.Remove(name_online[devname]);
+                                        ports[str]._Gateway_port_list_device[id_str].dataListId.Remove(removedNames[n]);
                                     }
                                 }
                             }
@@ -730,7 +730,6 @@ namespace WindowsFormsApp2
                     }
                     //删除推送设备
                     Dictionary<string, Trans> _tran = new Dictionary<string, Trans>();//数据转发总的下发json数据
-                    Dictionary<string, Transrule> _tran1 = new Dictionary<string, Transrule>();//数据转发总的下发数据
                     // _tran refers to the stored forwarding dictionary itself, so the removals
                     // below change the project data.
                     _tran = _DicTransTotal._DicTransTotal[projectname];
@@ -738,8 +737,8 @@ namespace WindowsFormsApp2
                     List<int> RepublishPortName = new List<int>();
                     for (int i = 0; i < republish_portname.Count; i++)
                     {
-                        int rename = _DeviceParaAnalysis.Port_StringToNum(republish_portname[i]);
-                        RepublishPortName.Add(rename);
+                        int portId = _DeviceParaAnalysis.Port_StringToNum(republish_portname[i]);
+                        RepublishPortName.Add(portId);
                     }
                     foreach (string str in _DicTransTotal._DicTransTotal[projectname].Keys)
                     {
@@ -750,13 +749,11 @@ namespace WindowsFormsApp2
                             // removed data ids.
                             if (RepublishPortName.Contains(id))
                             {
-                                for (int j = 0; j < name_online.Count; j++)
+                                for (int j = 0; j < removedNames.Count; j++)
                                 {
-                                    if (_DicTransTotal._DicTransTotal[projectname][str].varList[i].dataId.Contains(name_online[j]))
+                                    if (_DicTransTotal._DicTransTotal[projectname][str].varList[i].dataId.Contains(removedNames[j]))
                                     {
-                                        _tran[str].varList[i].dataId.Remove(name_online[j]);
-                                        if (_tran1.ContainsKey(str))
-                                            _tran1[str].varList[i].dataId.Remove(name_online[j]);
+                                        _tran[str].varList[i].dataId.Remove(removedNames[j]);
                                     }
                                 }
                             }
