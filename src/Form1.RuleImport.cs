@@ -299,8 +299,8 @@ namespace WindowsFormsApp2
                             // The array is sized from devNum, so devList is expected to hold
                             // exactly devNum entries. Each device id is registered with InitDev as
                             // it is read.
-                            SelfInfo[] session = new SelfInfo[Convert.ToUInt16(devNum)];
-                            int num1 = 0;
+                            SelfInfo[] devices = new SelfInfo[Convert.ToUInt16(devNum)];
+                            int count = 0;
                             foreach (JsonData json in jsons)
                             {
                                 SelfInfo temp = new SelfInfo();
@@ -316,13 +316,13 @@ namespace WindowsFormsApp2
                                 {
                                     temp.template = "";
                                 }                                
-                                session[num1++] = temp;
+                                devices[count++] = temp;
                                 InitDev.AddDevNum(gatename, protname, temp.devId);
                             }
-                            Draw_level_1(session.Length);
-                            for (int k = 0; k < session.Length; k++)
+                            Draw_level_1(devices.Length);
+                            for (int k = 0; k < devices.Length; k++)
                             {
-                                AddSelfDevice(session[k], protname);
+                                AddSelfDevice(devices[k], protname);
                             }                           
                         }
                     }
@@ -343,43 +343,43 @@ namespace WindowsFormsApp2
             {
                 // Each \r becomes a comma, so a line ending in CRLF gets one extra empty trailing
                 // field. Quotes are stripped before the fields are split on commas.
-                string[] session = message.Replace("\r", ",").Split('\n');
-                for (int i = 0; i < session.Length; i++)
+                string[] lines = message.Replace("\r", ",").Split('\n');
+                for (int i = 0; i < lines.Length; i++)
                 {
-                    if (session[i] != "")
+                    if (lines[i] != "")
                     {
-                        string[] session_device = session[i].Replace("\"", "").Split(',');
-                        if (session_device.Length > 3)
+                        string[] fields = lines[i].Replace("\"", "").Split(',');
+                        if (fields.Length > 3)
                         {
-                            string reg = session_device[0];
-                            string datatype = session_device[2] + "_" + session_device[1];
-                            string devname;
+                            string reg = fields[0];
+                            string datatype = fields[2] + "_" + fields[1];
+                            string devicePara;
                             if (reg == "id")
                             {
-                                devname = session_device[session_device.Length - 1];
+                                devicePara = fields[fields.Length - 1];
                             }
                             else
                             {
-                                devname = string.Empty;
+                                devicePara = string.Empty;
                             }                            
                             // The device entry is created on the first row with more than three
-                            // fields. The devname passed comes from that row and is empty unless
+                            // fields. The devicePara passed comes from that row and is empty unless
                             // its first field is "id".
                             if (!_Project_Gateway._dictionary_Device[template].ContainsKey(name))
                             {
                                 Dictionary<string, Device_message> diction = new Dictionary<string, Device_message>();
-                                _Project_Gateway.Create_projct_Device(template, name, diction, devname);
+                                _Project_Gateway.Create_projct_Device(template, name, diction, devicePara);
                             }
                             // Register rows need at least 12 fields. Fields f0 to f11 give
                             // register f0 and a 10-slot row [f2_f1, f3 … f11], the same layout
                             // ModeTemplate writes.
-                            if (session_device.Length >= 12 && reg != "id")
+                            if (fields.Length >= 12 && reg != "id")
                             {
-                                string[] session1 = new string[10];
-                                session1[0] = datatype;
+                                string[] row = new string[10];
+                                row[0] = datatype;
                                 for (int j = 0; j < 9; j++)
-                                    session1[j + 1] = session_device[j + 3];                               
-                                _Project_Gateway.Add_Gateway_device_para(template, name, reg, session1);
+                                    row[j + 1] = fields[j + 3];                               
+                                _Project_Gateway.Add_Gateway_device_para(template, name, reg, row);
                             }
                         }
                     }
