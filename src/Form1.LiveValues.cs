@@ -12,7 +12,6 @@ using WindowsFormsApp2.Dictory;
 using WindowsFormsApp2.DALVEREX100;
 using WindowsFormsApp2.Tcp;
 using WindowsFormsApp2.ReadAllTime;
-using System.Linq;
 
 namespace WindowsFormsApp2
 {
@@ -44,7 +43,7 @@ namespace WindowsFormsApp2
                 // tree.
                 for (int i = 0; i < 20; i++)
                 {
-                    _Portdevcount.Add((int)GetMessage[16 + 20 * port + i]);
+                    _Portdevcount.Add(GetMessage[16 + 20 * port + i]);
                     tal_dev += GetMessage[16 + 20 * port + i];
                 }
             }
@@ -78,7 +77,7 @@ namespace WindowsFormsApp2
                     // The 20-byte fields keep their trailing NUL padding in the decoded text. Node
                     // texts, and the names later sent back in SyncReaddata, therefore carry those
                     // NULs.
-                    _list_ReadPortName.Add(System.Text.Encoding.UTF8.GetString(_readPortName));
+                    _list_ReadPortName.Add(Encoding.UTF8.GetString(_readPortName));
                 }
 
                 for (int j = 0; j < tal_dev; j++)
@@ -87,7 +86,7 @@ namespace WindowsFormsApp2
                     // Device names follow the port names and the 20-byte count block. With 2
                     // ports, device j starts at 62 + 20*j.
                     Array.Copy(Getmes, 2 + 20 * j + Getmes[1] * 20 + 20, _readDevName, 0, 20);
-                    _list_ReadDevName.Add(System.Text.Encoding.UTF8.GetString(_readDevName));
+                    _list_ReadDevName.Add(Encoding.UTF8.GetString(_readDevName));
                 }
                 // The tree and _dicfresh are cleared only after every name has been parsed, so a
                 // failed parse leaves the previous tree in place.
@@ -123,7 +122,7 @@ namespace WindowsFormsApp2
                         treedic_dev.Add(j, devinfo);
                     }
                     treeView4.Nodes.Add(deviceNode);
-                    // Outer and inner keys equal the tree node indexes. freshtraninmage and
+                    // Outer and inner keys equal the tree node indexes. freshtranimage and
                     // treeView4_AfterSelect index the tree and _dicfresh by the same numbers.
                     _dicfresh.Add(i, treedic_dev);
                 }
@@ -178,7 +177,7 @@ namespace WindowsFormsApp2
             {
                 if (fresh_alltimeread())
                 {
-                    freshtraninmage();
+                    freshtranimage();
                 }
                 else
                 {
@@ -230,7 +229,7 @@ namespace WindowsFormsApp2
                         // byte means online, and its high nibble with the second byte forms a
                         // 12-bit value count (0–4095). The left index is evaluated first. Example:
                         // 0x13, 0x20 gives online and 1*256+32 = 288.
-                        _dicfresh[port][dev].datasum = (((int)data[datacount++]) >> 4) * 256 + ((int)data[datacount++]);
+                        _dicfresh[port][dev].datasum = (data[datacount++] >> 4) * 256 + data[datacount++];
                     }
                 }
                 return true;
@@ -274,14 +273,14 @@ namespace WindowsFormsApp2
                 if (!CheckLink()) return;
                 sign.ReadHeart = false;
                 sign.ReadInfo = false;
-                // Setting ReadInfo ends the running get() loop before the join. It is set back to
+                // Setting ReadInfo ends the running ReadDeviceLoop before the join. It is set back to
                 // false afterwards so the new reader started by freshtran keeps looping.
                 if (GetTopoInfo != null) sign.ReadInfo = true; //去暂停查询在线端口数据
                 if (GetTopoDevInfo != null) GetTopoDevInfo.Join();
 
                 _freshdata.Clear();
                 sign.ReadInfo = false;
-                // The reader starts only for devices whose icon was set by freshtraninmage (9
+                // The reader starts only for devices whose icon was set by freshtranimage (9
                 // online, 10 offline). Both states are handled the same way.
                 if (treeView4.SelectedNode.ImageIndex == 9)
                 {
@@ -296,7 +295,7 @@ namespace WindowsFormsApp2
             }
         }
 
-        private void freshtraninmage()
+        private void freshtranimage()
         {
             foreach (int port in _dicfresh.Keys)
             {
@@ -394,7 +393,7 @@ namespace WindowsFormsApp2
                         byte[] nonename = new byte[18];
                         Array.Copy(_data, 22 * j, _buf, 0, _buf.Length);
                         Array.Copy(_buf, 0, nonename, 0, nonename.Length);
-                        string message = System.Text.Encoding.UTF8.GetString(nonename);
+                        string message = Encoding.UTF8.GetString(nonename);
                         float _Btemp = _DeviceParaAnalysis.Fun_ByteToFloat(_buf[18], _buf[19], _buf[20], _buf[21]);
                         // Each point keeps exactly one value with the time it arrived, replacing
                         // the previous one.
@@ -418,7 +417,7 @@ namespace WindowsFormsApp2
                 catch (Exception)
                 {
 
-                    // Returning false leaves get() on this step, so the whole read is retried on
+                    // Returning false leaves ReadDeviceLoop() on this step, so the whole read is retried on
                     // its next pass.
                     return false;
                 }
@@ -515,7 +514,7 @@ namespace WindowsFormsApp2
                     {
                         dataGridViewX9.Rows[_count].Cells[0].Value = m;
                         dataGridViewX9.Rows[_count].Cells[1].Value = n.Key.ToString();
-                        dataGridViewX9.Rows[_count++].Cells[3].Value = n.Value.ToString();
+                        dataGridViewX9.Rows[_count++].Cells[3].Value = n.Value;
                     }
                 }
 
@@ -552,14 +551,14 @@ namespace WindowsFormsApp2
             if (!sign.ReadHeart)
             {
                 Thread.Sleep(200);
-                GetTopoDevInfo = new Thread(new ThreadStart(() => get()));
+                GetTopoDevInfo = new Thread(new ThreadStart(() => ReadDeviceLoop()));
 
                 GetTopoDevInfo.Start();
                 sign.ReadHeart = true;
             }
         }
 
-        private void get()
+        private void ReadDeviceLoop()
         {
             // This loop runs until ReadInfo becomes true. Callers set it and then Join this thread
             // to stop it.
@@ -693,7 +692,7 @@ namespace WindowsFormsApp2
                 if (!CheckLink()) return;
                 // Background reads are stopped so only the update dialog talks over tcpData.
                 DisConnectStatue();
-                WindowsFormsApp2.Tcp.FirewareUpdate form_fireware = new WindowsFormsApp2.Tcp.FirewareUpdate(tcpData, L.sign);
+                Tcp.FirewareUpdate form_fireware = new Tcp.FirewareUpdate(tcpData, L.sign);
                 form_fireware.ShowDialog();
 
                 // After a completed update the link is shown as down and the heartbeat is not
@@ -712,10 +711,10 @@ namespace WindowsFormsApp2
                 // The serial port is closed so the update dialog can open it with the same
                 // settings. It is reopened on a separate thread afterwards.
                 _modbus.Close();
-                WindowsFormsApp2.Tcp.FirewareUpdate form_fireware = new WindowsFormsApp2.Tcp.FirewareUpdate(protName, bauRate, Paritynum, databit, stopbit, L.sign);
+                Tcp.FirewareUpdate form_fireware = new Tcp.FirewareUpdate(protName, bauRate, Paritynum, databit, stopbit, L.sign);
                 form_fireware.ShowDialog();
-                System.Threading.Thread thread_CheckHeartInfo = new System.Threading.Thread(() => _modbus.Open(protName, bauRate, Paritynum, databit, stopbit));
-                thread_CheckHeartInfo.Start();
+                Thread reopenPort = new Thread(() => _modbus.Open(protName, bauRate, Paritynum, databit, stopbit));
+                reopenPort.Start();
             }
         }
 
@@ -755,7 +754,7 @@ namespace WindowsFormsApp2
             sign.GetMessageFailed = 0;
             sign.ReadHeart = false;
             if (getheartinfo != null) getheartinfo.Join();
-            // get() exits only when ReadInfo turns true, so flipping it from false ends that loop
+            // ReadDeviceLoop() exits only when ReadInfo turns true, so flipping it from false ends that loop
             // before the join. Otherwise GetTopoInfo is joined.
             if (sign.ReadInfo)
             {
@@ -873,7 +872,7 @@ namespace WindowsFormsApp2
         {
             // The frame is AA BB 66, the command, DataLength data bytes and a trailing checksum
             // byte. With DataLength 0, Data is ignored. The checksum byte is still 0 when send is
-            // passed to TX_CheceSum.
+            // passed to TX_CheckSum.
             byte[] send = new byte[5 + DataLength];
 
             send[0] = 0xaa;
@@ -885,7 +884,7 @@ namespace WindowsFormsApp2
             {
                 send[4 + i] = Data[i];
             }
-            send[send.Length - 1] = TX_CheceSum(send);
+            send[send.Length - 1] = TX_CheckSum(send);
 
             return send;
         }
@@ -1021,7 +1020,7 @@ namespace WindowsFormsApp2
 
         private void Aport_BreakIP()
         {
-            BreadLink();
+            BreakLink();
         }
 
         private void Aport_ScanDev()
@@ -1048,7 +1047,7 @@ namespace WindowsFormsApp2
         #region 网关操作
         private void 恢复出厂设置ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (MessageBox.Show(L.restore_factory_issue, "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Cancel) return;
+            if (MessageBox.Show(L.restore_factory_issue, "", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.Cancel) return;
             if (!CheckLink()) return;
             // Background reads are stopped before the reset request so they cannot interleave with
             // it.

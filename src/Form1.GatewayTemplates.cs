@@ -413,7 +413,7 @@ namespace WindowsFormsApp2
         {
             TotalProject_old = oldName;
             TotalProject = newName;
-            PathSaveUserProject = System.IO.Path.Combine(PathSaveUser, newName);
+            PathSaveUserProject = Path.Combine(PathSaveUser, newName);
             label1.Text = L.Project_Name + newName;
             label4.Text = L.Project_Name + newName;
             label5.Text = L.Project_Name + newName;
@@ -451,7 +451,7 @@ namespace WindowsFormsApp2
             //读取文件成字符串
             string contentPromptBox = "";
             string tempname = temp;
-            using (System.IO.StreamReader reader = new System.IO.StreamReader(tempPath))
+            using (StreamReader reader = new StreamReader(tempPath))
             {
                 string line;
                 while ((line = reader.ReadLine()) != null)
@@ -554,10 +554,10 @@ namespace WindowsFormsApp2
                         {
                             byte[] lastbye = new byte[19 + bodylenall];
                             // The 18 header bytes are followed by the body, and the checksum from
-                            // TX_CheceSum fills the last byte.
+                            // TX_CheckSum fills the last byte.
                             Array.Copy(sendmes, 0, lastbye, 0, 18);
                             Array.Copy(contentbyte, 1024 * (i2 - 1), lastbye, 18, bodylenall);
-                            lastbye[lastbye.Length - 1] = TX_CheceSum(lastbye);
+                            lastbye[lastbye.Length - 1] = TX_CheckSum(lastbye);
                             if (!sign.signCommStyle)
                             {
                                 tcpData.SendMess(lastbye);
@@ -616,7 +616,7 @@ namespace WindowsFormsApp2
                             byte[] lastbye = new byte[19 + 1024];
                             Array.Copy(sendmes, 0, lastbye, 0, 18);
                             Array.Copy(contentbyte, 1024 * (i2 - 1), lastbye, 18, 1024);
-                            lastbye[lastbye.Length - 1] = TX_CheceSum(lastbye);
+                            lastbye[lastbye.Length - 1] = TX_CheckSum(lastbye);
                             if (!sign.signCommStyle)
                             {
                                 tcpData.SendMess(lastbye);
@@ -1025,10 +1025,10 @@ namespace WindowsFormsApp2
             try
             {
                 //递归扫描目录及其所有子目录的文件
-                string[] scanfiles = dirProject.GetFiles(path, "*.*", System.IO.SearchOption.AllDirectories);
+                string[] scanfiles = dirProject.GetFiles(path, "*.*", SearchOption.AllDirectories);
                 foreach (string filePath in scanfiles)
                 {
-                    string fileName = System.IO.Path.GetFileName(filePath);
+                    string fileName = Path.GetFileName(filePath);
                     files[fileName] = filePath;
                 }
             }
@@ -1084,7 +1084,7 @@ namespace WindowsFormsApp2
                 {
                     try
                     {
-                        ImoprtAutoInfo(GetFromPath(files[x]), gateway);
+                        ImportAutoInfo(GetFromPath(files[x]), gateway);
                     }
                     catch (Exception)
                     {

@@ -95,7 +95,7 @@ namespace WindowsFormsApp2
                 {
                     foreach (string ss in _Project_Gateway._dictionary_Device[Project_name][port_template]._message.Keys)
                     {
-                        dataList.Add((int)Convert.ToUInt16(ss));
+                        dataList.Add(Convert.ToUInt16(ss));
                         dataLists.Add(_Project_Gateway._dictionary_Device[Project_name][port_template]._message[ss].data_name);
                         _Project_Gateway._dic_GatewayInfo[Project_name]._Gateway_port_list[Project_Port_name]._Gateway_port_list_device[Project_Port_device_id].dataListId = dataLists;
                     }
@@ -111,7 +111,7 @@ namespace WindowsFormsApp2
                         {
                             if (_Project_Gateway._dictionary_Device[Project_name][port_template]._message[ss].data_name == dataListTmp[i].ToString())
                             {
-                                dataList.Add((int)Convert.ToUInt16(ss));
+                                dataList.Add(Convert.ToUInt16(ss));
                             }
                         }
                     }
@@ -511,7 +511,7 @@ namespace WindowsFormsApp2
                 // Cleared after every redraw, because editing a scheme sets it once.
                 transname = "";//在编辑转发方案界面的时候会有一次改变;
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
 
             }
@@ -538,7 +538,7 @@ namespace WindowsFormsApp2
 
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
 
             }
@@ -556,8 +556,8 @@ namespace WindowsFormsApp2
             #region //读取设置的4字节数据
 
             string path_user2 = System.Environment.CurrentDirectory;
-            path_user2 = System.IO.Path.Combine(path_user2, @"IOT-Software");
-            path_user2 = System.IO.Path.Combine(path_user2, "Agreement");
+            path_user2 = Path.Combine(path_user2, @"IOT-Software");
+            path_user2 = Path.Combine(path_user2, "Agreement");
             if (Directory.Exists(path_user2))
             {
                 DirectoryInfo direction = new DirectoryInfo(path_user2);
@@ -565,7 +565,6 @@ namespace WindowsFormsApp2
                 {
                     if (file.Name == "Port_Protocol.json")
                     {
-                        Dictionary<string, string> _dictory_port_Conect_set = new Dictionary<string, string>();
                         string input_json = string.Empty;
                         using (StreamReader sr = new StreamReader(file.FullName))
                         {
@@ -677,7 +676,7 @@ namespace WindowsFormsApp2
 
         private void toolStripMenuItem13_Click(object sender, EventArgs e)
         {
-            Forwarding_scheme_ParaSel form_1 = new Forwarding_scheme_ParaSel(AnaysisSync(), L.sign);
+            Forwarding_scheme_ParaSel form_1 = new Forwarding_scheme_ParaSel(AnalysisSync(), L.sign);
             form_1.StartPosition = FormStartPosition.CenterParent;
             form_1.TransfDelegate_Sync += Tran_Forwarding_scheme_Sync;
             form_1.ShowDialog();
@@ -688,7 +687,7 @@ namespace WindowsFormsApp2
         /// "Meter1" with portId 3 and devId 17 gives "Meter1_3_17". If no device matches, the name
         /// part is empty, as in "_3_17".
         /// </summary>
-        private Dictionary<string, Dictionary<string, List<string>>> AnaysisSync()
+        private Dictionary<string, Dictionary<string, List<string>>> AnalysisSync()
         {
             Dictionary<string, Dictionary<string, List<string>>> dict = new Dictionary<string, Dictionary<string, List<string>>>();//方案，端口下参数
 

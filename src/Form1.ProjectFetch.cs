@@ -99,8 +99,6 @@ namespace WindowsFormsApp2
                     // chunk 3 carries the remaining 452.
                     for (int bag = 1; bag < dic_GetFileMessage._dicFileInfo[index].Tbag + 1; bag++)
                     {
-                        byte[] backup = new byte[19];
-                        Array.Copy(sendmess, 0, backup, 0, 11);
                         if (Length < 1024)
                         {
                             // A chunk shorter than 1024 bytes is the last one. Bytes 11-12 hold
@@ -124,7 +122,7 @@ namespace WindowsFormsApp2
                                 byte[] sendmess2 = new byte[19 + Length];
                                 Array.Copy(sendmess, 0, sendmess2, 0, 18);
                                 Array.Copy(bytes, 1024 * (bag - 1), sendmess2, 18, Length);
-                                sendmess2[sendmess2.Length - 1] = TX_CheceSum(sendmess2);
+                                sendmess2[sendmess2.Length - 1] = TX_CheckSum(sendmess2);
                                 if (!sign.signCommStyle)
                                 {
                                     tcpData.SendMess(sendmess2);
@@ -199,7 +197,7 @@ namespace WindowsFormsApp2
                                 byte[] sendmess2 = new byte[1024 + 19];
                                 Array.Copy(sendmess, 0, sendmess2, 0, 18);
                                 Array.Copy(bytes, 1024 * (bag - 1), sendmess2, 18, 1024);
-                                sendmess2[sendmess2.Length - 1] = TX_CheceSum(sendmess2);
+                                sendmess2[sendmess2.Length - 1] = TX_CheckSum(sendmess2);
                                 if (!sign.signCommStyle)
                                 {
                                     tcpData.SendMess(sendmess2);
@@ -287,7 +285,7 @@ namespace WindowsFormsApp2
             }
             // This is set on every path, including after an exception, so the download form sees
             // this run as finished.
-            WindowsFormsApp2.Tcp.TemplateGetForm.sign_getfile_finish = true;
+            Tcp.TemplateGetForm.sign_getfile_finish = true;
         }
         /// <summary>
         /// Fetches the gateway's file list and lets TemplateGetForm download each file. If SYS.json
@@ -389,23 +387,23 @@ namespace WindowsFormsApp2
             string[] rel = ExportJson_ProjectName(dic_GetFileMessage._dicFileInfo[0].message);
             // Without both names there is no project or gateway to import into or save under.
             if (rel[0] == null || rel[1] == null) return;
-            string newLocation = System.IO.Path.Combine(PathSaveUser, "Project_" + rel[0]);
+            string newLocation = Path.Combine(PathSaveUser, "Project_" + rel[0]);
             TotalProject = rel[0];
-            string newLocation1 = System.IO.Path.Combine(newLocation, "Gateway_" + rel[1]);
-            bool _sign2 = true;
+            string newLocation1 = Path.Combine(newLocation, "Gateway_" + rel[1]);
+            bool hasSysAndClt = true;
             foreach (int key in dic_GetFileMessage._dicFileInfo.Keys)
             {
                 if (dic_GetFileMessage._dicFileInfo[key].name == "SYS.json" || dic_GetFileMessage._dicFileInfo[key].name == "CLT.json")
                 {
                     if (dic_GetFileMessage._dicFileInfo[key].getsuccess == false)
                     {
-                        _sign2 = false;
+                        hasSysAndClt = false;
                     }
                 }
             }
             // Import needs both SYS.json and CLT.json. RULE.json, AUTOPROBE.json and the CSV files
             // may be empty.
-            if (_sign2)
+            if (hasSysAndClt)
             {
                 InitProject();
                 string SYSjsonMessage = string.Empty;
@@ -414,8 +412,8 @@ namespace WindowsFormsApp2
                 string AUTOPROBEJSONMESSAGE = string.Empty;
                 for (int i = 0; i < dic_GetFileMessage._dicFileInfo.Count; i++)
                 {
-                    string sss = dic_GetFileMessage._dicFileInfo[i].name;
-                    switch (sss)
+                    string fileName = dic_GetFileMessage._dicFileInfo[i].name;
+                    switch (fileName)
                     {
                         case "SYS.json":
                             SYSjsonMessage = dic_GetFileMessage._dicFileInfo[i].message;
@@ -497,7 +495,7 @@ namespace WindowsFormsApp2
 
                 try
                 {
-                    ImoprtAutoInfo(AUTOPROBEJSONMESSAGE, rel[1]);
+                    ImportAutoInfo(AUTOPROBEJSONMESSAGE, rel[1]);
                 }
                 catch (Exception)
                 {
@@ -546,8 +544,8 @@ namespace WindowsFormsApp2
                             {
                                 newName += L.Copy;
                             } while (dirslist.Contains(newName));
-                            newLocation = System.IO.Path.Combine(PathSaveUser, newName);
-                            newLocation1 = System.IO.Path.Combine(newLocation, "Gateway_" + rel[1]);
+                            newLocation = Path.Combine(PathSaveUser, newName);
+                            newLocation1 = Path.Combine(newLocation, "Gateway_" + rel[1]);
                             Directory.CreateDirectory(newLocation);
                             Directory.CreateDirectory(newLocation1);
                         }
@@ -569,8 +567,8 @@ namespace WindowsFormsApp2
                                         newName += L.Copy;
                                     } while (dirslist.Contains(newName));
 
-                                    newLocation = System.IO.Path.Combine(PathSaveUser, newName);
-                                    newLocation1 = System.IO.Path.Combine(newLocation, "Gateway_" + rel[1]);
+                                    newLocation = Path.Combine(PathSaveUser, newName);
+                                    newLocation1 = Path.Combine(newLocation, "Gateway_" + rel[1]);
                                     Directory.CreateDirectory(newLocation);
                                 }
                                 else
@@ -589,20 +587,20 @@ namespace WindowsFormsApp2
                     {
                         if (dic_GetFileMessage._dicFileInfo[i].message.Length != 0 || dic_GetFileMessage._dicFileInfo[i].name == "RULE.json")
                         {
-                            string filename = System.IO.Path.Combine(newLocation1, dic_GetFileMessage._dicFileInfo[i].name);
+                            string filename = Path.Combine(newLocation1, dic_GetFileMessage._dicFileInfo[i].name);
                             if (!IsInsideFolder(newLocation1, filename)) continue;
                             WriteJsonFile(filename, dic_GetFileMessage._dicFileInfo[i].message);
                         }
                     }
 
-                    List<string> aa = new List<string>();
+                    List<string> writtenCsv = new List<string>();
                     for (int i = 4; i < dic_GetFileMessage._dicFileInfo.Count; i++)
                     {
                         // Each CSV name is written only once, even when the gateway lists it more
                         // than once.
-                        if (!aa.Contains(dic_GetFileMessage._dicFileInfo[i].name))
+                        if (!writtenCsv.Contains(dic_GetFileMessage._dicFileInfo[i].name))
                         {
-                            aa.Add(dic_GetFileMessage._dicFileInfo[i].name);
+                            writtenCsv.Add(dic_GetFileMessage._dicFileInfo[i].name);
                             Dictionary<string, Dictory.Device_message> DevNames = new Dictionary<string, Dictory.Device_message>();
 
                             // Every "\r" becomes "," before splitting on "\n". So the CRLF text
@@ -610,7 +608,7 @@ namespace WindowsFormsApp2
                             string[] b = dic_GetFileMessage._dicFileInfo[i].message.Replace("\r", ",").Split('\n');
 
 
-                            string path = System.IO.Path.Combine(newLocation1, dic_GetFileMessage._dicFileInfo[i].name);
+                            string path = Path.Combine(newLocation1, dic_GetFileMessage._dicFileInfo[i].name);
                             if (!IsInsideFolder(newLocation1, path)) continue;
 
                             UTF8Encoding utf8WithoutBom = new UTF8Encoding(false);
@@ -827,7 +825,7 @@ namespace WindowsFormsApp2
                     // record is a port ID, then the sent count and the received count as 4
                     // big-endian bytes each, so two records span bytes 16-33. A truncated reply or
                     // a repeated port ID throws, and the method returns false.
-                    int Num1 = (int)receiveMess[15];
+                    int Num1 = receiveMess[15];
                     byte[] b1 = new byte[Num1 * 9 + 1];
                     Array.Copy(receiveMess, 16, b1, 0, Num1 * 9);
                     // A new dictionary replaces the old one whole: timer1_Tick enumerates it on the UI thread.
@@ -837,7 +835,7 @@ namespace WindowsFormsApp2
                         byte[] c1 = new byte[9];
                         Array.Copy(b1, i * 9, c1, 0, 9);
                         ReadAllTime.DataCapture dataCapture = new ReadAllTime.DataCapture();
-                        string str1 = AnalysisPortName((int)c1[0]);
+                        string str1 = AnalysisPortName(c1[0]);
                         dataCapture.ID = str1;
                         dataCapture.sendpackage = (c1[1]) << 24 | (c1[2]) << 16 | (c1[3]) << 8 | c1[4];
                         dataCapture.receivepackage = (c1[5]) << 24 | (c1[6]) << 16 | (c1[7]) << 8 | c1[8];
@@ -880,7 +878,7 @@ namespace WindowsFormsApp2
                     // "trans1" and so on) and a link flag where 0 means not connected. Next come
                     // the sent and received counts as 4 big-endian bytes each, then five time
                     // bytes printed unpadded, such as "3/7 9:5:0".
-                    int Num1 = (int)receiveMess[15];
+                    int Num1 = receiveMess[15];
                     byte[] b1 = new byte[Num1 * 15 + 1];
                     Array.Copy(receiveMess, 16, b1, 0, Num1 * 15);
                     Dictionary<string, ReadAllTime.ForwardingScheme> trans = new Dictionary<string, ReadAllTime.ForwardingScheme>();
@@ -900,7 +898,7 @@ namespace WindowsFormsApp2
                 }
                 return true;
             }
-            catch (System.Exception)
+            catch (Exception)
             {
                 return false;
             }

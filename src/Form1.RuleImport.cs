@@ -192,7 +192,7 @@ namespace WindowsFormsApp2
                         {
                             if (AreStructPropertiesEqual(p1, para[relatindex[j]]))
                             {
-                                if (ComparaDevID(name, dev[i][0], dev[relatindex[j]][0]))
+                                if (CompareDevTemplate(name, dev[i][0], dev[relatindex[j]][0]))
                                 {
                                     if (!addindx.Contains(relatindex[j]))
                                         addindx.Add(relatindex[j]);
@@ -233,7 +233,7 @@ namespace WindowsFormsApp2
         /// same devId overrides an earlier one. Two ids that are both absent compare equal, since
         /// both templates stay empty. Convert.ToUInt16 throws for a devId outside 0 to 65535.
         /// </summary>
-        private bool ComparaDevID(string ProjectName, int ID1, int ID2)
+        private bool CompareDevTemplate(string ProjectName, int ID1, int ID2)
         {
             string str1 = "";
             string str2 = "";
@@ -257,7 +257,7 @@ namespace WindowsFormsApp2
             else
                 return false;
         }
-        private void ImoprtAutoInfo(string message, string gatename)
+        private void ImportAutoInfo(string message, string gatename)
         {
             if (message != "")
             {
@@ -286,21 +286,21 @@ namespace WindowsFormsApp2
                         {
                             JavaScriptSerializer objjson = new JavaScriptSerializer();
                             Dictionary<string, object> dict = objjson.DeserializeObject(message) as Dictionary<string, object>;
-                            string data1 = ObjectToJson(dict[protname]).ToString();
-                            string data2 = ObjectToJson(dict["headInfo"]).ToString();
+                            string data1 = ObjectToJson(dict[protname]);
+                            string data2 = ObjectToJson(dict["headInfo"]);
                             Dictionary<string, object> dict_2 = objjson.DeserializeObject(data2) as Dictionary<string, object>;
                             Dictionary<string, object> dic = objjson.DeserializeObject(data1) as Dictionary<string, object>;
                             string devNum = dic["devNum"].ToString();
                             object devlist = dic["devList"];
-                            string devjson = ObjectToJson(devlist).ToString();
+                            string devjson = ObjectToJson(devlist);
                             if (devlist == null)
                                 continue;
                             JsonData jsons = LitJson.JsonMapper.ToObject(devjson);
                             // The array is sized from devNum, so devList is expected to hold
                             // exactly devNum entries. Each device id is registered with InitDev as
                             // it is read.
-                            SelfInfo[] session = new SelfInfo[Convert.ToUInt16(devNum)];
-                            int num1 = 0;
+                            SelfInfo[] devices = new SelfInfo[Convert.ToUInt16(devNum)];
+                            int count = 0;
                             foreach (JsonData json in jsons)
                             {
                                 SelfInfo temp = new SelfInfo();
@@ -316,13 +316,13 @@ namespace WindowsFormsApp2
                                 {
                                     temp.template = "";
                                 }                                
-                                session[num1++] = temp;
+                                devices[count++] = temp;
                                 InitDev.AddDevNum(gatename, protname, temp.devId);
                             }
-                            Draw_level_1(session.Length);
-                            for (int k = 0; k < session.Length; k++)
+                            Draw_level_1(devices.Length);
+                            for (int k = 0; k < devices.Length; k++)
                             {
-                                AddSelfDevice(session[k], protname);
+                                AddSelfDevice(devices[k], protname);
                             }                           
                         }
                     }
@@ -343,43 +343,43 @@ namespace WindowsFormsApp2
             {
                 // Each \r becomes a comma, so a line ending in CRLF gets one extra empty trailing
                 // field. Quotes are stripped before the fields are split on commas.
-                string[] session = message.Replace("\r", ",").Split('\n');
-                for (int i = 0; i < session.Length; i++)
+                string[] lines = message.Replace("\r", ",").Split('\n');
+                for (int i = 0; i < lines.Length; i++)
                 {
-                    if (session[i] != "")
+                    if (lines[i] != "")
                     {
-                        string[] session_device = session[i].Replace("\"", "").Split(',');
-                        if (session_device.Length > 3)
+                        string[] fields = lines[i].Replace("\"", "").Split(',');
+                        if (fields.Length > 3)
                         {
-                            string reg = session_device[0];
-                            string datatype = session_device[2] + "_" + session_device[1];
-                            string devname;
+                            string reg = fields[0];
+                            string datatype = fields[2] + "_" + fields[1];
+                            string devicePara;
                             if (reg == "id")
                             {
-                                devname = session_device[session_device.Length - 1];
+                                devicePara = fields[fields.Length - 1];
                             }
                             else
                             {
-                                devname = string.Empty;
+                                devicePara = string.Empty;
                             }                            
                             // The device entry is created on the first row with more than three
-                            // fields. The devname passed comes from that row and is empty unless
+                            // fields. The devicePara passed comes from that row and is empty unless
                             // its first field is "id".
                             if (!_Project_Gateway._dictionary_Device[template].ContainsKey(name))
                             {
                                 Dictionary<string, Device_message> diction = new Dictionary<string, Device_message>();
-                                _Project_Gateway.Create_projct_Device(template, name, diction, devname);
+                                _Project_Gateway.Create_projct_Device(template, name, diction, devicePara);
                             }
                             // Register rows need at least 12 fields. Fields f0 to f11 give
                             // register f0 and a 10-slot row [f2_f1, f3 … f11], the same layout
                             // ModeTemplate writes.
-                            if (session_device.Length >= 12 && reg != "id")
+                            if (fields.Length >= 12 && reg != "id")
                             {
-                                string[] session1 = new string[10];
-                                session1[0] = datatype;
+                                string[] row = new string[10];
+                                row[0] = datatype;
                                 for (int j = 0; j < 9; j++)
-                                    session1[j + 1] = session_device[j + 3];                               
-                                _Project_Gateway.Add_Gateway_device_para(template, name, reg, session1);
+                                    row[j + 1] = fields[j + 3];                               
+                                _Project_Gateway.Add_Gateway_device_para(template, name, reg, row);
                             }
                         }
                     }
@@ -388,14 +388,14 @@ namespace WindowsFormsApp2
         }
         /// <summary>
         /// Any read or parse failure, or a root that is not a JSON object, yields "".
-        /// ImportRuleInfo and ImoprtAutoInfo do nothing with an empty message.
+        /// ImportRuleInfo and ImportAutoInfo do nothing with an empty message.
         /// </summary>
         private string GetFromPath(string path)
         {
             try
             {
                 JObject json;
-                using (StreamReader sr = System.IO.File.OpenText(path))
+                using (StreamReader sr = File.OpenText(path))
                 {
                     using (JsonTextReader reader = new JsonTextReader(sr))
                     {
@@ -618,27 +618,27 @@ namespace WindowsFormsApp2
                 projectname = sign.saveTempToGateway;
                 checkBox1.Visible = false;
                 temName = template_name;
-                _Project_Gateway._dictionary_Device[sign.saveTempToGateway][temName].DevicePara = textBox2.Text.ToString();
-                if (sign.TemplateName != (textBox1.Text.ToString() + ".csv"))//修改模板名称
+                _Project_Gateway._dictionary_Device[sign.saveTempToGateway][temName].DevicePara = textBox2.Text;
+                if (sign.TemplateName != (textBox1.Text + ".csv"))//修改模板名称
                 {
                     // The key is renamed to the new file name by rebuilding the dictionary, and
                     // ToDictionary throws if the new key already exists.
                     _Project_Gateway._dictionary_Device[sign.saveTempToGateway] =
                     _Project_Gateway._dictionary_Device[sign.saveTempToGateway]
-                    .ToDictionary(k => k.Key == sign.TemplateName ? textBox1.Text.ToString() + ".csv" : k.Key, k => k.Value);
+                    .ToDictionary(k => k.Key == sign.TemplateName ? textBox1.Text + ".csv" : k.Key, k => k.Value);
                     // Ports and devices that use the old template name are pointed at the renamed file.
                     foreach (string port in _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list.Keys)
                     {
                         foreach (string id in _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device.Keys)
                         {
                             if (_Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port].template == sign.TemplateName)
-                                _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port].template = textBox1.Text.ToString() + ".csv";
+                                _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port].template = textBox1.Text + ".csv";
                             if (_Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device[id].dev_template == sign.TemplateName)
-                                _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device[id].dev_template = textBox1.Text.ToString() + ".csv";
+                                _Project_Gateway._dic_GatewayInfo[sign.saveTempToGateway]._Gateway_port_list[port]._Gateway_port_list_device[id].dev_template = textBox1.Text + ".csv";
                         }
                     }
                     // This save and later ones write under the new name.
-                    temName = template_name = sign.TemplateName = textBox1.Text.ToString() + ".csv";
+                    temName = template_name = sign.TemplateName = textBox1.Text + ".csv";
                 }
             }
             else
@@ -662,7 +662,7 @@ namespace WindowsFormsApp2
                 }
                 else
                 {
-                    Dictionary<string, WindowsFormsApp2.Dictory.Device_message> diction = new Dictionary<string, WindowsFormsApp2.Dictory.Device_message>();
+                    Dictionary<string, Device_message> diction = new Dictionary<string, Device_message>();
                     _Project_Gateway.Create_projct_Device("templates", temName, diction, message);
                 }
             }
@@ -702,13 +702,13 @@ namespace WindowsFormsApp2
                 // Matching is by substring: a data name is kept if it contains any saved key, so
                 // key "A_1" also keeps "A_10". Names that match no key belong to removed
                 // registers.
-                List<string> name_offline = TempCheckDataName.Where<string>(a => devlist1.Exists(t => a.Contains(t))).ToList();
-                List<string> name_online = TempCheckDataName.Where<string>(a => !devlist1.Exists(t => a.Contains(t))).ToList();
+                List<string> keptNames = TempCheckDataName.Where<string>(a => devlist1.Exists(t => a.Contains(t))).ToList();
+                List<string> removedNames = TempCheckDataName.Where<string>(a => !devlist1.Exists(t => a.Contains(t))).ToList();
                 // Cleanup runs only when at least one register was removed.
-                if (name_offline.Count != TempCheckDataName.Count)
+                if (keptNames.Count != TempCheckDataName.Count)
                 {
                     List<string> republish_portname = new List<string>();
-                    var river = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list;
+                    var ports = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list;
                     foreach (string str in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list.Keys)
                     {
                         foreach (string id_str in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str]._Gateway_port_list_device.Keys)
@@ -718,11 +718,11 @@ namespace WindowsFormsApp2
                                 // Port names are collected once per device, so a port can appear
                                 // several times.
                                 republish_portname.Add(str);
-                                for (int devname = 0; devname < name_online.Count; devname++)
+                                for (int n = 0; n < removedNames.Count; n++)
                                 {
-                                    if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str]._Gateway_port_list_device[id_str].dataListId.Contains(name_online[devname]))
+                                    if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[str]._Gateway_port_list_device[id_str].dataListId.Contains(removedNames[n]))
                                     {
-                                        river[str]._Gateway_port_list_device[id_str].dataListId.Remove(name_online[devname]);
+                                        ports[str]._Gateway_port_list_device[id_str].dataListId.Remove(removedNames[n]);
                                     }
                                 }
                             }
@@ -730,7 +730,6 @@ namespace WindowsFormsApp2
                     }
                     //删除推送设备
                     Dictionary<string, Trans> _tran = new Dictionary<string, Trans>();//数据转发总的下发json数据
-                    Dictionary<string, Transrule> _tran1 = new Dictionary<string, Transrule>();//数据转发总的下发数据
                     // _tran refers to the stored forwarding dictionary itself, so the removals
                     // below change the project data.
                     _tran = _DicTransTotal._DicTransTotal[projectname];
@@ -738,8 +737,8 @@ namespace WindowsFormsApp2
                     List<int> RepublishPortName = new List<int>();
                     for (int i = 0; i < republish_portname.Count; i++)
                     {
-                        int rename = _DeviceParaAnalysis.Port_StringToNum(republish_portname[i]);
-                        RepublishPortName.Add(rename);
+                        int portId = _DeviceParaAnalysis.Port_StringToNum(republish_portname[i]);
+                        RepublishPortName.Add(portId);
                     }
                     foreach (string str in _DicTransTotal._DicTransTotal[projectname].Keys)
                     {
@@ -750,13 +749,11 @@ namespace WindowsFormsApp2
                             // removed data ids.
                             if (RepublishPortName.Contains(id))
                             {
-                                for (int j = 0; j < name_online.Count; j++)
+                                for (int j = 0; j < removedNames.Count; j++)
                                 {
-                                    if (_DicTransTotal._DicTransTotal[projectname][str].varList[i].dataId.Contains(name_online[j]))
+                                    if (_DicTransTotal._DicTransTotal[projectname][str].varList[i].dataId.Contains(removedNames[j]))
                                     {
-                                        _tran[str].varList[i].dataId.Remove(name_online[j]);
-                                        if (_tran1.ContainsKey(str))
-                                            _tran1[str].varList[i].dataId.Remove(name_online[j]);
+                                        _tran[str].varList[i].dataId.Remove(removedNames[j]);
                                     }
                                 }
                             }

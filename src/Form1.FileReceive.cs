@@ -235,7 +235,7 @@ namespace WindowsFormsApp2
             if (arr.Length > 3) devname = devicename.Replace("_" + arr[arr.Length - 2] + "_" + arr[arr.Length - 1], "");
 
             // The last field is compared with devId below.
-            int loop = Convert.ToUInt16(arr[arr.Length - 1]);
+            int devId = Convert.ToUInt16(arr[arr.Length - 1]);
             int port = Convert.ToUInt16(arr[arr.Length - 2]);
             List<string> _devparalist = new List<string>();
 
@@ -280,14 +280,14 @@ namespace WindowsFormsApp2
             for (int i = 0; i < _DicTransTotal._DicTransTotal[Project_name][transname].varList.Count; i++)
             {
                 if ((_DicTransTotal._DicTransTotal[Project_name][transname].varList[i].portId == port) &&
-                    (_DicTransTotal._DicTransTotal[Project_name][transname].varList[i].devId == loop))
+                    (_DicTransTotal._DicTransTotal[Project_name][transname].varList[i].devId == devId))
                 {
                     _devparalist_is = _DicTransTotal._DicTransTotal[Project_name][transname].varList[i].dataId;
                 }
             }
 
             Forwarding_scheme_ParaSel forwarding_Scheme_ParaSel = new Forwarding_scheme_ParaSel(_devparalist,
-                _devparalist_is, true, port, loop, L.sign);
+                _devparalist_is, true, port, devId, L.sign);
             forwarding_Scheme_ParaSel.StartPosition = FormStartPosition.CenterParent;
             forwarding_Scheme_ParaSel.TransfEvent += Tran_Forwarding_scheme_Para;
             forwarding_Scheme_ParaSel.ShowDialog();
@@ -491,7 +491,7 @@ namespace WindowsFormsApp2
                     //根据ICD文件里面写的内容过滤
                     Regex reg = new Regex("\\([^()]*\\)");
                     string str = reg.Replace(dic_GetFileMessage._dicFileInfo[i].name, "");
-                    byte[] fileNameChar = System.Text.Encoding.UTF8.GetBytes(str); //获取该文件名称
+                    byte[] fileNameChar = Encoding.UTF8.GetBytes(str); //获取该文件名称
                     int strLength = fileNameChar.Length;
 
                     // The request payload is a 0 byte, the name length in bytes (big-endian), then
@@ -601,7 +601,7 @@ namespace WindowsFormsApp2
             Regex reg = new Regex("\\([^()]*\\)");
             string str = reg.Replace(filename, "");
 
-            byte[] fileNameChar = System.Text.Encoding.UTF8.GetBytes(str); //获取该文件名称
+            byte[] fileNameChar = Encoding.UTF8.GetBytes(str); //获取该文件名称
             int strLength = fileNameChar.Length;
 
             byte[] message = new byte[fileNameChar.Length + 3];
@@ -642,7 +642,7 @@ namespace WindowsFormsApp2
         {
             // An empty message ends the loop without setting geterror. Only a message shorter than
             // 14 bytes, or shorter than 19 bytes from j, is flagged as an error.
-            Decoder utf8 = System.Text.Encoding.UTF8.GetDecoder();
+            Decoder utf8 = Encoding.UTF8.GetDecoder();
             while (message.Length != 0)
             {
                 Thread.Sleep(100);
@@ -778,7 +778,7 @@ namespace WindowsFormsApp2
         {
             // This follows the same packet rules as AnalysisData_fixed, but the serial path waits
             // 3000 ms per packet and j uses the stored file name length.
-            Decoder utf8 = System.Text.Encoding.UTF8.GetDecoder();
+            Decoder utf8 = Encoding.UTF8.GetDecoder();
             while (message.Length != 0)
             {
                 Thread.Sleep(200);
@@ -923,7 +923,7 @@ namespace WindowsFormsApp2
             // The sum runs over the whole frame while the last byte is still 0, so it covers bytes
             // 0 to Length-2. A frame with a 9-byte payload is 23 bytes, and the checksum goes in
             // byte 22.
-            _message[_message.Length - 1] = TX_CheceSum(_message); //求和算法
+            _message[_message.Length - 1] = TX_CheckSum(_message); //求和算法
             return _message;
         }
 
@@ -932,7 +932,7 @@ namespace WindowsFormsApp2
         /// </summary>
         /// <param name="buffer"></param>
         /// <returns></returns>
-        private byte TX_CheceSum(byte[] buffer)
+        private byte TX_CheckSum(byte[] buffer)
         {
             // Byte addition wraps modulo 256, so only the low 8 bits of the total remain. For
             // example, 0xAA + 0xBB = 0x165 leaves 0x65.
@@ -1114,7 +1114,7 @@ namespace WindowsFormsApp2
             TotalProject = projectname;
 
             // Project files go in a folder named after the project, under the user path.
-            PathSaveUserProject = System.IO.Path.Combine(PathSaveUser, projectname);
+            PathSaveUserProject = Path.Combine(PathSaveUser, projectname);
             label1.Text = L.Project_Name + projectname;
             label4.Text = L.Project_Name + projectname;
             label5.Text = L.Project_Name + projectname;

@@ -52,7 +52,7 @@ namespace WindowsFormsApp2
             str2 = new string[num + 1];
             // The header holds twelve column names plus the device parameter text as a thirteenth
             // field. ImportCsv takes the last field of the "id" line as DevicePara.
-            str2[0] = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style," + this.textBox2.Text.ToString();
+            str2[0] = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style," + this.textBox2.Text;
             try
             {
                 // Parameters are looked up by the keys "1" to num, one per counted grid row. A key
@@ -117,7 +117,7 @@ namespace WindowsFormsApp2
                 return;
             }
             // UTF-8 without a byte-order mark, so the file starts exactly with "id".
-            System.Text.UTF8Encoding uTF8Encoding = new System.Text.UTF8Encoding(false);
+            UTF8Encoding uTF8Encoding = new UTF8Encoding(false);
             StreamWriter sw = new StreamWriter(filename, true, uTF8Encoding);
             for (int i = 0; i < str2.Length; i++)
             {
@@ -128,7 +128,7 @@ namespace WindowsFormsApp2
             MessageBox.Show(L.Save_completed);
         }
         //单元格编辑完成事件
-        private void dataGridViewX5_CellEndEdit(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
+        private void dataGridViewX5_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             if(e.RowIndex>=0)
             {
@@ -152,7 +152,7 @@ namespace WindowsFormsApp2
         {
             SaveFileDialog openFileDialog = new SaveFileDialog();
             string[] str = new string[ParaCount+1];
-            str[0] = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,"+this.textBox2.Text.ToString();
+            str[0] = "id,group,data_name,unit,reg_add,reg_type,endian,dcm,k,fun_num,calc,style,"+this.textBox2.Text;
             // Rows 0 to ParaCount-1 are exported, so every cell in them must hold a value. The row
             // header must parse as a number from 0 to 65535, and "007" is written as "7". An empty
             // cell throws before the dialog opens, so nothing is saved. Rows end without a
@@ -190,7 +190,7 @@ namespace WindowsFormsApp2
             openFileDialog.RestoreDirectory = true;//设置文件对话框显示之前的目录
             if (openFileDialog.ShowDialog() == DialogResult.OK)//如果按了确定按钮
             {
-                System.Text.UTF8Encoding uTF8Encoding = new System.Text.UTF8Encoding(false);
+                UTF8Encoding uTF8Encoding = new UTF8Encoding(false);
                 // This overwrites instead of appending, so no delete is needed first.
                 StreamWriter sw = new StreamWriter(openFileDialog.FileName, false, uTF8Encoding);
                 string fileame = openFileDialog.FileName;
@@ -313,7 +313,7 @@ namespace WindowsFormsApp2
             // ParaCount-based indexing depends on.
             for (int i = 0; i < dataGridViewX5.Columns.Count; i++)
             {
-                this.dataGridViewX5.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+                this.dataGridViewX5.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
             }
             for (int i = 0; i < this.dataGridViewX5.RowCount; i++)
             {
@@ -350,7 +350,7 @@ namespace WindowsFormsApp2
             ParaCount = 0;
             for (int i = 0; i < dataGridViewX5.Columns.Count; i++)
             {
-                this.dataGridViewX5.Columns[i].SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
+                this.dataGridViewX5.Columns[i].SortMode = DataGridViewColumnSortMode.NotSortable;
             }
             for (int i = 0; i < this.dataGridViewX5.RowCount; i++)
             {
@@ -603,7 +603,7 @@ namespace WindowsFormsApp2
         private void toolStripMenuItem31_Click(object sender, EventArgs e)
         {
             Forwarding_scheme_Basic forwarding_Scheme_Basic = new Forwarding_scheme_Basic(true,this.L.sign);
-            forwarding_Scheme_Basic.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            forwarding_Scheme_Basic.StartPosition = FormStartPosition.CenterParent;
             forwarding_Scheme_Basic.ShowDialog();
             DrawShowTranNow();
         }
@@ -713,7 +713,7 @@ namespace WindowsFormsApp2
         }
 
         //导入
-        private void toolStripMenuItem17_Click(object sender, System.EventArgs e)
+        private void toolStripMenuItem17_Click(object sender, EventArgs e)
         {
             DirectoryInfo folder = new DirectoryInfo(PathSaveUser);
             //获取该目录下所有项目文件夹
@@ -724,7 +724,7 @@ namespace WindowsFormsApp2
             if (direction.Length != 0)
             {
                 SelectProject selectProject = new SelectProject(direction, this.L.sign);
-                selectProject.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+                selectProject.StartPosition = FormStartPosition.CenterParent;
                 selectProject.ShowDialog();
                 // Whenever the template page was showing, the gateway tabs come back and that page
                 // is removed, even if the dialog was cancelled.
@@ -765,7 +765,7 @@ namespace WindowsFormsApp2
                 string[] text = Directory.GetFiles(folder.FullName);
                 if (text.Length != 0)
                 {
-                    if (System.IO.File.Exists(Path.Combine(folder.FullName, "SYS.json")))
+                    if (File.Exists(Path.Combine(folder.FullName, "SYS.json")))
                     {
                         Root root = (Root)JsonConvert.DeserializeObject(GetFromPath(Path.Combine(folder.FullName, "SYS.json")), typeof(Root));
                         Gateway = root.headInfo.confName;
@@ -807,7 +807,7 @@ namespace WindowsFormsApp2
                     if (direction[i].Name.Contains("Gateway"))
                     {
                         //是网关
-                        Gateway = direction[i].Name.Replace("Gateway_", "").ToString();
+                        Gateway = direction[i].Name.Replace("Gateway_", "");
                         Dictionary<string, string> temp = new Dictionary<string, string>();
                         foreach (System.IO.FileInfo fileInfo in direction[i].GetFiles())
                         {
@@ -874,7 +874,7 @@ namespace WindowsFormsApp2
                     try
                     {
                         if (_dic_total_Dir[s].ContainsKey("AUTOPROBE.json"))
-                            ImoprtAutoInfo(GetFromPath(_dic_total_Dir[s]["AUTOPROBE.json"]), s);
+                            ImportAutoInfo(GetFromPath(_dic_total_Dir[s]["AUTOPROBE.json"]), s);
                     }
                     catch (Exception)
                     {
