@@ -324,61 +324,61 @@ namespace WindowsFormsApp2
                     // Only sub-port 1 itself: "eth1:10" is a higher sub-port for the next pass.
                     if (clt_port == "eth1:1" || clt_port == "eth2:1")
                     {
-                        CltEth clt_re485;
+                        CltEth clt_eth;
                         string portJson = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_re485 = (CltEth)JsonConvert.DeserializeObject(portJson, typeof(CltEth));
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].gapTimer = clt_re485.gapTimer.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].waitTimer = clt_re485.waitTimer.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].reSend = clt_re485.reSend.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveMsg = (clt_re485.saveMsg.ToString() == "True" || clt_re485.saveMsg.ToString() == "true") ? true : false;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dirMsgLog = clt_re485.dirMsgLog.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dataAnalyse = (clt_re485.dataAnalyse.ToString() == "True" || clt_re485.dataAnalyse.ToString() == "true") ? true : false;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
+                        clt_eth = (CltEth)JsonConvert.DeserializeObject(portJson, typeof(CltEth));
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_eth.on_off.ToString() == "True" || clt_eth.on_off.ToString() == "true") ? true : false;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_eth.proto;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_eth.protoConfFile;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].gapTimer = clt_eth.gapTimer.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].waitTimer = clt_eth.waitTimer.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].reSend = clt_eth.reSend.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveMsg = (clt_eth.saveMsg.ToString() == "True" || clt_eth.saveMsg.ToString() == "true") ? true : false;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dirMsgLog = clt_eth.dirMsgLog.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dataAnalyse = (clt_eth.dataAnalyse.ToString() == "True" || clt_eth.dataAnalyse.ToString() == "true") ? true : false;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_eth.saveData.ToString() == "True" || clt_eth.saveData.ToString() == "true") ? true : false;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_eth.saveGap.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_eth.template;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_eth.customize ?? "";
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_eth.IP;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_eth.Port;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_eth.maxreg;
 
 
                         // Same device import as the serial pass. Ethernet ports additionally carry
                         // IP and Port, and they do not copy CPMData_Source.
-                        if (!clt_re485.proto.Contains("_AUTO"))//以上是port设备导入
+                        if (!clt_eth.proto.Contains("_AUTO"))//以上是port设备导入
                         {
-                            if (clt_re485.devList == null) { }
+                            if (clt_eth.devList == null) { }
                             else
                             {
-                                int new_v = clt_re485.devList.Count;
+                                int new_v = clt_eth.devList.Count;
                                 for (int z = 0; z < new_v; z++)
                                 {
-                                    InitDev.AddDevNum(gatenameTop, clt_port, clt_re485.devList[z].devId);
-                                    Device_basic_message[0] = clt_re485.devList[z].devId.ToString();
-                                    Device_basic_message[1] = clt_re485.devList[z].devName.ToString();
-                                    Device_basic_message[2] = clt_re485.devList[z].serial.ToString();
-                                    Device_basic_message[3] = clt_re485.devList[z].addr.ToString();
-                                    Device_basic_message[4] = clt_re485.devList[z].loops.ToString();
-                                    if (clt_re485.devList[z].dev_template == null)
+                                    InitDev.AddDevNum(gatenameTop, clt_port, clt_eth.devList[z].devId);
+                                    Device_basic_message[0] = clt_eth.devList[z].devId.ToString();
+                                    Device_basic_message[1] = clt_eth.devList[z].devName.ToString();
+                                    Device_basic_message[2] = clt_eth.devList[z].serial.ToString();
+                                    Device_basic_message[3] = clt_eth.devList[z].addr.ToString();
+                                    Device_basic_message[4] = clt_eth.devList[z].loops.ToString();
+                                    if (clt_eth.devList[z].dev_template == null)
                                         Device_basic_message[5] = "";
                                     else
-                                        Device_basic_message[5] = (clt_re485.devList[z].dev_template).ToString();
-                                    List<string> widgets = clt_re485.devList[z].dataListId = clt_re485.devList[z].dataListId ?? new List<string>();
-                                    if (clt_re485.devList[z].dataListId != null && clt_re485.devList[z].dataListId.Count == 0)
-                                        clt_re485.devList[z].dataListId.Add("ParaAll");
-                                    if (clt_re485.devList[z].dataListId.Count == 1 && clt_re485.devList[z].dataListId[0] == "ParaAll")
+                                        Device_basic_message[5] = (clt_eth.devList[z].dev_template).ToString();
+                                    List<string> widgets = clt_eth.devList[z].dataListId = clt_eth.devList[z].dataListId ?? new List<string>();
+                                    if (clt_eth.devList[z].dataListId != null && clt_eth.devList[z].dataListId.Count == 0)
+                                        clt_eth.devList[z].dataListId.Add("ParaAll");
+                                    if (clt_eth.devList[z].dataListId.Count == 1 && clt_eth.devList[z].dataListId[0] == "ParaAll")
                                     {
                                         List<string> PoorquestriconfigList = new List<string>();
                                         string templateName = "";
-                                        if (clt_re485.devList[z].dev_template == null || clt_re485.devList[z].dev_template == "")
+                                        if (clt_eth.devList[z].dev_template == null || clt_eth.devList[z].dev_template == "")
                                         {
-                                            templateName = clt_re485.template;
+                                            templateName = clt_eth.template;
                                         }
                                         else
                                         {
-                                            templateName = clt_re485.devList[z].dev_template;
+                                            templateName = clt_eth.devList[z].dev_template;
                                         }
                                         if (_Project_Gateway._dictionary_Device.ContainsKey(Project_name))
                                         {
@@ -408,7 +408,7 @@ namespace WindowsFormsApp2
 
                                     _Project_Gateway.Add_Gateway_device_basic(gatenameTop, clt_port, Device_basic_message[0], Device_basic_message,widgets);
                                     TreeNode dev_treenodeTop = new TreeNode();
-                                    dev_treenodeTop.Text = clt_re485.devList[z].devName.ToString();
+                                    dev_treenodeTop.Text = clt_eth.devList[z].devName.ToString();
                                     count_device++;
                                     dev_treenodeTop.ImageIndex = 7;
                                     dev_treenodeTop.SelectedImageIndex = 3;
@@ -434,52 +434,52 @@ namespace WindowsFormsApp2
                     // branch.
                     if (clt_port.Contains("eth1:1") || clt_port.Contains("eth2:1"))
                     {
-                        CltEth_GSM clt_re485;
+                        CltEth_GSM clt_eth_gsm;
                         string portJson = JsonConvert.SerializeObject(dic[clt_port]);
-                        clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltEth_GSM));
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].gapTimer = clt_re485.gapTimer.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].waitTimer = clt_re485.waitTimer.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].reSend = clt_re485.reSend.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveMsg = (clt_re485.saveMsg.ToString() == "True" || clt_re485.saveMsg.ToString() == "true") ? true : false;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dirMsgLog = clt_re485.dirMsgLog.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dataAnalyse = (clt_re485.dataAnalyse.ToString() == "True" || clt_re485.dataAnalyse.ToString() == "true") ? true : false;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
-                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
+                        clt_eth_gsm = (CltEth_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltEth_GSM));
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_eth_gsm.on_off.ToString() == "True" || clt_eth_gsm.on_off.ToString() == "true") ? true : false;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_eth_gsm.proto;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_eth_gsm.protoConfFile;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].gapTimer = clt_eth_gsm.gapTimer.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].waitTimer = clt_eth_gsm.waitTimer.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].reSend = clt_eth_gsm.reSend.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveMsg = (clt_eth_gsm.saveMsg.ToString() == "True" || clt_eth_gsm.saveMsg.ToString() == "true") ? true : false;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dirMsgLog = clt_eth_gsm.dirMsgLog.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dataAnalyse = (clt_eth_gsm.dataAnalyse.ToString() == "True" || clt_eth_gsm.dataAnalyse.ToString() == "true") ? true : false;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_eth_gsm.saveData.ToString() == "True" || clt_eth_gsm.saveData.ToString() == "true") ? true : false;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_eth_gsm.saveGap.ToString();
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_eth_gsm.template;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_eth_gsm.customize ?? "";
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_eth_gsm.IP;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_eth_gsm.Port;
+                        _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_eth_gsm.maxreg;
 
 
-                        if (!clt_re485.proto.Contains("_AUTO"))//以上是port设备导入
+                        if (!clt_eth_gsm.proto.Contains("_AUTO"))//以上是port设备导入
                         {
-                            if (clt_re485.devList == null) { }
+                            if (clt_eth_gsm.devList == null) { }
                             else
                             {
-                                int new_v = clt_re485.devList.Count;
+                                int new_v = clt_eth_gsm.devList.Count;
                                 for (int z = 0; z < new_v; z++)
                                 {
-                                    InitDev.AddDevNum(gatenameTop, clt_port, clt_re485.devList[z].d);
-                                    Device_basic_message[0] = clt_re485.devList[z].d.ToString();
+                                    InitDev.AddDevNum(gatenameTop, clt_port, clt_eth_gsm.devList[z].d);
+                                    Device_basic_message[0] = clt_eth_gsm.devList[z].d.ToString();
                                     // As on GSM serial ports, the name is "Dev" followed by the
                                     // id.
-                                    Device_basic_message[1] = "Dev" + clt_re485.devList[z].d.ToString();
-                                    Device_basic_message[2] = clt_re485.devList[z].s.ToString();
-                                    Device_basic_message[3] = clt_re485.devList[z].a.ToString();
-                                    Device_basic_message[4] = clt_re485.devList[z].l.ToString();
+                                    Device_basic_message[1] = "Dev" + clt_eth_gsm.devList[z].d.ToString();
+                                    Device_basic_message[2] = clt_eth_gsm.devList[z].s.ToString();
+                                    Device_basic_message[3] = clt_eth_gsm.devList[z].a.ToString();
+                                    Device_basic_message[4] = clt_eth_gsm.devList[z].l.ToString();
                                     List<string> template_new;
-                                    if (clt_re485.devList[z].t == null)
+                                    if (clt_eth_gsm.devList[z].t == null)
                                     {
                                         Device_basic_message[5] = "";
                                         template_new = new List<string>();
                                     }
                                     else
                                     {
-                                        Device_basic_message[5] = clt_re485.devList[z].t.ToString();
+                                        Device_basic_message[5] = clt_eth_gsm.devList[z].t.ToString();
 
                                         template_new = new List<string>() { "ParaAll" };
                                     }
@@ -573,59 +573,59 @@ namespace WindowsFormsApp2
                             
                             // The values copied from sub-port 1 are only a base. The port's own
                             // CLT entry then overwrites on_off and the remaining settings.
-                            CltEth clt_re485;
+                            CltEth clt_eth;
                             string portJson = JsonConvert.SerializeObject(dic[clt_port]);
-                            clt_re485 = (CltEth)JsonConvert.DeserializeObject(portJson, typeof(CltEth));
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].gapTimer = clt_re485.gapTimer.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].waitTimer = clt_re485.waitTimer.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].reSend = clt_re485.reSend.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveMsg = (clt_re485.saveMsg.ToString() == "True" || clt_re485.saveMsg.ToString() == "true") ? true : false;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dirMsgLog = clt_re485.dirMsgLog.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dataAnalyse = (clt_re485.dataAnalyse.ToString() == "True" || clt_re485.dataAnalyse.ToString() == "true") ? true : false;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
+                            clt_eth = (CltEth)JsonConvert.DeserializeObject(portJson, typeof(CltEth));
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_eth.on_off.ToString() == "True" || clt_eth.on_off.ToString() == "true") ? true : false;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_eth.proto;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_eth.protoConfFile;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].gapTimer = clt_eth.gapTimer.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].waitTimer = clt_eth.waitTimer.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].reSend = clt_eth.reSend.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveMsg = (clt_eth.saveMsg.ToString() == "True" || clt_eth.saveMsg.ToString() == "true") ? true : false;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dirMsgLog = clt_eth.dirMsgLog.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dataAnalyse = (clt_eth.dataAnalyse.ToString() == "True" || clt_eth.dataAnalyse.ToString() == "true") ? true : false;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_eth.saveData.ToString() == "True" || clt_eth.saveData.ToString() == "true") ? true : false;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_eth.saveGap.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_eth.template;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_eth.customize ?? "";
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_eth.IP;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_eth.Port;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_eth.maxreg;
 
 
-                            if (!clt_re485.proto.Contains("_AUTO"))//以上是port设备导入
+                            if (!clt_eth.proto.Contains("_AUTO"))//以上是port设备导入
                             {
-                                if (clt_re485.devList == null) { }
+                                if (clt_eth.devList == null) { }
                                 else
                                 {
-                                    int new_v = clt_re485.devList.Count;
+                                    int new_v = clt_eth.devList.Count;
                                     for (int z = 0; z < new_v; z++)
                                     {
-                                        InitDev.AddDevNum(gatenameTop, clt_port, clt_re485.devList[z].devId);
-                                        Device_basic_message[0] = clt_re485.devList[z].devId.ToString();
-                                        Device_basic_message[1] = clt_re485.devList[z].devName.ToString();
-                                        Device_basic_message[2] = clt_re485.devList[z].serial.ToString();
-                                        Device_basic_message[3] = clt_re485.devList[z].addr.ToString();
-                                        Device_basic_message[4] = clt_re485.devList[z].loops.ToString();
-                                        if (clt_re485.devList[z].dev_template == null)
+                                        InitDev.AddDevNum(gatenameTop, clt_port, clt_eth.devList[z].devId);
+                                        Device_basic_message[0] = clt_eth.devList[z].devId.ToString();
+                                        Device_basic_message[1] = clt_eth.devList[z].devName.ToString();
+                                        Device_basic_message[2] = clt_eth.devList[z].serial.ToString();
+                                        Device_basic_message[3] = clt_eth.devList[z].addr.ToString();
+                                        Device_basic_message[4] = clt_eth.devList[z].loops.ToString();
+                                        if (clt_eth.devList[z].dev_template == null)
                                             Device_basic_message[5] = "";
                                         else
-                                            Device_basic_message[5] = (clt_re485.devList[z].dev_template).ToString();
-                                        List<string> widgets = clt_re485.devList[z].dataListId = clt_re485.devList[z].dataListId ?? new List<string>();
-                                        if (clt_re485.devList[z].dataListId != null && clt_re485.devList[z].dataListId.Count == 0)
-                                            clt_re485.devList[z].dataListId.Add("ParaAll");
-                                        if (clt_re485.devList[z].dataListId.Count == 1 && clt_re485.devList[z].dataListId[0] == "ParaAll")
+                                            Device_basic_message[5] = (clt_eth.devList[z].dev_template).ToString();
+                                        List<string> widgets = clt_eth.devList[z].dataListId = clt_eth.devList[z].dataListId ?? new List<string>();
+                                        if (clt_eth.devList[z].dataListId != null && clt_eth.devList[z].dataListId.Count == 0)
+                                            clt_eth.devList[z].dataListId.Add("ParaAll");
+                                        if (clt_eth.devList[z].dataListId.Count == 1 && clt_eth.devList[z].dataListId[0] == "ParaAll")
                                         {
                                             List<string> PoorquestriconfigList = new List<string>();
                                             string templateName = "";
-                                            if (clt_re485.devList[z].dev_template == null || clt_re485.devList[z].dev_template == "")
+                                            if (clt_eth.devList[z].dev_template == null || clt_eth.devList[z].dev_template == "")
                                             {
-                                                templateName = clt_re485.template;
+                                                templateName = clt_eth.template;
                                             }
                                             else
                                             {
-                                                templateName = clt_re485.devList[z].dev_template;
+                                                templateName = clt_eth.devList[z].dev_template;
                                             }
                                             if (_Project_Gateway._dictionary_Device.ContainsKey(Project_name))
                                             {
@@ -653,7 +653,7 @@ namespace WindowsFormsApp2
 
                                         _Project_Gateway.Add_Gateway_device_basic(gatenameTop, clt_port, Device_basic_message[0], Device_basic_message, widgets);
                                         TreeNode dev_treenodeTop = new TreeNode();
-                                        dev_treenodeTop.Text = clt_re485.devList[z].devName.ToString();
+                                        dev_treenodeTop.Text = clt_eth.devList[z].devName.ToString();
                                         count_device++;
                                         dev_treenodeTop.ImageIndex = 7;
                                         dev_treenodeTop.SelectedImageIndex = 3;
@@ -716,50 +716,50 @@ namespace WindowsFormsApp2
                             Gateway_port_basic_message[8] = "modbus_tcp";
                             _Project_Gateway.Add_Gateway_Serial_port(Project_name, clt_port, Gateway_port_basic_message, _Gateway_port_list_device1);
 
-                            CltEth_GSM clt_re485;
+                            CltEth_GSM clt_eth_gsm;
                             string portJson = JsonConvert.SerializeObject(dic[clt_port]);
-                            clt_re485 = (CltEth_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltEth_GSM));
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_re485.on_off.ToString() == "True" || clt_re485.on_off.ToString() == "true") ? true : false;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_re485.proto;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_re485.protoConfFile;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].gapTimer = clt_re485.gapTimer.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].waitTimer = clt_re485.waitTimer.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].reSend = clt_re485.reSend.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveMsg = (clt_re485.saveMsg.ToString() == "True" || clt_re485.saveMsg.ToString() == "true") ? true : false;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dirMsgLog = clt_re485.dirMsgLog.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dataAnalyse = (clt_re485.dataAnalyse.ToString() == "True" || clt_re485.dataAnalyse.ToString() == "true") ? true : false;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_re485.saveData.ToString() == "True" || clt_re485.saveData.ToString() == "true") ? true : false;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_re485.saveGap.ToString();
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_re485.template;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_re485.customize ?? "";
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_re485.IP;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_re485.Port;
-                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_re485.maxreg;
+                            clt_eth_gsm = (CltEth_GSM)JsonConvert.DeserializeObject(portJson, typeof(CltEth_GSM));
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].on_off = (clt_eth_gsm.on_off.ToString() == "True" || clt_eth_gsm.on_off.ToString() == "true") ? true : false;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].proto = clt_eth_gsm.proto;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].protoConfFile = clt_eth_gsm.protoConfFile;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].gapTimer = clt_eth_gsm.gapTimer.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].waitTimer = clt_eth_gsm.waitTimer.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].reSend = clt_eth_gsm.reSend.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveMsg = (clt_eth_gsm.saveMsg.ToString() == "True" || clt_eth_gsm.saveMsg.ToString() == "true") ? true : false;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dirMsgLog = clt_eth_gsm.dirMsgLog.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].dataAnalyse = (clt_eth_gsm.dataAnalyse.ToString() == "True" || clt_eth_gsm.dataAnalyse.ToString() == "true") ? true : false;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveData = (clt_eth_gsm.saveData.ToString() == "True" || clt_eth_gsm.saveData.ToString() == "true") ? true : false;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].saveGap = clt_eth_gsm.saveGap.ToString();
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].template = clt_eth_gsm.template;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].customize = clt_eth_gsm.customize ?? "";
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].IP = clt_eth_gsm.IP;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].Port = clt_eth_gsm.Port;
+                            _Project_Gateway._dic_GatewayInfo[gatenameTop]._Gateway_port_list[clt_port].maxreg = clt_eth_gsm.maxreg;
 
 
-                            if (!clt_re485.proto.Contains("_AUTO"))//以上是port设备导入
+                            if (!clt_eth_gsm.proto.Contains("_AUTO"))//以上是port设备导入
                             {
-                                if (clt_re485.devList == null) { }
+                                if (clt_eth_gsm.devList == null) { }
                                 else
                                 {
-                                    int new_v = clt_re485.devList.Count;
+                                    int new_v = clt_eth_gsm.devList.Count;
                                     for (int z = 0; z < new_v; z++)
                                     {
-                                        InitDev.AddDevNum(gatenameTop, clt_port, clt_re485.devList[z].d);
-                                        Device_basic_message[0] = clt_re485.devList[z].d.ToString();
-                                        Device_basic_message[1] = "Dev" + clt_re485.devList[z].d.ToString();
-                                        Device_basic_message[2] = clt_re485.devList[z].s.ToString();
-                                        Device_basic_message[3] = clt_re485.devList[z].a.ToString();
-                                        Device_basic_message[4] = clt_re485.devList[z].l.ToString();
+                                        InitDev.AddDevNum(gatenameTop, clt_port, clt_eth_gsm.devList[z].d);
+                                        Device_basic_message[0] = clt_eth_gsm.devList[z].d.ToString();
+                                        Device_basic_message[1] = "Dev" + clt_eth_gsm.devList[z].d.ToString();
+                                        Device_basic_message[2] = clt_eth_gsm.devList[z].s.ToString();
+                                        Device_basic_message[3] = clt_eth_gsm.devList[z].a.ToString();
+                                        Device_basic_message[4] = clt_eth_gsm.devList[z].l.ToString();
                                         List<string> template_new ;
-                                        if (clt_re485.devList[z].t == null)
+                                        if (clt_eth_gsm.devList[z].t == null)
                                         {
                                             Device_basic_message[5] = "";
                                             template_new = new List<string>();
                                         }
                                         else
                                         {
-                                            Device_basic_message[5] = clt_re485.devList[z].t.ToString();
+                                            Device_basic_message[5] = clt_eth_gsm.devList[z].t.ToString();
 
                                             template_new = new List<string>() { "ParaAll" };
                                         }
