@@ -143,15 +143,15 @@ namespace WindowsFormsApp2
                                 // written to CLT.json, but without those devices.
                                 if (!rs485_msg.proto.Contains("_AUTO"))
                                 {
-                                    foreach (string port in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
+                                    foreach (string devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
                                     {
                                         DevListItem devlist_info = new DevListItem();
-                                        devlist_info.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devId);
-                                        devlist_info.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devName;
-                                        devlist_info.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].serial;
-                                        devlist_info.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].addr);
-                                        devlist_info.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].loops);
-                                        devlist_info.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template;
+                                        devlist_info.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devId);
+                                        devlist_info.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devName;
+                                        devlist_info.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].serial;
+                                        devlist_info.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].addr);
+                                        devlist_info.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].loops);
+                                        devlist_info.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template;
 
                                         // An empty or null device template falls back to the port
                                         // template, which was already passed to CsvTemplateInfo
@@ -188,8 +188,8 @@ namespace WindowsFormsApp2
                                         // NullReferenceException.
                                         if (_Project_Gateway._dictionary_Device[projectname].ContainsKey(devlist_info.dev_template) == true)
                                         {
-                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devlist_info.dev_template]._message.Count)
-                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devlist_info.dev_template]._message.Count)
+                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
                                             else
                                             {
                                                 List<string> dis = new List<string> { "ParaAll" };
@@ -208,22 +208,22 @@ namespace WindowsFormsApp2
                                             // explicit single "ParaAll" keeps the meaning of all
                                             // points, and any other list, including an empty one,
                                             // passes through unchanged.
-                                            if(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId.Count==1)
+                                            if(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId.Count==1)
                                             {
-                                                if(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId[0]=="ParaAll")
+                                                if(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId[0]=="ParaAll")
                                                 {
                                                     List<string> dis = new List<string> { "ParaAll" };
                                                     devlist_info.dataListId = dis;
                                                 }
                                                 else
                                                 {
-                                                    devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                                    devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
                                                 }
 
                                             }
                                             else
                                             {
-                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
 
                                             }
 
@@ -241,23 +241,23 @@ namespace WindowsFormsApp2
                                     // written at the end of this method.
                                     Sign_Self = true;
                                     SelfModbus selflist = new SelfModbus();
-                                    foreach (string port in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
+                                    foreach (string devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
                                     {
                                         SelfModbusdev tmpdevlist = new SelfModbusdev();
-                                        tmpdevlist.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].addr);
-                                        tmpdevlist.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devName;
-                                        tmpdevlist.Serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].serial;
-                                        tmpdevlist.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].loops);
-                                        tmpdevlist.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devId);
+                                        tmpdevlist.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].addr);
+                                        tmpdevlist.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devName;
+                                        tmpdevlist.Serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].serial;
+                                        tmpdevlist.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].loops);
+                                        tmpdevlist.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devId);
 
                                         // This reads the stored port template directly, so it may
                                         // still be the literal "NULL". The "" substitution above
                                         // applies only to rs485_msg.template.
-                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template == null || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template == "")
+                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template == null || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template == "")
                                             tmpdevlist.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].template;
                                         else
                                         {
-                                            tmpdevlist.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template;
+                                            tmpdevlist.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template;
 
                                             string selfpath = Path.Combine(path, tmpdevlist.template);
                                             CsvTemplateInfo(tmpdevlist.template, selfpath);
@@ -340,15 +340,15 @@ namespace WindowsFormsApp2
 
                                 if (!Net_msg.proto.Contains("_AUTO"))
                                 {
-                                    foreach (string port in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
+                                    foreach (string devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
                                     {
                                         DevListItem devlist_info = new DevListItem();
-                                        devlist_info.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devId);
-                                        devlist_info.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devName;
-                                        devlist_info.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].serial;
-                                        devlist_info.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].addr);
-                                        devlist_info.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].loops);
-                                        devlist_info.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template;
+                                        devlist_info.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devId);
+                                        devlist_info.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devName;
+                                        devlist_info.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].serial;
+                                        devlist_info.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].addr);
+                                        devlist_info.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].loops);
+                                        devlist_info.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template;
 
                                         if (devlist_info.dev_template == null || devlist_info.dev_template == "")
                                         {
@@ -361,8 +361,8 @@ namespace WindowsFormsApp2
                                         }
                                         if (_Project_Gateway._dictionary_Device[projectname].ContainsKey(devlist_info.dev_template) == true)
                                         {
-                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devlist_info.dev_template]._message.Count)
-                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devlist_info.dev_template]._message.Count)
+                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
                                             else
                                             {
                                                 List<string> dis = new List<string> { "ParaAll" };
@@ -374,22 +374,22 @@ namespace WindowsFormsApp2
                                         }
                                         else
                                         {
-                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId.Count == 1)
+                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId.Count == 1)
                                             {
-                                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId[0] == "ParaAll")
+                                                if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId[0] == "ParaAll")
                                                 {
                                                     List<string> dis = new List<string> { "ParaAll" };
                                                     devlist_info.dataListId = dis;
                                                 }
                                                 else
                                                 {
-                                                    devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                                    devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
 
                                                 }
                                             }
                                             else
                                             {
-                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
                                             }
 
                                             if (Net_msg.devList == null)
@@ -403,22 +403,22 @@ namespace WindowsFormsApp2
                                 {
                                     Sign_Self = true;
                                     SelfModbus selflist = new SelfModbus();
-                                    foreach (string port in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
+                                    foreach (string devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
                                     {
                                         SelfModbusdev tmpdevlist = new SelfModbusdev();
-                                        tmpdevlist.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].addr);
-                                        tmpdevlist.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devName;
-                                        tmpdevlist.Serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].serial;
-                                        tmpdevlist.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].loops);
-                                        tmpdevlist.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devId);
+                                        tmpdevlist.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].addr);
+                                        tmpdevlist.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devName;
+                                        tmpdevlist.Serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].serial;
+                                        tmpdevlist.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].loops);
+                                        tmpdevlist.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devId);
 
                                         // Unlike the RS485 auto-probe branch, device templates
                                         // here are not passed to CsvTemplateInfo.
-                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template == null || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template == "")
+                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template == null || _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template == "")
                                             tmpdevlist.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]].template;
                                         else
                                         {
-                                            tmpdevlist.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template;
+                                            tmpdevlist.template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template;
                                         }
                                         if (selflist.devList == null)
                                             selflist.devList = new List<SelfModbusdev>();
@@ -471,15 +471,15 @@ namespace WindowsFormsApp2
                                 string lorapath = Path.Combine(path, lora_msg.template);
                                 Project_name = projectname;
                                 CsvTemplateInfo(lora_msg.template, lorapath);
-                                foreach (string port in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
+                                foreach (string devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
                                 {
                                     DevListItem devlist_info = new DevListItem();
-                                    devlist_info.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devId);
-                                    devlist_info.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devName;
-                                    devlist_info.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].serial;
-                                    devlist_info.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].addr);
-                                    devlist_info.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].loops);
-                                    devlist_info.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template;
+                                    devlist_info.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devId);
+                                    devlist_info.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devName;
+                                    devlist_info.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].serial;
+                                    devlist_info.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].addr);
+                                    devlist_info.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].loops);
+                                    devlist_info.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template;
 
                                     if (devlist_info.dev_template == null || devlist_info.dev_template == "")
                                     {
@@ -493,8 +493,8 @@ namespace WindowsFormsApp2
                                     }
                                     if (_Project_Gateway._dictionary_Device[projectname].ContainsKey(devlist_info.dev_template) == true)
                                     {
-                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devlist_info.dev_template]._message.Count)
-                                            devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devlist_info.dev_template]._message.Count)
+                                            devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
                                         else
                                         {
                                             List<string> idt = new List<string> { "ParaAll" };
@@ -506,9 +506,9 @@ namespace WindowsFormsApp2
                                     }
                                     else
                                     {
-                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId.Count == 1)
+                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId.Count == 1)
                                         {
-                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId[0] == "ParaAll")
+                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId[0] == "ParaAll")
                                             {
                                                 List<string> dis = new List<string>();
                                                 dis.Add("ParaAll");
@@ -517,13 +517,13 @@ namespace WindowsFormsApp2
                                             }
                                             else
                                             {
-                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
 
                                             }
                                         }
                                         else
                                         {
-                                            devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                            devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
 
                                         }
                                         if (lora_msg.devList == null)
@@ -568,15 +568,15 @@ namespace WindowsFormsApp2
                                 Project_name = projectname;
                                 CsvTemplateInfo(hplc_msg.template, hplcpath);
 
-                                foreach (string port in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
+                                foreach (string devKey in _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device.Keys)
                                 {
                                     DevListItem devlist_info = new DevListItem();
-                                    devlist_info.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devId);
-                                    devlist_info.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].devName;
-                                    devlist_info.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].serial;
-                                    devlist_info.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].addr);
-                                    devlist_info.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].loops);
-                                    devlist_info.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dev_template;
+                                    devlist_info.devId = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devId);
+                                    devlist_info.devName = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].devName;
+                                    devlist_info.serial = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].serial;
+                                    devlist_info.addr = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].addr);
+                                    devlist_info.loops = Convert.ToUInt16(_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].loops);
+                                    devlist_info.dev_template = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dev_template;
 
                                     if (devlist_info.dev_template == null || devlist_info.dev_template == "")
                                     {
@@ -589,8 +589,8 @@ namespace WindowsFormsApp2
                                     }
                                     if (_Project_Gateway._dictionary_Device[projectname].ContainsKey(devlist_info.dev_template) == true)
                                     {
-                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devlist_info.dev_template]._message.Count)
-                                            devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId.Count != _Project_Gateway._dictionary_Device[projectname][devlist_info.dev_template]._message.Count)
+                                            devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
                                         else
                                         {
                                             List<string> dis = new List<string> { "ParaAll" };
@@ -602,22 +602,22 @@ namespace WindowsFormsApp2
                                     }
                                     else
                                     {
-                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId.Count == 1)
+                                        if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId.Count == 1)
                                         {
-                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId[0] == "ParaAll")
+                                            if (_Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId[0] == "ParaAll")
                                             {
                                                 List<string> dis = new List<string> { "ParaAll" };
                                                 devlist_info.dataListId = dis;
                                             }
                                             else
                                             {
-                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                                devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
 
                                             }
                                         }
                                         else
                                         {
-                                            devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[port].dataListId;
+                                            devlist_info.dataListId = _Project_Gateway._dic_GatewayInfo[projectname]._Gateway_port_list[sort_port_list[i]]._Gateway_port_list_device[devKey].dataListId;
 
                                         }
                                         if (hplc_msg.devList == null)
