@@ -1031,7 +1031,7 @@ namespace WindowsFormsApp2
             devname.ImageIndex = 1;
             devname.SelectedImageIndex = 3;
             devname.ContextMenuStrip = Create_new_model;
-            _Project_Gateway.FindNode(treeView1.Nodes[0], port_name).Nodes.Add(devname);
+            _Project_Gateway.FindNode(treeView1.Nodes.Cast<TreeNode>().First(n => n.Text == Project_name), port_name).Nodes.Add(devname);
             List<string> Dic_devparam = new List<string> {"ParaAll"};
             // The order is devId, name, serial, addr, loops, template. m[0], the devId, is the key
             // the device is stored under.

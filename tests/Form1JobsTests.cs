@@ -334,6 +334,30 @@ namespace WindowsFormsApp2.Tests
             }
         }
 
+        /// <summary>Job 6: each gateway's auto-probe devices, on a port the other gateway lacks, go under its own port and are saved back there.</summary>
+        [Fact]
+        public void Auto_probe_devices_of_two_gateways_stay_under_their_own_gateway()
+        {
+            using (var h = new Form1Harness())
+            {
+                FastProject(h, true);
+                string project = Path.Combine(h.Root, "User", "Project_P");
+                string ga = Directory.CreateDirectory(Path.Combine(project, "Gateway_GA")).FullName;
+                foreach (string f in Directory.GetFiles(Path.Combine(project, "Gateway_GW")))
+                    File.WriteAllText(Path.Combine(ga, Path.GetFileName(f)), File.ReadAllText(f).Replace("rs485_2", "rs485_3").Replace("\"portId\":2", "\"portId\":3").Replace("\"GW\"", "\"GA\"").Replace("M3", "M4"));
+                h.Click("关闭项目ToolStripMenuItem");
+                Open(h, "Project_P");
+                TreeView tree = h.Get<TreeView>("treeView1");
+                Assert.Equal(new[] { "M3" }, Names(Node(tree, "GW", "rs485_2").Nodes));
+                Assert.Equal(new[] { "M4" }, Names(Node(tree, "GA", "rs485_3").Nodes));
+                var gateways = h.Get<Dictory.Project_Gateway>("_Project_Gateway")._dic_GatewayInfo;
+                Assert.Equal("M4", gateways["GA"]._Gateway_port_list["rs485_3"]._Gateway_port_list_device["3"].devName);
+                Run(() => h.Click("tool_save"));
+                Assert.Contains("\"M3\"", File.ReadAllText(Path.Combine(project, "Gateway_GW", "AUTOPROBE.json")));
+                Assert.Contains("\"M4\"", File.ReadAllText(Path.Combine(ga, "AUTOPROBE.json")));
+            }
+        }
+
         [Fact]
         public void Fast_setup_then_rules_added_edited_deleted_saved_and_read_back()
         {
